@@ -141,7 +141,7 @@ public class AirMonster : MonoBehaviour
             // before destruction.
             if (Flight || Attack)//Destruye las barras si entro en contacto con el jugador
             {
-                int condition = Player.GetComponent<Player>().InBattleCounter;
+                var condition = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 Instantiate(Burst, transform.position, transform.rotation);//Instancia una particula de daño

@@ -130,7 +130,7 @@ public class BlueOrc : MonoBehaviour
             // still with Stoped set, skips them.
             if(Walk == true || Attack == true)
             {
-                int vida = Player.GetComponent<Player>().InBattleCounter;
+                var vida = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 // Unlinks the shared enemy bar and parks it far off screen.
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);

@@ -139,7 +139,7 @@ public class SpearMonster : MonoBehaviour
             // effects and loot run once.
             if (Walk || Attack)
             {
-                int InBattle = Player.GetComponent<Player>().InBattleCounter;
+                var InBattle = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
 
