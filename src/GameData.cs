@@ -98,12 +98,15 @@ public class GameDataB {
     public int Spell;
 
      /// <summary>
-     /// Only coin, level, name, time, the arrays and weapon and spell are set; the limit parameters
-     /// and the relic sets ReA to ReC are ignored, so those fields keep their defaults.
+     /// Only coin, level, limits, name, time, the arrays and weapon and spell are set; the relic
+     /// sets ReA to ReC are ignored, so those fields keep their defaults.
      /// </summary>
      public GameDataB(int Coi, int ReachedL, int Life, int Mana,int Golden, string Name, float Time, int[]SigA, int[]SigB,int[]SigC, int[]PerA, int[]PerB, int[]PerC, int[]ReA, int[]ReB, int[]ReC, int Weap, int Spel, int[]Re,int[]PartsGM, int[]PartsHT,int[]PartsAr){
         Coin = Coi;
         ReachedLevel = ReachedL;
+        LifeLimit = Life;
+        ManaLimit = Mana;
+        GoldenLimit = Golden;
         SlotName = Name;
         TimePlayed = Time;
         SignalsA = SigA;

@@ -36,6 +36,9 @@ public class GameDataC
     {
         Coin = Coi;
         ReachedLevel = ReachedL;
+        LifeLimit = Life;
+        ManaLimit = Mana;
+        GoldenLimit = Golden;
         SlotName = Name;
         TimePlayed = Time;
 
