@@ -162,10 +162,6 @@ public class LevelsPlayerPrefs : MonoBehaviour //Armazenar e interpretar os nive
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelB010Prefs");
         LevelBPrefs[9] = int.Parse(PrefsLevelA001);
     }
-    /// <summary>
-    /// These values are stored into LevelBPrefs, which also holds world B, so calling this
-    /// overwrites the results of GetLevelsB.
-    /// </summary>
     public void GetLevelsC()
     {
         // Following the bit rule in the comment above, 31 is binary 11111, so all five flags count
@@ -182,24 +178,24 @@ public class LevelsPlayerPrefs : MonoBehaviour //Armazenar e interpretar os nive
         PlayerPrefs.SetString("LevelC010Prefs", "00");
 
         string PrefsLevelA001 = PlayerPrefs.GetString("LevelC001Prefs");
-        LevelBPrefs[0] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[0] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC002Prefs");
-        LevelBPrefs[1] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[1] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC003Prefs");
-        LevelBPrefs[2] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[2] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC004Prefs");
-        LevelBPrefs[3] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[3] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC005Prefs");
-        LevelBPrefs[4] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[4] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC006Prefs");
-        LevelBPrefs[5] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[5] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC007Prefs");
-        LevelBPrefs[6] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[6] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC008Prefs");
-        LevelBPrefs[7] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[7] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC009Prefs");
-        LevelBPrefs[8] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[8] = int.Parse(PrefsLevelA001);
         (PrefsLevelA001) = PlayerPrefs.GetString("LevelC010Prefs");
-        LevelBPrefs[9] = int.Parse(PrefsLevelA001);
+        LevelCPrefs[9] = int.Parse(PrefsLevelA001);
     }
 }
