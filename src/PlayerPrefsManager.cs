@@ -10,11 +10,11 @@ public class PlayerPrefsManager : MonoBehaviour {
 	public float MusicVolume;
 
 	void Awake(){
-		// GetInt returns 0 for a missing key, so defaults are written whenever FirstPlay was never
-		// set to nonzero.
+		// GetInt returns 0 for a missing key, so defaults are written on the first play only.
 		if(PlayerPrefs.GetInt("FirstPlay") == 0){
 			PlayerPrefs.SetFloat("SFXVolume",0.6f);
 			PlayerPrefs.SetFloat("MusicVolume",0.5f);
+			PlayerPrefs.SetInt("FirstPlay",1);
 		}
 
 		// Runs before the read below, so SlotInUse always loads as 0 at startup.
