@@ -440,7 +440,7 @@ public class Player : MonoBehaviour
         }
         if (!GroundB)
         {
-            GroundB = Physics2D.Linecast(transform.position, FloorCheck.position, 1 << LayerMask.NameToLayer("Arrow"));
+            GroundB = Physics2D.Linecast(transform.position, FloorCheck2.position, 1 << LayerMask.NameToLayer("Arrow"));
         }
 
         if (Anim.GetInteger("Jump") != 0)
