@@ -55,7 +55,7 @@ public class PlayerBtns : MonoBehaviour
         if (P && !P.TransformingGold && !P.IsDead)
         {
             //Trocar magia
-            if (Input.GetKeyDown(KeyCode.E) || TouchChangeSpell)
+            if (Input.GetKeyDown(KeyCode.Q) || TouchChangeSpell)
             {
                 // Cycles spells 0 to 1 to 2 and back to 0, skipping any not yet unlocked.
                 // SL.TempSpell is the highest spell owned. For example, with TempSpell 1 the cycle
@@ -88,7 +88,7 @@ public class PlayerBtns : MonoBehaviour
                 MUI.TimeChangeSpell = 0.0001f;
                 TouchChangeSpell = false;
             }
-            if ((Input.GetKeyDown(KeyCode.Q) || (TouchChangeWeapon && !P.Talking && !P.IsGoldenForm)))
+            if ((Input.GetKeyDown(KeyCode.E) || (TouchChangeWeapon && !P.Talking && !P.IsGoldenForm)))
             {
                 // Same cycle for weapons, limited by SL.TempWeapon. Weapon 2 shows the arrow
                 // counter.
