@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using XInputDotNetPure;
+
+/// <summary>
+/// The start: does the part of the engine that Unity played. It installs the build list and the
+/// scene builders, opens "Menu", runs frames at 1/60 s and reads typed commands (README lists them).
+/// </summary>
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+        Start(Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "platformer"));
+        Console.WriteLine(Status());
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            if (line.Trim() == "quit") break;
+            string answer = Run(line);
+            if (answer != null) Console.WriteLine(answer);
+        }
+    }
+
+    /// <summary>Sets the data folder, installs the scenes and opens the Menu.</summary>
+    public static void Start(string dataPath)
+    {
+        Directory.CreateDirectory(dataPath);
+        EngineLoop.Reset();
+        Application.persistentDataPath = dataPath;
+        PlayerPrefs.Reload();
+        Scenes.Install();
+        SceneManager.LoadSceneNow("Menu");
+        EngineLoop.Frame();
+    }
+
+    /// <summary>Runs one typed command; answers the status line, or an error text.</summary>
+    public static string Run(string line)
+    {
+        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return null;
+        int n = w.Length > 2 ? int.Parse(w[2]) : (w[0] == "wait" && w.Length > 1 ? int.Parse(w[1]) : 1);
+        switch (w[0])
+        {
+            case "key":
+                KeyCode k = Key(w[1]);
+                UnityEngine.Input.SetKey(k, true);
+                EngineLoop.Frames(n);
+                UnityEngine.Input.SetKey(k, false);
+                EngineLoop.Frame();
+                break;
+            case "pad":
+                GamePad.SetState(Pad(w[1]));
+                EngineLoop.Frames(n);
+                GamePad.SetState(Pad(""));
+                EngineLoop.Frame();
+                break;
+            case "tap":
+                if (!Tap(w[1], n)) return "no button " + w[1] + " on screen";
+                break;
+            case "wait":
+                EngineLoop.Frames(n);
+                break;
+            case "status":
+                break;
+            default:
+                return "commands: key NAME [frames] | pad BUTTON [frames] | tap BUTTON [frames] | wait FRAMES | status | quit";
+        }
+        return Status();
+    }
+
+    /// <summary>An action of keys.csv (JUMP, LEFT, ...) is its first key; else a KeyCode name.</summary>
+    public static KeyCode Key(string name)
+    {
+        foreach (string row in File.ReadAllText("keys.csv").Split('\n'))
+            if (row.Split(';')[0] == name.ToUpper()) name = row.Split(';')[1].Split(',')[0];
+        Dictionary<string, string> names = new Dictionary<string, string> { { "LEFT", "LeftArrow" }, { "RIGHT", "RightArrow" }, { "UP", "UpArrow" }, { "DOWN", "DownArrow" }, { "SPACE", "Space" }, { "ENTER", "Return" }, { "ESC", "Escape" } };
+        if (names.ContainsKey(name)) name = names[name];
+        return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+    }
+
+    /// <summary>A pad state with one button, d-pad direction or full stick held (empty: none).</summary>
+    public static GamePadState Pad(string button)
+    {
+        Func<string, ButtonState> s = b => b == button.ToUpper() ? ButtonState.Pressed : ButtonState.Released;
+        return new GamePadState(
+            new GamePadButtons(s("A"), s("B"), s("X"), s("Y"), s("LB"), s("RB"), s("START"), s("BACK"), s("LS"), s("RS")),
+            new GamePadDPad(s("DPADUP"), s("DPADDOWN"), s("DPADLEFT"), s("DPADRIGHT")),
+            new GamePadTriggers(s("LT") == ButtonState.Pressed ? 1 : 0, s("RT") == ButtonState.Pressed ? 1 : 0),
+            new GamePadThumbSticks(new GamePadThumbSticks.StickValue(button.ToUpper() == "STICKRIGHT" ? 1 : button.ToUpper() == "STICKLEFT" ? -1 : 0, 0), new GamePadThumbSticks.StickValue(0, 0)));
+    }
+
+    /// <summary>
+    /// A touch on an on-screen button: a button the scripts serve by press and release (the hero's
+    /// controls) is held for the frames given; any other active button is clicked.
+    /// </summary>
+    public static bool Tap(string name, int frames)
+    {
+        GameObject go = FindActive(name);
+        if (!go || !go.GetComponent<Button>() || !go.GetComponent<Button>().interactable) return false;
+        Scenes.Touch touch = go.GetComponent<Scenes.Touch>();
+        if (touch) touch.Down.Invoke(); else go.GetComponent<Button>().onClick.Invoke();
+        EngineLoop.Frames(frames);
+        if (touch) { touch.Up.Invoke(); EngineLoop.Frame(); }
+        return true;
+    }
+
+    static GameObject FindActive(string name)
+    {
+        GameObject found = GameObject.Find(name);
+        if (found) return found;
+        foreach (GameObject root in new[] { GameObject.Find("Canvas"), GameObject.Find("MenuCanvas"), GameObject.Find("CanvasCinematic") })
+        {
+            if (!root) continue;
+            foreach (Transform t in root.GetComponentsInChildren<Transform>())
+                if (t.name == name) return t.gameObject;
+        }
+        return null;
+    }
+
+    /// <summary>What a player reads on the screen, on one line.</summary>
+    public static string Status()
+    {
+        List<string> s = new List<string> { "scene " + SceneManager.GetActiveScene().name };
+        GameObject p = GameObject.Find("Player");
+        GameObject canvas = GameObject.Find("Canvas") ?? GameObject.Find("MenuCanvas");
+        if (p && p.GetComponent<Player>())
+        {
+            Player pl = p.GetComponent<Player>();
+            s.Add(string.Format("hero ({0:0.0}, {1:0.0})", p.transform.position.x, p.transform.position.y));
+            s.Add("life " + pl.Life + " mana " + Math.Max(pl.ManaIndex, 0) + " golden " + pl.Golden + " keys " + pl.KeysNumber + " arrows " + pl.NArrow);
+            if (pl.IsDead) s.Add("DEAD");
+        }
+        if (canvas)
+        {
+            Transform coins = Build.FindDeep(canvas.transform, "Coins");
+            if (coins && coins.GetComponent<TextMeshProUGUI>()) s.Add("coins " + coins.GetComponent<TextMeshProUGUI>().text);
+            List<string> open = new List<string>();
+            for (int i = 0; i < canvas.transform.childCount; i++)
+            {
+                GameObject c = canvas.transform.GetChild(i).gameObject;
+                if (c.activeSelf && (c.name.Contains("anel") || c.name.Contains("annel") || c.name == "Message" || c.name == "LevelComplete")) open.Add(c.name);
+            }
+            if (open.Count > 0) s.Add("open " + string.Join(",", open));
+            Transform msg = Build.FindDeep(canvas.transform, "Message");
+            if (msg && msg.gameObject.activeInHierarchy && msg.childCount > 0 && msg.GetChild(0).GetComponent<TMP_Text>()) s.Add("message \"" + msg.GetChild(0).GetComponent<TMP_Text>().text + "\"");
+        }
+        if (Time.timeScale == 0) s.Add("PAUSED");
+        return string.Join(" | ", s);
+    }
+}

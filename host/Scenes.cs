@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using static Build;
+
+/// <summary>
+/// The build list and a builder per scene: the objects, names, tags, layers, children, components
+/// and inspector fields that the scripts look up, as the Unity scenes held them.
+/// </summary>
+public static partial class Scenes
+{
+    public const int Ground = 8, PlayerLayer = 9, EnemyWall = 11;
+
+    /// <summary>An on-screen button that the scripts serve by press and release.</summary>
+    public class Touch : MonoBehaviour
+    {
+        public UnityAction Down;
+        public UnityAction Up;
+    }
+
+    // What the levels hold beside the common parts, one file a group of jobs; README says which
+    // level holds what.
+    static partial void PlaceHeroJobs(string level);
+    static partial void PlacePickups(string level);
+    static partial void PlaceTraps(string level);
+    static partial void PlaceEnemies(string level);
+    static partial void PlaceBosses(string level);
+    static partial void PlaceMenus(string level);
+
+    public static void Install()
+    {
+        List<string> names = new List<string> { "Menu" };
+        IndexLevels levels = new IndexLevels();
+        for (int i = 0; i <= 32; i++) names.Add(levels.GetLe(i));
+        names.Add("LoadingScene");
+        names.Add("FinalCinematic");
+        SceneManager.SetBuildList(names.ToArray(), BuildScene);
+    }
+
+    static void BuildScene(string name)
+    {
+        if (name == "Menu") Menu();
+        else if (name == "LoadingScene") Obj("LoadingText");
+        else if (name == "FinalCinematic") FinalCinematic();
+        else Level(name);
+        foreach (GameObject root in Roots) Fill(root);
+        Roots.Clear();
+    }
+
+    static List<GameObject> Roots = new List<GameObject>();
+
+    static GameObject Root(string name, float x = 0, float y = 0, string tag = null, int layer = -1)
+    {
+        GameObject go = Obj(name, null, x, y, tag, layer);
+        Roots.Add(go);
+        return go;
+    }
+
+    static void Menu()
+    {
+        Root("VersionManager").AddComponent<VersionManager>();
+        Root("LoadingObject").AddComponent<LoadingObject>();
+        GameObject canvas = Root("MenuCanvas");
+        canvas.AddComponent<SaveLoad>();
+        canvas.AddComponent<PlayerPrefsManager>();
+        canvas.AddComponent<AudioSource>();
+        MainMenu menu = canvas.AddComponent<MainMenu>();
+        InAppsBilling billing = canvas.AddComponent<InAppsBilling>();
+        billing.MM = menu;
+        billing.SL = canvas.GetComponent<SaveLoad>();
+        menu.CoinsText = Text<TextMeshProUGUI>("Coins", canvas);
+        Btn("BtnNewGame", canvas, menu.NewGame);
+        Btn("BtnContinue", canvas, menu.Continue);
+        menu.PanelMercant = Shop(canvas);
+        Btn("BtnShop", canvas, Merchant(0, 0).OnMouseDown);
+        menu.IntroCinematic = Cinematic(canvas, "Intro");
+        menu.IntroCinematic.gameObject.SetActive(false);
+    }
+
+    static void FinalCinematic()
+    {
+        Root("VersionManager").AddComponent<VersionManager>();
+        GameObject canvas = Root("CanvasCinematic");
+        Cinematic c = Cinematic(canvas, "Final");
+        c.Play = true;
+        SpecialScene special = Root("SpecialScene").AddComponent<SpecialScene>();
+    }
+
+    /// <summary>The slides, the fades and the skip message of a cinematic.</summary>
+    static Cinematic Cinematic(GameObject parent, string name)
+    {
+        GameObject go = Obj(name, parent);
+        go.AddComponent<AudioSource>();
+        Cinematic c = go.AddComponent<Cinematic>();
+        c.Velo = 1;
+        c.Fade = Obj("Fade", go).AddComponent<Image>();
+        c.Slides = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            c.Slides[i] = Obj("Slide" + i, go);
+            Text<TextMeshProUGUI>("Text", c.Slides[i], name + " slide " + (i + 1));
+        }
+        c.SkipMessage = Obj("SkipMessage", go);
+        Btn("BtnSkip", go, c.Skip);
+        return c;
+    }
+
+    /// <summary>The merchant's panel with its tabs, items and upgrades (MercantCanvas).</summary>
+    static GameObject Shop(GameObject canvas)
+    {
+        GameObject panel = Obj("PannelMercant", canvas);
+        panel.AddComponent<RectTransform>();
+        MercantCanvas m = panel.AddComponent<MercantCanvas>();
+        foreach (string tab in new[] { "PannelItens", "PannelUpgrades", "PannelCoins", "PannelSkins", "PCPanel", "MobilePanel", "SelectItemObj" }) Obj(tab, panel);
+        m.ItemsBTN = Btn("ItemsBTN", panel, m.AcessPannelItens).gameObject;
+        m.UpgradeBTN = Btn("UpgradeBTN", panel, m.AcessPannelUpgrades).gameObject;
+        m.CoinsBTN = Btn("CoinsBTN", panel, m.AcessPannelCoins).gameObject;
+        m.SkinsBTN = Btn("SkinsBTN", panel, m.AcessPannelSkins).gameObject;
+        Btn("BtnClose", panel, m.ClosePannel);
+        GameObject items = Build.FindDeep(panel.transform, "PannelItens").gameObject;
+        UnityAction[] buys = { m.BuyOneLife, m.BuyAllLife, m.BuyOneMana, m.BuyAllMana, m.BuyOneGolden, m.BuyAllGolden };
+        string[] buyNames = { "BuyOneLife", "BuyAllLife", "BuyOneMana", "BuyAllMana", "BuyOneGolden", "BuyAllGolden" };
+        m.ItemsBtns = new Button[6];
+        m.ItemsList = new GameObject[6];
+        for (int i = 0; i < 6; i++)
+        {
+            m.ItemsBtns[i] = Btn(buyNames[i], items, buys[i]);
+            Text<TextMeshProUGUI>("Price", m.ItemsBtns[i].gameObject);
+            m.ItemsList[i] = m.ItemsBtns[i].gameObject;
+        }
+        GameObject upgrades = Build.FindDeep(panel.transform, "PannelUpgrades").gameObject;
+        UnityAction[] ups = { m.UpgradeLifeLimit, m.UpgradeManaLimit, m.UpgradeGoldenLimit, m.UpgradeTimeGolden, m.UpgradeCoinDrop, m.UpgradeInvencibleTime, m.UpgradeItemDrop };
+        string[] upNames = { "UpgradeLifeLimit", "UpgradeManaLimit", "UpgradeGoldenLimit", "UpgradeTimeGolden", "UpgradeCoinDrop", "UpgradeInvencibleTime", "UpgradeItemDrop" };
+        m.UpgradeBtns = new Button[7];
+        for (int i = 0; i < 7; i++)
+        {
+            m.UpgradeBtns[i] = Btn(upNames[i], upgrades, ups[i]);
+            Text<TextMeshProUGUI>("Value", Obj("Price", m.UpgradeBtns[i].gameObject));
+        }
+        GameObject coins = Build.FindDeep(panel.transform, "PannelCoins").gameObject;
+        m.CoinBtns = new Button[2];
+        for (int i = 0; i < 2; i++)
+        {
+            m.CoinBtns[i] = Btn(i == 0 ? "BtnWatchVideo" : "BtnRemoveAds", coins, null);
+            Obj("Price", m.CoinBtns[i].gameObject).AddComponent<Text>();
+        }
+        m.TimeWatch = m.CoinBtns[0].transform.Find("Price").GetComponent<Text>();
+        return panel;
+    }
+
+    /// <summary>The merchant: an attack on him (or a click, in the Menu) opens the shop panel.</summary>
+    public static Mercant Merchant(float x, float y)
+    {
+        GameObject m = Root("Mercant", x, y);
+        Obj("BallonShop", m);
+        m.AddComponent<Animator>();
+        Box(m, 2, 2, true);
+        return m.AddComponent<Mercant>();
+    }
+
+    static void Level(string name)
+    {
+        Root("VersionManager").AddComponent<VersionManager>();
+        Root("LoadingObject").AddComponent<LoadingObject>();
+        GameObject canvas = Hud();
+        GameObject camera = Root("Main Camera", 0, 0, "MainCamera");
+        camera.AddComponent<AudioSource>();
+        camera.AddComponent<Camera>();
+        Obj("Background", camera);
+        camera.AddComponent<CameraPos>();
+        GameObject bar = Root("BarEnemy");
+        bar.AddComponent<LifeEnemy>().Bar = Obj("Bar", bar);
+        GameObject scenery = Root("Scenery", 0, 0, "Scenery");
+        GameObject sky = Obj("FalsePlatform", scenery, 30, 4, "Ground", Ground);
+        sky.AddComponent<FalsePlataform>();
+        Box(sky, 4, 0.5f);
+        Floor(-10, -1, 120);
+        Wall(-12);
+        Hero(0, 0.5f);
+        GameObject goal = Root("GoPlate", 100, 0.5f);
+        goal.AddComponent<GoPlate>();
+        Box(goal, 1, 3, true);
+        Merchant(-6, 0);
+        PlaceHeroJobs(name);
+        PlacePickups(name);
+        PlaceTraps(name);
+        PlaceEnemies(name);
+        PlaceBosses(name);
+        PlaceMenus(name);
+    }
+
+    /// <summary>A stretch of ground from x to x + width, its top at y.</summary>
+    public static GameObject Floor(float x, float y, float width)
+    {
+        GameObject g = Root("Ground", x + width / 2, y - 0.5f, "Ground", Ground);
+        Box(g, width, 1);
+        return g;
+    }
+
+    /// <summary>A wall that stops the hero and turns the enemies back.</summary>
+    public static GameObject Wall(float x)
+    {
+        GameObject w = Root("Wall", x, 3, null, EnemyWall);
+        Box(w, 1, 10);
+        return w;
+    }
+
+    public static GameObject Coin(float x, float y)
+    {
+        GameObject c = Root("Coin", x, y);
+        c.AddComponent<Rigidbody2D>().gravityScale = 0;
+        c.AddComponent<SpriteRenderer>();
+        c.AddComponent<AudioSource>();
+        c.AddComponent<Coin>();
+        Box(c, 0.6f, 0.6f, true);
+        return c;
+    }
+
+    /// <summary>The hero with the children that Player, PlayerBody and PlayerSoundManager look up.</summary>
+    static GameObject Hero(float x, float y)
+    {
+        GameObject p = Root("Player", x, y, "Player", PlayerLayer);
+        Rigidbody2D body = p.AddComponent<Rigidbody2D>();
+        body.gravityScale = 8;
+        p.AddComponent<PolygonCollider2D>().points = new[] { new Vector2(-0.5f, -1), new Vector2(0.5f, -1), new Vector2(0.5f, 1), new Vector2(-0.5f, 1) };
+        p.AddComponent<AudioSource>();
+        p.AddComponent<PlayerSoundManager>();
+        GameObject idle = Obj("Idle", p);
+        idle.AddComponent<SpriteRenderer>();
+        Animator anim = idle.AddComponent<Animator>();
+        GameObject attack = Obj("ColliderAttack", idle, 1, 0, "PlayerAttack");
+        Box(attack, 1.5f, 1.5f, true);
+        GameObject shock = Obj("ShockSpell", p);
+        for (int i = 0; i < 3; i++) Obj("Shock" + i, shock).AddComponent<Animator>();
+        Obj("Oxigen", p);
+        GameObject hurt = Obj("Body", p, 0, 0, null, PlayerLayer);
+        hurt.AddComponent<PlayerBody>();
+        Box(hurt, 0.8f, 1.8f, true);
+        Obj("FloorCheck", p, -0.3f, -1.1f);
+        Obj("FloorCheck2", p, 0.3f, -1.1f);
+        GameObject ice = Obj("IceBurst", p);
+        Obj("Burst", ice).AddComponent<Animator>();
+        Obj("BE", p).AddComponent<BubbleEmiter>();
+        GameObject bar = Obj("OxigenFrame", p);
+        Obj("OxigenBar", bar);
+        Obj("OxigenCollider", p);
+        GameObject effect = Obj("TransformEffect", p);
+        Obj("Ring", effect);
+        Obj("Circle", effect);
+        Player player = p.AddComponent<Player>();
+        player.Body = body;
+        player.Anim = anim;
+        player.Life = 3;
+        player.BlinkN = 4;
+        player.FireBall = Prefab("FireBall", typeof(Rigidbody2D), typeof(FireBall));
+        player.FireBall.tag = "FireBall";
+        Box(player.FireBall, 0.6f, 0.6f, true);
+        player.Arrow = Prefab("Arrow", typeof(Rigidbody2D));
+        player.Boom = Prefab("Boom");
+        player.Brilho = Prefab("Brilho");
+        player.Splash = Prefab("Splash");
+        player.GetComponent<PlayerBody>();
+        hurt.GetComponent<PlayerBody>().P = player;
+        return p;
+    }
+
+    /// <summary>The level's "Canvas": the HUD, the on-screen controls and the panels.</summary>
+    static GameObject Hud()
+    {
+        GameObject canvas = Root("Canvas");
+        canvas.AddComponent<SaveLoad>();
+        canvas.AddComponent<PlayerPrefsManager>();
+        canvas.AddComponent<AudioSource>();
+        ManagerUI ui = canvas.AddComponent<ManagerUI>();
+        PauseManager pause = canvas.AddComponent<PauseManager>();
+        PlayerBtns btns = canvas.AddComponent<PlayerBtns>();
+        canvas.AddComponent<WeaponSpellManager>();
+        canvas.AddComponent<RelicsManager>();
+        InAppsBilling billing = canvas.AddComponent<InAppsBilling>();
+        billing.MUI = ui;
+        billing.SL = canvas.GetComponent<SaveLoad>();
+
+        ui.Hearts = Row("Heart", canvas, 4);
+        ui.ManaMoldure = Obj("ManaMoldure", canvas);
+        ui.ManaPoints = Row("ManaPoint", ui.ManaMoldure, 4);
+        ui.GoldenMoldure = Obj("GoldenMoldure", canvas);
+        ui.GoldenCharges = Row("GoldenCharge", ui.GoldenMoldure, 2);
+        ui.CoinsText = Text<TextMeshProUGUI>("Coins", canvas);
+        ui.CoinsText.gameObject.AddComponent<RectTransform>();
+        ui.Keys = Obj("Keys", canvas);
+        ui.KeysText = Text<TextMeshProUGUI>("KeysText", ui.Keys);
+        ui.NArrowText = Text<TextMeshProUGUI>("NArrowText", canvas);
+        ui.WeaponIcons = Row("WeaponIcon", canvas, 3);
+        ui.SpellIcons = Row("SpellIcon", canvas, 3);
+        ui.Message = Obj("Message", canvas);
+        Text<TextMeshProUGUI>("MessageText", ui.Message);
+        ui.LifeBoss = Obj("LifeBoss", canvas);
+        ui.LifeBoss.AddComponent<LifeBoss>();
+        Obj("RedBar", ui.LifeBoss);
+        ui.LifeBoss.SetActive(false);
+        Text<TextMeshProUGUI>("RelicText", Obj("PannelRelic", canvas));
+        ui.TutorialCave = Obj("TutorialCave", canvas);
+        ui.TutorialCave.SetActive(false);
+        Obj("BlackFade", canvas).AddComponent<Image>();
+        ui.LevelCompletePanel = Obj("LevelComplete", canvas);
+        Btn("BtnNext", ui.LevelCompletePanel, null).onClick.AddListener(ui.LevelCompletePanel.AddComponent<BtnGoNext>().GoNext);
+
+        Hold("LeftArrow", canvas, btns.LeftArrowDown, btns.LeftArrowUP);
+        Hold("RightArrow", canvas, btns.RightArrowDown, btns.RightArrowUP);
+        Hold("JumpBtn", canvas, btns.Jump, btns.JumpRelease);
+        Hold("AttackBtn", canvas, btns.Attack, btns.AttackRelease);
+        Hold("ShootBtn", canvas, btns.ShootFireBall, btns.SpellRelease);
+        Hold("GoldenBtn", canvas, btns.GoldenActivate, btns.GoldenRelease);
+        Btn("WeaponBtn", canvas, btns.ChangeWeapon);
+        Btn("SpellBtn", canvas, btns.ChangeSpell);
+        Btn("BtnPause", canvas, pause.AcessMenu);
+
+        GameObject menu = Obj("PannelPause", canvas);
+        GameObject back = Obj("Background", menu);
+        Btn("BtnReturn", back, pause.Return);
+        Btn("BtnOptions", back, pause.Options);
+        Btn("BtnMainMenu", back, pause.MainMenu);
+        Btn("BtnRestart", back, pause.Restart);
+        pause.PannelOptions = Obj("PannelOptions", canvas);
+        Slider music = Obj("MusicSlider", pause.PannelOptions).AddComponent<Slider>();
+        music.onValueChanged.AddListener(v => pause.SetMusicVolume());
+        Slider sfx = Obj("SoundFxSlider", pause.PannelOptions).AddComponent<Slider>();
+        sfx.onValueChanged.AddListener(v => pause.SetMusicVolume());
+        Obj("SelectObj", pause.PannelOptions);
+        Btn("Back", pause.PannelOptions, pause.BackOptionsMobile);
+
+        ui.PannelMercant = Shop(canvas);
+        ui.PanelSpecialOffer = Obj("PanelSpecialOffer", canvas);
+        SpecialOfferManager offer = ui.PanelSpecialOffer.AddComponent<SpecialOfferManager>();
+        offer.MUI = ui;
+        offer.SL = canvas.GetComponent<SaveLoad>();
+        offer.Offers = Row("Offer", ui.PanelSpecialOffer, 5);
+        Btn("BtnCloseOffer", ui.PanelSpecialOffer, offer.CloseOffer);
+        return canvas;
+    }
+
+    static GameObject[] Row(string name, GameObject parent, int n)
+    {
+        GameObject[] row = new GameObject[n];
+        for (int i = 0; i < n; i++) row[i] = Obj(name + i, parent);
+        return row;
+    }
+
+    static void Hold(string name, GameObject parent, UnityAction down, UnityAction up)
+    {
+        Button b = Btn(name, parent, down);
+        Touch t = b.gameObject.AddComponent<Touch>();
+        t.Down = down;
+        t.Up = up;
+    }
+}

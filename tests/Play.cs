@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Starts the game through host/ as the program does, in a fresh data folder, and types commands.
+/// </summary>
+public static class Play
+{
+    public static string Data;
+
+    public static void Start()
+    {
+        Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+        Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Steamworks.SteamUserStats.Reset();
+        Program.Start(Data);
+    }
+
+    /// <summary>Runs each command as typed; answers the last status line.</summary>
+    public static string Do(params string[] commands)
+    {
+        string answer = null;
+        foreach (string c in commands) answer = Program.Run(c);
+        return answer;
+    }
+
+    /// <summary>From the Menu: a new game, the intro skipped, in Level_A_001.</summary>
+    public static Player NewGame()
+    {
+        Start();
+        Do("tap BtnNewGame", "tap BtnSkip", "tap BtnSkip", "wait 30");
+        return Hero;
+    }
+
+    public static Player Hero
+    {
+        get { GameObject p = GameObject.Find("Player"); return p ? p.GetComponent<Player>() : null; }
+    }
+
+    public static T On<T>(string name) where T : Component
+    {
+        return GameObject.Find(name).GetComponent<T>();
+    }
+}
