@@ -42,6 +42,7 @@ public static class Build
     public static Button Btn(string name, GameObject parent, UnityAction onClick)
     {
         GameObject go = Obj(name, parent);
+        go.AddComponent<RectTransform>();
         go.AddComponent<Image>();
         Button b = go.AddComponent<Button>();
         if (onClick != null) b.onClick.AddListener(onClick);
@@ -50,7 +51,9 @@ public static class Build
 
     public static T Text<T>(string name, GameObject parent, string text = "") where T : TMPro.TMP_Text
     {
-        T t = Obj(name, parent).AddComponent<T>();
+        GameObject go = Obj(name, parent);
+        go.AddComponent<RectTransform>();
+        T t = go.AddComponent<T>();
         t.text = text;
         return t;
     }

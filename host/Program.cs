@@ -23,8 +23,16 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             if (line.Trim() == "quit") break;
-            string answer = Run(line);
-            if (answer != null) Console.WriteLine(answer);
+            try
+            {
+                string answer = Run(line);
+                if (answer != null) Console.WriteLine(answer);
+            }
+            catch (Exception e)
+            {
+                // As Unity logs a script's exception and plays on.
+                Console.Error.WriteLine(e.GetType().Name + ": " + e.Message);
+            }
         }
     }
 

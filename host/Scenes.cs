@@ -167,7 +167,8 @@ public static partial class Scenes
         Root("VersionManager").AddComponent<VersionManager>();
         Root("LoadingObject").AddComponent<LoadingObject>();
         GameObject canvas = Hud();
-        GameObject camera = Root("Main Camera", 0, 0, "MainCamera");
+        // Each world's camera has its own name, which the scripts look up.
+        GameObject camera = Root(name.Contains("Level_B") ? "Main CameraMountain" : name.Contains("Level_C") ? "Main CameraFortress" : "Main Camera", 0, 0, "MainCamera");
         camera.AddComponent<AudioSource>();
         camera.AddComponent<Camera>();
         Obj("Background", camera);
@@ -178,10 +179,10 @@ public static partial class Scenes
         GameObject sky = Obj("FalsePlatform", scenery, 30, 4, "Ground", Ground);
         sky.AddComponent<FalsePlataform>();
         Box(sky, 4, 0.5f);
-        Floor(-10, -1, 120);
+        Floor(-12, -1, 72);
         Wall(-12);
         Hero(0, 0.5f);
-        GameObject goal = Root("GoPlate", 100, 0.5f);
+        GameObject goal = Root("GoPlate", 40, 0.5f);
         goal.AddComponent<GoPlate>();
         Box(goal, 1, 3, true);
         Merchant(-6, 0);
@@ -290,7 +291,6 @@ public static partial class Scenes
         ui.GoldenMoldure = Obj("GoldenMoldure", canvas);
         ui.GoldenCharges = Row("GoldenCharge", ui.GoldenMoldure, 2);
         ui.CoinsText = Text<TextMeshProUGUI>("Coins", canvas);
-        ui.CoinsText.gameObject.AddComponent<RectTransform>();
         ui.Keys = Obj("Keys", canvas);
         ui.KeysText = Text<TextMeshProUGUI>("KeysText", ui.Keys);
         ui.NArrowText = Text<TextMeshProUGUI>("NArrowText", canvas);
@@ -321,10 +321,9 @@ public static partial class Scenes
 
         GameObject menu = Obj("PannelPause", canvas);
         GameObject back = Obj("Background", menu);
-        Btn("BtnReturn", back, pause.Return);
-        Btn("BtnOptions", back, pause.Options);
-        Btn("BtnMainMenu", back, pause.MainMenu);
-        Btn("BtnRestart", back, pause.Restart);
+        pause.Btns = new[] { Btn("BtnReturn", back, pause.Return).gameObject, Btn("BtnOptions", back, pause.Options).gameObject, Btn("BtnMainMenu", back, pause.MainMenu).gameObject, Btn("BtnRestart", back, pause.Restart).gameObject };
+        pause.OptionMarkObj = Obj("OptionMarkObj", menu);
+        pause.OptionMarkObj.AddComponent<RectTransform>();
         pause.PannelOptions = Obj("PannelOptions", canvas);
         Slider music = Obj("MusicSlider", pause.PannelOptions).AddComponent<Slider>();
         music.onValueChanged.AddListener(v => pause.SetMusicVolume());
