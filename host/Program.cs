@@ -53,7 +53,7 @@ public static class Program
     {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return null;
-        int n = w.Length > 2 ? int.Parse(w[2]) : (w[0] == "wait" && w.Length > 1 ? int.Parse(w[1]) : 1);
+        int n = w.Length > 2 && w[0] != "set" ? int.Parse(w[2]) : (w[0] == "wait" && w.Length > 1 ? int.Parse(w[1]) : 1);
         switch (w[0])
         {
             case "key":
@@ -72,13 +72,19 @@ public static class Program
             case "tap":
                 if (!Tap(w[1], n)) return "no button " + w[1] + " on screen";
                 break;
+            case "set":
+                GameObject slider = FindActive(w[1]);
+                if (!slider || !slider.GetComponent<Slider>()) return "no slider " + w[1] + " on screen";
+                slider.GetComponent<Slider>().value = float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture);
+                EngineLoop.Frame();
+                break;
             case "wait":
                 EngineLoop.Frames(n);
                 break;
             case "status":
                 break;
             default:
-                return "commands: key NAME [frames] | pad BUTTON [frames] | tap BUTTON [frames] | wait FRAMES | status | quit";
+                return "commands: key NAME [frames] | pad BUTTON [frames] | tap BUTTON [frames] | set SLIDER VALUE | wait FRAMES | status | quit";
         }
         return Status();
     }

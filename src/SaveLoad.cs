@@ -264,8 +264,8 @@ public class SaveLoad : MonoBehaviour
             TempPartsHorseToy = data.PartsHorseToy;
             TempPartsArmor = data.PartsArmor;
             TempReAds = data.RemoveAds;
-            // Skins and ExtraSlot are written by SaveFile but not read back here, so they keep
-            // whatever the Temp fields already hold.
+            TempSkins = data.SkinsOwned;
+            TempExtraSlot = data.ExtraSlot;
             TempDateLastReward = data.DateLastReward;
         }
         if (Slot == 1)
