@@ -53,6 +53,7 @@ public static class Program
     {
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return null;
+        string scene = SceneManager.GetActiveScene().name;
         int n = w.Length > 2 && w[0] != "set" ? int.Parse(w[2]) : (w[0] == "wait" && w.Length > 1 ? int.Parse(w[1]) : 1);
         switch (w[0])
         {
@@ -86,6 +87,8 @@ public static class Program
             default:
                 return "commands: key NAME [frames] | pad BUTTON [frames] | tap BUTTON [frames] | set SLIDER VALUE | wait FRAMES | status | quit";
         }
+        // A scene that has just loaded gets its first frame, so its scripts have started.
+        if (SceneManager.GetActiveScene().name != scene) EngineLoop.Frame();
         return Status();
     }
 
@@ -147,7 +150,7 @@ public static class Program
         if (p && p.GetComponent<Player>())
         {
             Player pl = p.GetComponent<Player>();
-            s.Add(string.Format("hero ({0:0.0}, {1:0.0})", p.transform.position.x, p.transform.position.y));
+            s.Add(string.Format("hero ({0:0.0}, {1:0.0})", Math.Round(p.transform.position.x, 1) + 0.0, Math.Round(p.transform.position.y, 1) + 0.0));
             s.Add("life " + pl.Life + " mana " + Math.Max(pl.ManaIndex, 0) + " golden " + pl.Golden + " keys " + pl.KeysNumber + " arrows " + pl.NArrow);
             if (pl.IsDead) s.Add("DEAD");
         }
