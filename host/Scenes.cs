@@ -64,6 +64,7 @@ public static partial class Scenes
     {
         Root("VersionManager").AddComponent<VersionManager>();
         Root("LoadingObject").AddComponent<LoadingObject>();
+        Root("AdsObj").AddComponent<AdmobScript>();
         GameObject canvas = Root("MenuCanvas");
         canvas.AddComponent<SaveLoad>();
         canvas.AddComponent<PlayerPrefsManager>();
