@@ -325,11 +325,12 @@ public static partial class Scenes
         pause.OptionMarkObj = Obj("OptionMarkObj", menu);
         pause.OptionMarkObj.AddComponent<RectTransform>();
         pause.PannelOptions = Obj("PannelOptions", canvas);
-        Slider music = Obj("MusicSlider", pause.PannelOptions).AddComponent<Slider>();
+        GameObject musicSlider = Obj("MusicSlider", pause.PannelOptions);
+        musicSlider.AddComponent<RectTransform>();
+        Slider music = musicSlider.AddComponent<Slider>();
         music.onValueChanged.AddListener(v => pause.SetMusicVolume());
-        Slider sfx = Obj("SoundFxSlider", pause.PannelOptions).AddComponent<Slider>();
-        sfx.onValueChanged.AddListener(v => pause.SetMusicVolume());
-        Obj("SelectObj", pause.PannelOptions);
+        Obj("SoundFxSlider", pause.PannelOptions).AddComponent<Slider>();
+        Obj("SelectObj", pause.PannelOptions).AddComponent<RectTransform>();
         Btn("Back", pause.PannelOptions, pause.BackOptionsMobile);
 
         ui.PannelMercant = Shop(canvas);
