@@ -79,6 +79,7 @@ public static partial class Scenes
         Btn("BtnShop", canvas, Merchant(0, 0).OnMouseDown);
         menu.IntroCinematic = Cinematic(canvas, "Intro");
         menu.IntroCinematic.gameObject.SetActive(false);
+        MenuPanels(canvas);
     }
 
     static void FinalCinematic()
@@ -88,6 +89,7 @@ public static partial class Scenes
         Cinematic c = Cinematic(canvas, "Final");
         c.Play = true;
         SpecialScene special = Root("SpecialScene").AddComponent<SpecialScene>();
+        Logo(special);
     }
 
     /// <summary>The slides, the fades and the skip message of a cinematic.</summary>
@@ -145,7 +147,7 @@ public static partial class Scenes
         m.CoinBtns = new Button[2];
         for (int i = 0; i < 2; i++)
         {
-            m.CoinBtns[i] = Btn(i == 0 ? "BtnWatchVideo" : "BtnRemoveAds", coins, null);
+            m.CoinBtns[i] = Btn(i == 0 ? "BtnWatchVideo" : "BtnRemoveAds", coins, i == 0 ? canvas.GetComponent<InAppsBilling>().ShowRewarded : null);
             Obj("Price", m.CoinBtns[i].gameObject).AddComponent<Text>();
         }
         m.TimeWatch = m.CoinBtns[0].transform.Find("Price").GetComponent<Text>();

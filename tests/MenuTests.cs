@@ -1,0 +1,226 @@
+using GoogleMobileAds.Api;
+using Steamworks;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests
+{
+    static SaveLoad Saved()
+    {
+        SaveLoad s = new SaveLoad();
+        s.LoadFile(0);
+        return s;
+    }
+
+    static bool Shown(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        return go && go.activeInHierarchy;
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndItsMenuResumesSetsMusicRestartsAndLeaves()
+    {
+        Player hero = Play.NewGame();
+        Assert.Contains("open PannelPause | PAUSED", Play.Do("key Escape"));
+        float x = hero.transform.position.x;
+        Play.Do("key RIGHT 30");
+        Assert.Equal(x, hero.transform.position.x, 2);
+        Play.Do("tap BtnOptions");
+        // A finger on the music slider: the level's music follows at once.
+        GameObject.Find("Canvas/PannelOptions/MusicSlider").GetComponent<Slider>().value = 0.2f;
+        Assert.Equal(0.2f, GameObject.Find("Main Camera").GetComponent<AudioSource>().volume, 3);
+        Assert.DoesNotContain("PannelOptions", Play.Do("tap Back", "wait 1"));
+        Assert.DoesNotContain("PAUSED", Play.Do("tap BtnReturn"));
+        Play.Do("key RIGHT 30");
+        Assert.True(hero.transform.position.x > x + 3);
+        Assert.Contains("scene LoadingScene", Play.Do("tap BtnPause", "tap BtnRestart"));
+        Assert.StartsWith("scene Level_A_001 | hero (0.0", Play.Do("wait 70"));
+        Assert.Equal(1, Time.timeScale);
+        Play.On<SaveLoad>("Canvas").TempCoin = 900;
+        Assert.Contains("scene LoadingScene", Play.Do("tap BtnPause", "tap BtnMainMenu"));
+        Assert.StartsWith("scene Menu", Play.Do("wait 70"));
+        Assert.Equal(900, PlayerPrefs.GetInt("Coins"));
+    }
+
+    [Fact]
+    public void LevelShopRefusesShortCoinsThenSellsPotionsAndUpgradesForSavedCoins()
+    {
+        Player hero = Play.NewGame();
+        SaveLoad sl = Play.On<SaveLoad>("Canvas");
+        sl.TempCoin = 50; sl.TempMana = 0; sl.TempGolden = 0; sl.TempSpell = 0;
+        sl.SaveFile(0);
+        hero.Life = 1; hero.ManaIndex = 0; hero.Golden = 0;
+        Assert.Contains("open PannelMercant", Play.Do("key LEFT 25", "key ATTAK", "wait 70"));
+        Play.Do("tap UpgradeLifeLimit", "tap ItemsBTN");
+        Assert.Equal(1, hero.Life);
+        Assert.Equal(50, Saved().TempCoin);
+        Assert.Equal("no button BuyOneLife on screen", Play.Do("tap BuyOneLife"));
+
+        sl.TempCoin = 20000;
+        sl.SaveFile(0);
+        Play.Do("tap UpgradeBTN", "tap ItemsBTN", "tap BuyOneLife", "tap BuyAllMana", "tap BuyOneGolden");
+        Assert.Equal(new[] { 2, 3, 1 }, new[] { (int)hero.Life, hero.ManaIndex, hero.Golden });
+        Play.Do("tap UpgradeBTN");
+        foreach (string up in new[] { "UpgradeLifeLimit", "UpgradeManaLimit", "UpgradeGoldenLimit", "UpgradeTimeGolden", "UpgradeCoinDrop", "UpgradeInvencibleTime", "UpgradeItemDrop" })
+            Assert.DoesNotContain("no button", Play.Do("tap " + up));
+        Assert.Equal(new[] { 4, 4, 2, 20 }, new[] { (int)hero.Life, hero.ManaIndex, hero.Golden, hero.MaxFlickDamage });
+        ManagerUI ui = Play.On<ManagerUI>("Canvas");
+        Assert.True(ui.Hearts[3].activeSelf && ui.ManaPoints[3].activeSelf && ui.GoldenCharges[1].activeSelf);
+        Assert.Equal("5650", ui.CoinsText.text);
+        SaveLoad saved = Saved();
+        Assert.Equal(5650, saved.TempCoin);
+        Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1 }, new[] { saved.TempLife, saved.TempMana, saved.TempGolden, saved.TempGoldenTLimit, saved.TempCoinDrop, saved.TempInvTime, saved.TempItemDrop });
+        Assert.DoesNotContain("PannelMercant", Play.Do("tap BtnClose"));
+        Assert.False(hero.InMercant);
+    }
+
+    [Fact]
+    public void MenuShopVideoGivesCoinsOnceAndTheGoalRequestsAnInterstitial()
+    {
+        RewardBasedVideoAd.Reset();
+        Play.Start();
+        Assert.Contains("open PannelMercant", Play.Do("tap BtnShop"));
+        Play.Do("tap CoinsBTN", "tap BtnWatchVideo");
+        Assert.Contains("coins 600", Play.Do("wait 2"));
+        Assert.Equal(1, RewardBasedVideoAd.Instance.Played);
+        SaveLoad saved = Saved();
+        Assert.Equal(600, saved.TempCoin);
+        Assert.True((System.DateTime.Now - saved.TempDateLastReward).TotalMinutes < 1);
+        Assert.Equal("no button BtnWatchVideo on screen", Play.Do("tap BtnWatchVideo"));
+        Assert.StartsWith("4:5", Play.On<MercantCanvas>("MenuCanvas/PannelMercant").TimeWatch.text);
+
+        Play.Do("tap BtnClose", "tap BtnNewGame", "tap BtnSkip", "tap BtnSkip", "wait 30");
+        Play.Do("key RIGHT 260");
+        Assert.True(Play.On<ManagerUI>("Canvas").LevelCompleted);
+        Assert.True(Play.On<AdmobScript>("AdsObj").Interstitial.IsLoaded());
+    }
+
+    [Fact]
+    public void EachStorePurchaseIsSavedAndShownAndRemovesTheGoalAd()
+    {
+        Player hero = Play.NewGame();
+        InAppsBilling store = Play.On<InAppsBilling>("Canvas");
+        Play.Do("key LEFT 25", "key ATTAK", "wait 70", "tap CoinsBTN");
+        // No store here: the remove-ads button grants nothing by itself.
+        Assert.Contains("coins 400", Play.Do("tap BtnRemoveAds"));
+        store.BuyRemoveAds();
+        store.BuyTwoThousandCoin();
+        store.BuySixThousandCoin();
+        store.BuyEighteenThousandCoin();
+        store.BuyFiftyThousandCoin();
+        store.BuyHundredThousandCoin();
+        store.BuyFiveHundredThousandCoin();
+        store.BuyPackRemoveAds();
+        store.BuyPackLifeManaGolden();
+        Assert.Contains("coins 742400", Play.Do("wait 1"));
+        SaveLoad saved = Saved();
+        Assert.Equal(742400, saved.TempCoin);
+        Assert.True(saved.TempReAds);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { saved.TempLife, saved.TempMana, saved.TempGolden });
+        Assert.Equal(new[] { 4, 4, 2 }, new[] { (int)hero.Life, hero.ManaIndex, hero.Golden });
+        Assert.True(Play.On<ManagerUI>("Canvas").Hearts[3].activeSelf);
+        Assert.False(GameObject.Find("Canvas/PannelMercant/PannelCoins/BtnRemoveAds").GetComponent<Button>().interactable);
+
+        Play.Do("tap BtnClose", "key RIGHT 300");
+        Assert.True(Play.On<ManagerUI>("Canvas").LevelCompleted);
+        Assert.False(Play.On<AdmobScript>("AdsObj").IntRequested);
+    }
+
+    [Fact]
+    public void CinematicSlidesFollowTheirTimersSkipNeedsTwoPressesAndTheEndOpensTheMenu()
+    {
+        Play.Start();
+        SceneManager.LoadSceneNow("FinalCinematic");
+        Cinematic c = Play.On<Cinematic>("CanvasCinematic/Final");
+        Play.Do("wait 110");
+        Assert.Equal(0, c.i);
+        Play.Do("wait 20");
+        Assert.Equal(1, c.i);
+        Assert.False(c.Slides[0].activeSelf);
+        Play.Do("wait 240");
+        Assert.Equal(2, c.i);
+        Play.Do("tap BtnSkip");
+        Assert.True(c.SkipMessage.activeSelf);
+        Assert.StartsWith("scene Menu", Play.Do("wait 750"));
+
+        SceneManager.LoadSceneNow("FinalCinematic");
+        Assert.StartsWith("scene Level_A_001", Play.Do("tap BtnSkip", "tap BtnSkip", "wait 2"));
+    }
+
+    [Fact]
+    public void ACardBoughtWithTheMenuCoinsFlipsAndStaysBought()
+    {
+        Play.Start();
+        // The coins a level left to the Menu (PauseManager.MainMenu).
+        PlayerPrefs.SetInt("Coins", 2000);
+        Assert.Contains("PanelCards", Play.Do("tap BtnCards"));
+        CardsMenu cards = Play.On<CardsMenu>("MenuCanvas/PanelCards");
+        Assert.Equal("2000", cards.CoinsText.text);
+        Play.Do("tap Card1");
+        Assert.True(cards.ConfirmPannel.activeSelf);
+        Play.Do("tap BtnBuyCard", "wait 10");
+        Assert.Equal("500", cards.CoinsText.text);
+        Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
+        Assert.Equal(1, PlayerPrefs.GetInt("HeartIncrease"));
+        Assert.Equal(-0.3f, cards.PrincipalCard.transform.localScale.x, 3);
+        Assert.Same(cards.FrontCard, cards.PrincipalCard.GetComponent<Image>().sprite);
+        Assert.True(cards.Items[0].activeSelf);
+        Play.Do("tap BtnBackCards");
+        Assert.False(cards.ArrayCards[0].GetComponent<Button>().enabled);
+        Assert.True(cards.ArrayCards[0].GetComponent<Card>().Symbol.activeSelf);
+    }
+
+    [Fact]
+    public void RatingAndOfferPanelsCloseThemselvesAndRatingOpensTheStorePage()
+    {
+        Application.LastOpenedURL = null;
+        Play.Start();
+        Assert.False(Shown("MenuCanvas/PanelRating"));
+        // The rating panel shows as the Menu opens, until its first frame.
+        SceneManager.LoadSceneNow("Menu");
+        Assert.DoesNotContain("PanelRating", Play.Do("tap BtnRate"));
+        Assert.StartsWith("market://details?id=", Application.LastOpenedURL);
+        Assert.Equal(-1, PlayerPrefs.GetInt("RateGame"));
+
+        Play.NewGame();
+        GameObject offer = Play.On<ManagerUI>("Canvas").PanelSpecialOffer;
+        Assert.False(offer.activeSelf);
+        offer.SetActive(true);
+        Assert.DoesNotContain("PanelSpecialOffer", Play.Do("wait 1"));
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void TutorialZonesShowTheirHintAndRefillManaForPractice()
+    {
+        Player hero = Play.NewGame();
+        Play.Do("key RIGHT 108");
+        GameObject hint = GameObject.Find("Tutorials/PC/Fireball");
+        Assert.True(hint && hint.activeInHierarchy);
+        // No pad is plugged in: the keyboard picture of the fireball key.
+        Assert.Equal("ImageFireBallBtn1", hint.transform.Find("Image").GetComponent<Image>().sprite.name);
+        Assert.Equal(3, hero.ManaIndex);
+        Assert.True(Play.On<ManagerUI>("Canvas").ManaPoints[2].activeSelf);
+        Assert.Equal(0, Saved().TempSpell);
+        Play.Do("key RIGHT 36");
+        Assert.False(hint.activeInHierarchy);
+        Assert.True(Shown("TutorialNewWeapon/CanvasNewWeapon/ChangeWeapon"));
+        Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon/UseAxe"));
+        Play.Do("key RIGHT 30");
+        Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon"));
+    }
+
+    [Fact]
+    public void PlayingMovesTheSteamStats()
+    {
+        Play.NewGame();
+        Play.Do("key JUMP 5", "wait 60");
+        Assert.Equal(1, SteamUserStats.Stats["JUMPS"]);
+        Play.Do("key JUMP 5", "wait 60");
+        Assert.Equal(2, SteamUserStats.Stats["JUMPS"]);
+    }
+}
