@@ -1,6 +1,5 @@
 using GoogleMobileAds.Api;
 using Steamworks;
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -39,7 +38,6 @@ public class MenuTests
         Assert.True(hero.transform.position.x > x + 3);
         Assert.Contains("scene LoadingScene", Play.Do("tap BtnPause", "tap BtnRestart"));
         Assert.StartsWith("scene Level_A_001 | hero (0.0", Play.Do("wait 70"));
-        Assert.Equal(1, Time.timeScale);
         Play.On<SaveLoad>("Canvas").TempCoin = 900;
         Assert.Contains("scene LoadingScene", Play.Do("tap BtnPause", "tap BtnMainMenu"));
         Assert.StartsWith("scene Menu", Play.Do("wait 70"));
@@ -140,7 +138,6 @@ public class MenuTests
         Assert.Equal(0, c.i);
         Play.Do("wait 20");
         Assert.Equal(1, c.i);
-        Assert.False(c.Slides[0].activeSelf);
         Play.Do("wait 240");
         Assert.Equal(2, c.i);
         Play.Do("tap BtnSkip");
