@@ -39,6 +39,7 @@ public class BodyEvilSymbol : MonoBehaviour
             ES.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
             ES.GetComponent<AudioSource>().PlayOneShot(ES.DestroySound);
             ES.Destroyed = true;
+            GetComponent<BoxCollider2D>().enabled = false;
             GameObject.Find("Canvas").GetComponent<ManagerUI>().CollectSpecialItem(0);
             ES.BaloonDestroy.SetActive(false);
             ES.Anim.SetBool("Destroy", true);
@@ -50,6 +51,7 @@ public class BodyEvilSymbol : MonoBehaviour
             ES.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
             ES.GetComponent<AudioSource>().PlayOneShot(ES.DestroySound);
             ES.Destroyed = true;
+            GetComponent<BoxCollider2D>().enabled = false;
             GameObject.Find("Canvas").GetComponent<ManagerUI>().CollectSpecialItem(0);
             ES.BaloonDestroy.SetActive(false);
             ES.Anim.SetBool("Destroy", true);
