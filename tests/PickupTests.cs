@@ -1,0 +1,173 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Stats = Steamworks.SteamUserStats;
+
+/// <summary>
+/// Loot in Level_A_006 (a hedgehog), chests in Level_A_008, and keys, doors, a totem, a hostage
+/// and a checkpoint in Level_A_009_ChavesEPortas, played through host/'s scenes.
+/// </summary>
+public class PickupTests
+{
+    static Player Level(string name)
+    {
+        Play.NewGame();
+        SceneManager.LoadSceneNow(name);
+        Play.Do("wait 5");
+        return Play.Hero;
+    }
+
+    static ManagerUI UI { get { return Play.On<ManagerUI>("Canvas"); } }
+
+    /// <summary>The slot as saved on disk.</summary>
+    static SaveLoad Saved()
+    {
+        SaveLoad sl = Play.On<SaveLoad>("Canvas");
+        sl.LoadFile(0);
+        return sl;
+    }
+
+    static bool Opened(string chest)
+    {
+        return GameObject.Find(chest).GetComponent<SpriteRenderer>().sprite == GameObject.Find(chest).GetComponent<Bau>().BauAberto;
+    }
+
+    // Level_A_009: the key (x 5), the locked door (8), a second key (11), to the totem (14).
+    const string ToTotem = "key RIGHT 80";
+    // From the totem to the hostage (19), whom the attack frees; three more presses end its talk.
+    static readonly string[] FreeHostage = { "key RIGHT 30", "key ATTAK", "wait 30", "key ATTAK", "wait 10", "key ATTAK", "wait 10", "key ATTAK", "wait 30" };
+
+    [Fact]
+    public void KilledHedgehogCountsTheKillAndDropsACoinThatIsShownAndSaved()
+    {
+        Level("Level_A_006");
+        int kills = Achievements.Kills;
+        Play.Do("key RIGHT 45");
+        // The hedgehog walks to its turning mark and back into the hero, who swings until it dies.
+        for (int i = 0; i < 40 && GameObject.Find("Hedgehog"); i++) Play.Do("key ATTAK", "wait 10");
+        Assert.False(GameObject.Find("Hedgehog"));
+        Assert.Equal(1, UI.NKilledMonster);
+        Assert.Equal(kills + 1, Stats.Stats["KILLS"]);
+        Assert.True(GameObject.Find("GoldCoin(Clone)"));
+        Play.Do("key RIGHT 20");
+        Assert.False(GameObject.Find("GoldCoin(Clone)"));
+        Assert.Equal("404", UI.CoinsText.text);
+        Assert.Equal(404, Saved().TempCoin);
+    }
+
+    [Fact]
+    public void OrbsFlyToTheHeroAndRefillEachBarUpToItsLimit()
+    {
+        Player hero = Level("Level_A_006");
+        SaveLoad sl = Play.On<SaveLoad>("Canvas");
+        sl.TempMana = 0;
+        sl.TempGolden = 0;
+        hero.Life = 2;
+        hero.ManaIndex = 1;
+        hero.Golden = 1;
+        // As LootSpawn drops them, a few steps from the hero.
+        foreach (string orb in new[] { "LifeOrb", "ManaOrb", "GoldenOrb" })
+            Object.Instantiate(Resources.Load(orb) as GameObject, new Vector3(4, 0, 0), Quaternion.identity);
+        Play.Do("wait 150");
+        Assert.False(GameObject.Find("LifeOrb(Clone)") || GameObject.Find("ManaOrb(Clone)") || GameObject.Find("GoldenOrb(Clone)"));
+        Assert.Equal(3, hero.Life);
+        Assert.True(UI.Hearts[2].activeSelf);
+        Assert.Equal(2, hero.ManaIndex);
+        Assert.Equal(1, hero.Golden);
+    }
+
+    [Fact]
+    public void KeyOpensTheLockedDoorAndItsCountHidesAtZero()
+    {
+        Player hero = Level("Level_A_009_ChavesEPortas");
+        Play.Do("key RIGHT 32");
+        Assert.Equal(1, hero.KeysNumber);
+        Assert.True(UI.Keys.activeSelf);
+        Assert.Equal("1", UI.KeysText.text);
+        Play.Do("key RIGHT 25");
+        Assert.True(hero.transform.position.x > 9);
+        Assert.Equal(0, hero.KeysNumber);
+        Assert.False(UI.Keys.activeSelf);
+        Assert.False(GameObject.Find("ClosedDoor").GetComponent<BoxCollider2D>().enabled);
+    }
+
+    [Fact]
+    public void ChestsGiveRelicWeaponAndSpellAreSavedAndStayOpen()
+    {
+        Player hero = Level("Level_A_008");
+        Play.Do("key RIGHT 35", "key ATTAK");
+        Assert.Contains("open PannelRelic", Program.Status());
+        Assert.Contains("Green Medal", Play.On<RelicsManager>("Canvas").RelicText.text);
+        Assert.Equal(1, Saved().TempPartsGreenMedal[0]);
+        Assert.DoesNotContain("PannelRelic", Play.Do("key ATTAK"));
+        Assert.Contains("message \"You got a new weapon!\"", Play.Do("key RIGHT 35", "key ATTAK"));
+        Assert.Equal(1, hero.AttackID);
+        Assert.Contains("message \"You got a new spell!\"", Play.Do("wait 200", "key RIGHT 35", "key ATTAK"));
+        Assert.Equal(3, hero.ManaIndex);
+        SaveLoad sl = Saved();
+        Assert.Equal(1, sl.TempWeapon);
+        Assert.Equal(0, sl.TempSpell);
+        SceneManager.LoadSceneNow("Level_A_008");
+        Play.Do("wait 5");
+        Assert.True(Opened("ChestRelic"));
+        Assert.False(GameObject.Find("ChestRelic").GetComponent<BoxCollider2D>().enabled);
+    }
+
+    [Fact]
+    public void HitTotemBreaksOnceAndCountsOneSpecialItem()
+    {
+        Level("Level_A_009_ChavesEPortas");
+        Play.Do(ToTotem, "key ATTAK", "wait 20", "key ATTAK", "wait 20");
+        Assert.True(GameObject.Find("EvilSymbol").GetComponent<EvilSymbol>().Destroyed);
+        Assert.Equal(1, UI.NTotems);
+    }
+
+    [Fact]
+    public void FreedHostageTalksIsCountedAndRunsOutThroughItsDoor()
+    {
+        Player hero = Level("Level_A_009_ChavesEPortas");
+        int hostages = Achievements.Hostages;
+        Play.Do(ToTotem, "key RIGHT 30");
+        Assert.True(GameObject.Find("BallonHelp(Clone)").GetComponentInChildren<SpriteRenderer>().enabled);
+        Play.Do("key ATTAK", "wait 30");
+        Assert.True(UI.PersonRescued);
+        Assert.Equal(1, UI.PrisionerA);
+        Assert.Equal(hostages + 1, Stats.Stats["HOSTAGES"]);
+        Assert.Equal("At last someone came!", GameObject.Find("BallonTalk(Clone)").GetComponent<BallonTalk>().Text.text);
+        Assert.True(hero.Talking);
+        Play.Do("key ATTAK", "wait 10", "key ATTAK", "wait 10", "key ATTAK", "wait 30");
+        Assert.True(GameObject.Find("MetalDoor").GetComponent<MetalDoor>().Opened);
+        Play.Do("wait 150");
+        Assert.False(GameObject.Find("Prisioner"));
+        Assert.False(hero.Talking);
+    }
+
+    [Fact]
+    public void DeathAfterTheCheckpointRestartsThereWithWhatWasDoneAndRestartClearsIt()
+    {
+        Player hero = Level("Level_A_009_ChavesEPortas");
+        Play.Do(ToTotem, "key ATTAK", "wait 20");
+        Play.Do(FreeHostage);
+        Play.Do("wait 90", "key RIGHT 45", "wait 30");
+        Assert.Equal(1, PlayerPrefs.GetInt("CheckPoint"));
+        hero.Life = 0;
+        Play.Do("wait 320");
+        hero = Play.Hero;
+        Assert.Equal(25, hero.transform.position.x, 0);
+        Assert.Equal(1, hero.KeysNumber);
+        Assert.Equal("1", UI.KeysText.text);
+        Assert.False(GameObject.Find("Key"));
+        Assert.False(GameObject.Find("ClosedDoor").GetComponent<BoxCollider2D>().enabled);
+        Assert.True(GameObject.Find("MetalDoor").GetComponent<MetalDoor>().Opened);
+        Assert.True(GameObject.Find("EvilSymbol").GetComponent<EvilSymbol>().Destroyed);
+        Assert.Equal(1, UI.NTotems);
+        Assert.True(UI.PersonRescued);
+        Assert.False(GameObject.Find("Prisioner"));
+        Play.Do("tap BtnPause", "tap BtnRestart", "wait 80");
+        hero = Play.Hero;
+        Assert.Equal(0, hero.transform.position.x, 0);
+        Assert.Equal(0, hero.KeysNumber);
+        Assert.True(GameObject.Find("Key"));
+        Assert.Equal(0, PlayerPrefs.GetInt("CheckPoint"));
+    }
+}
