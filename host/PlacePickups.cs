@@ -25,10 +25,7 @@ public static partial class Scenes
 
         if (level == "Level_A_006")
         {
-            PickupHedgehog(8);
-            // Where the hedgehog turns back: marks on the EnemyWall layer that the hero passes.
-            Box(Root("EnemyWall", 4, 0, null, EnemyWall), 0.2f, 2, true);
-            Box(Root("EnemyWall", 14, 0, null, EnemyWall), 0.2f, 2, true);
+            PickupHedgehog(8, 4, 14);
         }
         if (level == "Level_A_008")
         {
@@ -39,7 +36,7 @@ public static partial class Scenes
             weapon.RelicID = -1;
             Bau spell = PickupChest(18, "ChestSpell");
             spell.HasSpell = true;
-            spell.SpellID = 0;
+            spell.SpellID = 1;
             spell.RelicID = -1;
         }
         if (level == "Level_A_009_ChavesEPortas")
@@ -55,6 +52,8 @@ public static partial class Scenes
             cp.Doors = new[] { door, metal };
             cp.Totems = new[] { totem };
             cp.Person = hostage.gameObject;
+            // Past the checkpoint, a hedgehog to die by.
+            PickupHedgehog(32, 27, 36);
         }
     }
 
@@ -85,9 +84,14 @@ public static partial class Scenes
         return p;
     }
 
-    /// <summary>A hedgehog that walks, lunges at the hero and drops loot when killed.</summary>
-    static Hedgehog PickupHedgehog(float x)
+    /// <summary>
+    /// A hedgehog that walks, lunges at the hero and drops loot when killed. It turns back at two
+    /// marks on the EnemyWall layer, which the hero passes.
+    /// </summary>
+    static Hedgehog PickupHedgehog(float x, float left, float right)
     {
+        Box(Root("EnemyWall", left, 0, null, EnemyWall), 0.2f, 2, true);
+        Box(Root("EnemyWall", right, 0, null, EnemyWall), 0.2f, 2, true);
         GameObject h = Root("Hedgehog", x, -0.5f, null, 10);
         Rigidbody2D body = h.AddComponent<Rigidbody2D>();
         h.AddComponent<AudioSource>();

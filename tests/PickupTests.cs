@@ -150,7 +150,9 @@ public class PickupTests
         Play.Do(FreeHostage);
         Play.Do("wait 90", "key RIGHT 45", "wait 30");
         Assert.Equal(1, PlayerPrefs.GetInt("CheckPoint"));
-        hero.Life = 0;
+        // The hedgehog past the checkpoint hits the hero until he dies.
+        for (int i = 0; i < 30 && !hero.IsDead; i++) Play.Do("key RIGHT 10", "wait 30");
+        Assert.True(hero.IsDead);
         Play.Do("wait 320");
         hero = Play.Hero;
         Assert.Equal(25, hero.transform.position.x, 0);
