@@ -37,22 +37,36 @@ public class PickupTests
     // From the totem to the hostage (19), whom the attack frees; three more presses end its talk.
     static readonly string[] FreeHostage = { "key RIGHT 30", "key ATTAK", "wait 30", "key ATTAK", "wait 10", "key ATTAK", "wait 10", "key ATTAK", "wait 30" };
 
-    [Fact]
-    public void KilledHedgehogCountsTheKillAndDropsACoinThatIsShownAndSaved()
+    /// <summary>The hero walks up to the hedgehog and swings until it dies, then walks over its coin.</summary>
+    static void KillHedgehogAndTakeItsCoin()
     {
-        Level("Level_A_006");
-        int kills = Achievements.Kills;
         Play.Do("key RIGHT 45");
-        // The hedgehog walks to its turning mark and back into the hero, who swings until it dies.
+        // The hedgehog walks to its turning mark and back into the hero.
         for (int i = 0; i < 40 && GameObject.Find("Hedgehog"); i++) Play.Do("key ATTAK", "wait 10");
         Assert.False(GameObject.Find("Hedgehog"));
-        Assert.Equal(1, UI.NKilledMonster);
-        Assert.Equal(kills + 1, Stats.Stats["KILLS"]);
         Assert.True(GameObject.Find("GoldCoin(Clone)"));
         Play.Do("key RIGHT 20");
         Assert.False(GameObject.Find("GoldCoin(Clone)"));
+    }
+
+    [Fact]
+    public void KilledHedgehogCountsTheKillAndDropsACoinThatIsShownAndSavedWorthMoreWithCoinDrop()
+    {
+        Level("Level_A_006");
+        int kills = Achievements.Kills;
+        KillHedgehogAndTakeItsCoin();
+        Assert.Equal(1, UI.NKilledMonster);
+        Assert.Equal(kills + 1, Stats.Stats["KILLS"]);
         Assert.Equal("404", UI.CoinsText.text);
-        Assert.Equal(404, Saved().TempCoin);
+        SaveLoad sl = Saved();
+        Assert.Equal(404, sl.TempCoin);
+        // The CoinDrop upgrade, as the shop saves it: a coin is worth 6.
+        sl.TempCoinDrop = 1;
+        sl.SaveFile(0);
+        SceneManager.LoadSceneNow("Level_A_006");
+        Play.Do("wait 5");
+        KillHedgehogAndTakeItsCoin();
+        Assert.Equal("410", UI.CoinsText.text);
     }
 
     [Fact]
