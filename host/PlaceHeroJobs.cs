@@ -1,0 +1,148 @@
+using UnityEngine;
+using UnityEngine.Events;
+using static Build;
+
+/// <summary>
+/// The hero's jobs: what his templates and children need on every level (arrow, ice burst, shock
+/// bolts, oxygen sensor, bubbles), and the places to try them: a hedgehog on Level_A_002, water on
+/// Level_A_004, a swinging platform on Level_A_005_SeguirPlataforma, a rock wall for arrows on
+/// Level_B_002_Vertical.
+/// </summary>
+public static partial class Scenes
+{
+    static partial void PlaceHeroJobs(string level)
+    {
+        CompleteHero(GameObject.Find("Player"));
+        GameObject canvas = GameObject.Find("Canvas");
+        HoldDown(Build.FindDeep(canvas.transform, "LeftArrow").GetComponent<Touch>());
+        HoldDown(Build.FindDeep(canvas.transform, "RightArrow").GetComponent<Touch>());
+        Root("InputDummy").AddComponent<InputDummy>();
+        if (level == "Level_A_002")
+        {
+            Hedgehog(6, -0.5f);
+        }
+        if (level == "Level_A_004")
+        {
+            GameObject water = Root("Water", 14, 1, "Water");
+            Box(water, 12, 4, true);
+        }
+        if (level == "Level_A_005_SeguirPlataforma")
+        {
+            GameObject rig = Root("Pendulum", 12, 4);
+            PendulumPlataform pendulum = rig.AddComponent<PendulumPlataform>();
+            pendulum.Velocity = 30;
+            pendulum.NumberOfArms = 1;
+            GameObject center = Obj("PendulumCenter", rig);
+            GameObject plat = Obj("Plataform", center, 0, -3, "Platform", Ground);
+            Box(plat, 3, 0.5f);
+            pendulum.Plataform = new[] { plat };
+        }
+        if (level == "Level_B_002_Vertical")
+        {
+            GameObject rock = Root("Rock", 10.5f, 3, "Ground", Ground);
+            Box(rock, 1, 8);
+        }
+    }
+
+    /// <summary>
+    /// The hero's prefab templates and children as his scripts use them: the arrow that sticks in
+    /// ground and becomes a platform, the ice burst and shock bolts that touch enemies, the sensor
+    /// over his head that finds the water's surface, and the bubbles he breathes out.
+    /// </summary>
+    static void CompleteHero(GameObject p)
+    {
+        Player player = p.GetComponent<Player>();
+        GameObject arrow = player.Arrow;
+        arrow.GetComponent<Rigidbody2D>().gravityScale = 0;
+        Arrow a = arrow.AddComponent<Arrow>();
+        a.ColliderGround = Box(arrow, 1.5f, 0.2f);
+        a.ColliderGround.enabled = false;
+        a.ColliderAttack = Box(arrow, 1.5f, 0.2f, true);
+        a.ColliderSensor = Box(arrow, 1.5f, 0.6f, true);
+        a.ColliderSensor.enabled = false;
+        arrow.tag = "PlayerAttack";
+
+        GameObject ice = Build.FindDeep(p.transform, "IceBurst").gameObject;
+        ice.tag = "IceBurst";
+        Box(ice, 3, 3, true);
+        Transform shock = Build.FindDeep(p.transform, "ShockSpell");
+        for (int i = 0; i < shock.childCount; i++)
+        {
+            shock.GetChild(i).gameObject.tag = "IceBurst";
+            Box(shock.GetChild(i).gameObject, 3, 3, true);
+        }
+
+        GameObject sensor = Build.FindDeep(p.transform, "OxigenCollider").gameObject;
+        sensor.transform.localPosition = new Vector3(0, 1.2f, 0);
+        sensor.AddComponent<OxigenCollider>().P = player;
+        Box(sensor, 0.3f, 0.3f, true);
+
+        GameObject be = Build.FindDeep(p.transform, "BE").gameObject;
+        BubbleEmiter emiter = be.GetComponent<BubbleEmiter>();
+        emiter.Center = Obj("Center", be).transform;
+        emiter.Bubbles = new Transform[4];
+        for (int i = 0; i < 4; i++)
+        {
+            GameObject b = Obj("Bubble", be);
+            b.AddComponent<Rigidbody2D>().gravityScale = 0;
+            b.AddComponent<Animator>();
+            b.AddComponent<Bubble>();
+            Box(b, 0.2f, 0.2f, true);
+            emiter.Bubbles[i] = b.transform;
+        }
+    }
+
+    /// <summary>
+    /// An arrow button held down keeps calling its press, as PlayerBtns calls it each frame the
+    /// key is held: Player clears TouchLeft and TouchRight in each Update that has no axis.
+    /// </summary>
+    public class HeldTouch : MonoBehaviour
+    {
+        public UnityAction Press;
+        public bool Held;
+
+        void LateUpdate()
+        {
+            if (Held) Press();
+        }
+    }
+
+    static void HoldDown(Touch t)
+    {
+        HeldTouch held = t.gameObject.AddComponent<HeldTouch>();
+        held.Press = t.Down;
+        UnityAction up = t.Up;
+        t.Down = () => { held.Held = true; held.Press(); };
+        t.Up = () => { held.Held = false; up(); };
+    }
+
+    /// <summary>A hedgehog standing on the ground with its hurtbox (HedgehogBody), life 2.</summary>
+    static GameObject Hedgehog(float x, float y)
+    {
+        GameObject h = Root("Hedgehog", x, y, null, 10);
+        Rigidbody2D body = h.AddComponent<Rigidbody2D>();
+        body.gravityScale = 0;
+        h.AddComponent<AudioSource>();
+        h.AddComponent<LootSpawn>();
+        GameObject sprites = Obj("Sprites", h);
+        sprites.AddComponent<SpriteRenderer>();
+        Animator anim = sprites.AddComponent<Animator>();
+        GameObject hurt = Obj("Body", sprites, 0, 0, "EnemyAttack", 10);
+        Box(hurt, 1, 1, true);
+        GameObject attack = Obj("ColliderAttack", sprites, -1, 0, "EnemyAttack", 10);
+        Box(attack, 1, 1, true);
+        Obj("FloorCheck", h, -0.6f, -0.7f);
+        Obj("FloorCheck2", h, 0.6f, -0.7f);
+        Obj("LifePoint", h, 0, 1);
+        Hedgehog he = h.AddComponent<Hedgehog>();
+        he.Anim = anim;
+        he.Body = body;
+        he.Burst = Prefab("Burst");
+        he.SoundHit = new AudioClip[6];
+        for (int i = 0; i < 6; i++) he.SoundHit[i] = new AudioClip();
+        hurt.AddComponent<HedgehogBody>().He = he;
+        GameObject coin = Prefab("GoldCoin", typeof(Rigidbody2D));
+        Resources.Register("GoldCoin", coin);
+        return h;
+    }
+}

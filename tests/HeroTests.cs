@@ -1,0 +1,140 @@
+using System.Runtime.InteropServices;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class HeroTests
+{
+    [DllImport("user32.dll")] static extern int StandIn_ClickCount();
+    [DllImport("user32.dll")] static extern bool GetCursorPos(out Input.POINT p);
+
+    /// <summary>A new game whose slot owns weapons and spells up to the ids given, then the level.</summary>
+    static Player Owning(string level, int weapon, int spell, int golden = -1, int goldenTime = 0)
+    {
+        Play.NewGame();
+        SaveLoad sl = Play.On<SaveLoad>("Canvas");
+        sl.TempWeapon = weapon;
+        sl.TempSpell = spell;
+        sl.TempMana = 0;
+        sl.TempGolden = golden;
+        sl.TempGoldenTLimit = goldenTime;
+        sl.SaveFile(Play.On<PlayerPrefsManager>("Canvas").SlotInUse);
+        SceneManager.LoadSceneNow(level);
+        Play.Do("wait 5");
+        return Play.Hero;
+    }
+
+    static float X { get { return Play.Hero.transform.position.x; } }
+    static float Y { get { return Play.Hero.transform.position.y; } }
+
+    [Fact]
+    public void KeysAndScreenButtonsRunJumpAndDoubleJump()
+    {
+        Play.NewGame();
+        Play.Do("key LEFT 20");
+        Assert.True(X < -2);
+        Play.Do("key JUMP 10", "wait 2");
+        float first = Y;
+        Assert.True(first > 3);
+        Play.Do("key JUMP 5", "wait 5");
+        Assert.True(Y > first + 2);
+        Play.Do("wait 60");
+        Assert.Equal(0, Y, 1);
+        float x = X;
+        Play.Do("tap RightArrow 20");
+        Assert.True(X > x + 2);
+        Play.Do("tap JumpBtn 10");
+        Assert.True(Y > 3);
+        Play.Do("tap JumpBtn 5", "wait 5");
+        Assert.True(Y > first + 2);
+        Play.Do("wait 60");
+        Assert.Equal(0, Y, 1);
+    }
+
+    [Fact]
+    public void ClubThenAxeHitTheHedgehogUntilItDies()
+    {
+        Player hero = Owning("Level_A_002", 1, -1);
+        HedgehogBody hedgehog = GameObject.Find("Hedgehog").GetComponentInChildren<HedgehogBody>();
+        Play.Do("key RIGHT 25", "key ATTAK", "wait 30");
+        Assert.Equal(1, hedgehog.Life);
+        AudioSource voice = hero.GetComponent<AudioSource>();
+        Assert.StartsWith("SwordAir", voice.LastOneShot.name);
+        Assert.Equal(PlayerPrefs.GetFloat("SFXVolume"), voice.volume);
+        Play.Do("key WEAPON", "key ATTAK", "wait 60");
+        Assert.Equal(1, hero.AttackID);
+        Assert.Null(GameObject.Find("Hedgehog"));
+        Assert.Equal(1, Play.On<ManagerUI>("Canvas").NKilledMonster);
+        Assert.Equal(3, hero.Life);
+    }
+
+    [Fact]
+    public void FireballIceAndShockSpendManaAndHitTheHedgehog()
+    {
+        Player hero = Owning("Level_A_002", 0, 2);
+        ManagerUI ui = Play.On<ManagerUI>("Canvas");
+        Hedgehog hedgehog = GameObject.Find("Hedgehog").GetComponent<Hedgehog>();
+        Play.Do("key RIGHT 25", "key SHOOT");
+        Assert.NotNull(GameObject.Find("FireBall(Clone)"));
+        Assert.Equal(2, hero.ManaIndex);
+        Assert.True(ui.ManaPoints[1].activeSelf && !ui.ManaPoints[2].activeSelf);
+        Assert.StartsWith("Fireball", hero.GetComponent<AudioSource>().LastOneShot.name);
+        Play.Do("wait 30");
+        Assert.Null(GameObject.Find("FireBall(Clone)"));
+        Assert.Equal(1, hedgehog.GetComponentInChildren<HedgehogBody>().Life);
+        Play.Do("key SPELL", "key SHOOT", "wait 5");
+        Assert.True(hedgehog.Frozed);
+        Play.Do("wait 200");
+        Assert.False(hedgehog.Frozed);
+        Play.Do("key SPELL", "key SHOOT", "wait 5");
+        Assert.True(hero.TimeShockSpell > 0);
+        Assert.True(hedgehog.Frozed);
+        Assert.Equal(0, hero.ManaIndex);
+        Assert.False(ui.ManaPoints[0].activeSelf);
+    }
+
+    [Fact]
+    public void KeysAndButtonsCycleOwnedWeaponsAndSpellsWithTheHudIcons()
+    {
+        Player hero = Owning("Level_A_001", 2, 1);
+        ManagerUI ui = Play.On<ManagerUI>("Canvas");
+        Play.Do("key WEAPON", "wait 60");
+        Assert.Equal(1, hero.AttackID);
+        Assert.True(ui.WeaponIcons[1].activeSelf && !ui.WeaponIcons[0].activeSelf);
+        Play.Do("tap WeaponBtn", "wait 60");
+        Assert.Equal(2, hero.AttackID);
+        Assert.True(ui.WeaponIcons[2].activeSelf && ui.NArrowText.gameObject.activeSelf);
+        Play.Do("key WEAPON", "wait 60");
+        Assert.Equal(0, hero.AttackID);
+        Assert.False(ui.NArrowText.gameObject.activeSelf);
+        Play.Do("key SPELL", "wait 60");
+        Assert.Equal(1, hero.SpellID);
+        Assert.True(ui.SpellIcons[1].activeSelf && !ui.SpellIcons[0].activeSelf);
+        Play.Do("tap SpellBtn", "wait 60");
+        Assert.Equal(0, hero.SpellID);
+        Assert.True(ui.SpellIcons[0].activeSelf);
+    }
+
+    [Fact]
+    public void EnemyTouchTakesALifeWithBlinkThenDeathReloadsTheLevel()
+    {
+        Player hero = Owning("Level_A_002", 0, -1);
+        SpriteRenderer sprite = hero.Anim.GetComponent<SpriteRenderer>();
+        Play.Do("key RIGHT 34");
+        Assert.Equal(2, hero.Life);
+        Assert.True(Play.On<ManagerUI>("Canvas").Hearts[1].activeSelf && !Play.On<ManagerUI>("Canvas").Hearts[2].activeSelf);
+        Play.Do("wait 8");
+        Assert.Equal(0, sprite.color.a);
+        Play.Do("wait 60");
+        Assert.Equal(2, hero.Life);
+        for (int i = 0; i < 400 && !hero.IsDead; i++) Play.Do("wait 1");
+        Assert.True(hero.IsDead);
+        Play.Do("wait 110");
+        Assert.Equal("Level_A_002", SceneManager.GetActiveScene().name);
+        Play.Do("wait 30");
+        Assert.Equal("LoadingScene", SceneManager.GetActiveScene().name);
+        Play.Do("wait 70");
+        Assert.Equal("Level_A_002", SceneManager.GetActiveScene().name);
+        Assert.Equal(3, Play.Hero.Life);
+    }
+}
