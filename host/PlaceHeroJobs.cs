@@ -28,11 +28,14 @@ public static partial class Scenes
         }
         if (level == "Level_A_005_SeguirPlataforma")
         {
-            GameObject rig = Root("Pendulum", 12, 4);
+            GameObject rig = Root("Pendulum", 9, 4);
             PendulumPlataform pendulum = rig.AddComponent<PendulumPlataform>();
-            pendulum.Velocity = 30;
+            pendulum.Velocity = 15;
+            pendulum.Limited = true;
             pendulum.NumberOfArms = 1;
+            // It swings between 0 and 180 degrees, so it starts between them.
             GameObject center = Obj("PendulumCenter", rig);
+            center.transform.localEulerAngles = new Vector3(0, 0, 10);
             GameObject plat = Obj("Plataform", center, 0, -3, "Platform", Ground);
             Box(plat, 3, 0.5f);
             pendulum.Plataform = new[] { plat };

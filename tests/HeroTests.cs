@@ -137,4 +137,90 @@ public class HeroTests
         Assert.Equal("Level_A_002", SceneManager.GetActiveScene().name);
         Assert.Equal(3, Play.Hero.Life);
     }
+
+    [Fact]
+    public void GoldenChargeTransformsForTheUpgradedTimeThenBack()
+    {
+        Player hero = Owning("Level_A_001", 0, -1, 0, 1);
+        ManagerUI ui = Play.On<ManagerUI>("Canvas");
+        Assert.True(ui.GoldenCharges[0].activeSelf);
+        Play.Do("key GOLDEN", "wait 10");
+        Assert.True(hero.TransformingGold && hero.TransformEffect.activeSelf);
+        Play.Do("wait 90");
+        Assert.True(hero.IsGoldenForm && !hero.TransformingGold && !hero.TransformEffect.activeSelf);
+        Assert.Equal(0, hero.Golden);
+        Assert.False(ui.GoldenCharges[0].activeSelf);
+        Play.Do("wait 540");
+        Assert.True(hero.IsGoldenForm);
+        Play.Do("wait 150");
+        Assert.False(hero.IsGoldenForm);
+        Assert.Equal(1, hero.Damage);
+    }
+
+    [Fact]
+    public void BowShotSpendsAnArrowThatSticksInRockAsAPlatform()
+    {
+        Player hero = Owning("Level_B_002_Vertical", 2, -1);
+        Play.Do("key WEAPON", "key WEAPON", "key RIGHT 45", "key ATTAK", "wait 20");
+        Assert.Equal(9, hero.NArrow);
+        Assert.Equal("9", Play.On<ManagerUI>("Canvas").NArrowText.text);
+        Assert.Equal("Platform", GameObject.Find("Arrow(Clone)").tag);
+        Play.Do("key JUMP 12", "key RIGHT 6", "wait 60");
+        Assert.Equal(1.1f, Y, 1);
+        Assert.True(hero.InPlatform);
+    }
+
+    [Fact]
+    public void PadMovesJumpsAndAttacksAndDrivesTheCursor()
+    {
+        Player hero = Play.NewGame();
+        GetCursorPos(out Input.POINT start);
+        int clicks = StandIn_ClickCount();
+        Play.Do("pad STICKRIGHT 30");
+        Assert.True(X > 3);
+        GetCursorPos(out Input.POINT moved);
+        Assert.True(moved.X >= start.X + 300);
+        Play.Do("pad A 10");
+        Assert.True(Y > 3);
+        Assert.Equal(clicks + 1, StandIn_ClickCount());
+        Play.Do("wait 60", "pad X 2");
+        Assert.True(hero.transform.Find("Idle/ColliderAttack").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void InWaterOxygenFallsRefillsAtTheSurfaceAndRunningOutHurts()
+    {
+        Player hero = Owning("Level_A_004", 0, -1);
+        Play.Do("key RIGHT 60", "wait 60");
+        Assert.True(hero.InWater && hero.BE.gameObject.activeSelf && hero.transform.Find("Oxigen").gameObject.activeSelf);
+        Assert.True(hero.Oxigen < 0.95f);
+        Play.Do("key JUMP 5", "wait 20");
+        Assert.Equal(1, hero.Oxigen);
+        Play.Do("wait 60");
+        Assert.True(hero.InWater);
+        Play.Do("wait 1250");
+        Assert.True(hero.Life < 3);
+    }
+
+    [Fact]
+    public void DownAndJumpDropThroughTheSkyPlatformAndThePendulumCarriesHim()
+    {
+        Play.NewGame();
+        FalsePlataform sky = GameObject.Find("Scenery/FalsePlatform").GetComponent<FalsePlataform>();
+        Play.Do("key RIGHT 156", "key JUMP 14", "key RIGHT 12", "wait 60");
+        Assert.True(sky.Near);
+        Assert.Equal(5.25f, Y, 1);
+        UnityEngine.Input.SetKey(KeyCode.DownArrow, true);
+        Play.Do("key JUMP 2");
+        UnityEngine.Input.SetKey(KeyCode.DownArrow, false);
+        Play.Do("wait 60");
+        Assert.Equal(0, Y, 1);
+        Assert.Equal(8, sky.gameObject.layer);
+        SceneManager.LoadSceneNow("Level_A_005_SeguirPlataforma");
+        Play.Do("wait 1", "key RIGHT 42", "key JUMP 12", "key RIGHT 14", "wait 40");
+        Assert.True(Play.Hero.InPlatform);
+        float x = X, y = Y;
+        Play.Do("wait 60");
+        Assert.True(X > x + 0.3f && Y > y + 0.5f);
+    }
 }
