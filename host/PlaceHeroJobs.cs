@@ -17,6 +17,7 @@ public static partial class Scenes
         HoldDown(Build.FindDeep(canvas.transform, "LeftArrow").GetComponent<Touch>());
         HoldDown(Build.FindDeep(canvas.transform, "RightArrow").GetComponent<Touch>());
         Root("InputDummy").AddComponent<InputDummy>();
+        Obj("DragArea", canvas).AddComponent<DragDetect>();
         if (level == "Level_A_002")
         {
             Hedgehog(6, -0.5f);

@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -216,6 +217,15 @@ public class HeroTests
         Play.Do("wait 60");
         Assert.Equal(0, Y, 1);
         Assert.Equal(8, sky.gameObject.layer);
+        Play.Do("key LEFT 12", "key JUMP 14", "key RIGHT 12", "wait 60");
+        Assert.Equal(5.25f, Y, 1);
+        DragDetect swipe = Play.On<DragDetect>("DragArea");
+        swipe.OnBeginDrag(new PointerEventData { position = new Vector2(400, 300) });
+        swipe.OnDrag(new PointerEventData { position = new Vector2(400, 150) });
+        Play.Do("wait 1");
+        swipe.OnEndDrag(new PointerEventData { position = new Vector2(400, 150) });
+        Play.Do("wait 60");
+        Assert.Equal(0, Y, 1);
         SceneManager.LoadSceneNow("Level_A_005_SeguirPlataforma");
         Play.Do("wait 1", "key RIGHT 42", "key JUMP 12", "key RIGHT 14", "wait 40");
         Assert.True(Play.Hero.InPlatform);
