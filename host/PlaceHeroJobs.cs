@@ -4,9 +4,9 @@ using static Build;
 
 /// <summary>
 /// The hero's jobs: what his templates and children need on every level (arrow, ice burst, shock
-/// bolts, oxygen sensor, bubbles), and the places to try them: a hedgehog on Level_A_002, water on
-/// Level_A_004, a swinging platform on Level_A_005_SeguirPlataforma, a rock wall for arrows on
-/// Level_B_002_Vertical.
+/// bolts, oxygen sensor, bubbles, held arrow buttons, swipe area, the PC cursor's InputDummy), and
+/// the places to try them: a hedgehog on Level_A_002, water and spikes on Level_A_004, a swinging
+/// platform on Level_A_005_SeguirPlataforma, a rock wall for arrows on Level_B_002_Vertical.
 /// </summary>
 public static partial class Scenes
 {
@@ -26,6 +26,8 @@ public static partial class Scenes
         {
             GameObject water = Root("Water", 14, 1, "Water");
             Box(water, 12, 4, true);
+            GameObject spikes = Root("Spikes", 27, -0.75f, "EnemyAttack");
+            Box(spikes, 2, 0.5f, true);
         }
         if (level == "Level_A_005_SeguirPlataforma")
         {
