@@ -222,7 +222,8 @@ public class ManagerUI : MonoBehaviour
     /// <summary>
     /// Build index 0 is the menu and GetLe counts levels from 0, so the level after build index b
     /// is GetLe(b), at build index b + 1. TemporaryLevelReached holds that build index (1 is
-    /// Level_A_001) and never goes down; after the last level GetLe answers "Menu".
+    /// Level_A_001) and never goes down; after the last level GetLe answers "Menu". The slot is
+    /// saved with the hostage freed here.
     /// </summary>
     void CompleteLevel()
     {
@@ -231,8 +232,22 @@ public class ManagerUI : MonoBehaviour
         if (Next != "Menu" && SL.TemporaryLevelReached < Current + 1)
         {
             SL.TemporaryLevelReached = Current + 1;
-            SL.SaveFile(GetComponent<PlayerPrefsManager>().SlotInUse);
         }
+        // A hostage freed here is kept in the slot: PrisionerA, B and C hold the freed one's ID
+        // for the person lists TempPerA, B and C.
+        if (PrisionerA != 0)
+        {
+            SL.TempPerA[PrisionerA] = 1;
+        }
+        if (PrisionerB != 0)
+        {
+            SL.TempPerB[PrisionerB] = 1;
+        }
+        if (PrisionerC != 0)
+        {
+            SL.TempPerC[PrisionerC] = 1;
+        }
+        SL.SaveFile(GetComponent<PlayerPrefsManager>().SlotInUse);
         // The view's next button (BtnGoNext) loads "LoadingScene", which opens NextLevel.
         GameObject.Find("LoadingObject").GetComponent<LoadingObject>().NextLevel = Next;
         LevelCompletePanel.SetActive(true);

@@ -137,7 +137,7 @@ public class PickupTests
     }
 
     [Fact]
-    public void FreedHostageTalksIsCountedAndRunsOutThroughItsDoor()
+    public void FreedHostageTalksIsCountedRunsOutThroughItsDoorAndIsSaved()
     {
         Player hero = Level("Level_A_009_ChavesEPortas");
         int hostages = Achievements.Hostages;
@@ -154,6 +154,11 @@ public class PickupTests
         Play.Do("wait 150");
         Assert.False(GameObject.Find("Prisioner"));
         Assert.False(hero.Talking);
+        UI.LevelCompleted = true;
+        Play.Do("wait 2");
+        SaveLoad save = new GameObject().AddComponent<SaveLoad>();
+        save.LoadFile(0);
+        Assert.Equal(1, save.TempPerA[1]);
     }
 
     [Fact]
