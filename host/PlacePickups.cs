@@ -19,9 +19,6 @@ public static partial class Scenes
         effect.GetComponent<GetCoinEffect>().Sound = new AudioClip[] { new AudioClip() };
         Resources.Register("GetCoinEffect", effect);
         Resources.Register("burst", PickupPrefab("burst"));
-        // WeaponSpellManager places the HUD's message panel by its RectTransform.
-        GameObject message = FindDeep(Roots.Find(r => r.name == "Canvas").transform, "Message").gameObject;
-        if (!message.GetComponent<RectTransform>()) message.AddComponent<RectTransform>();
 
         if (level == "Level_A_006")
         {

@@ -300,6 +300,7 @@ public static partial class Scenes
         ui.WeaponIcons = Row("WeaponIcon", canvas, 3);
         ui.SpellIcons = Row("SpellIcon", canvas, 3);
         ui.Message = Obj("Message", canvas);
+        ui.Message.AddComponent<RectTransform>();
         Text<TextMeshProUGUI>("MessageText", ui.Message);
         ui.LifeBoss = Obj("LifeBoss", canvas);
         ui.LifeBoss.AddComponent<LifeBoss>();
