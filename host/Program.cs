@@ -64,6 +64,11 @@ public static class Program
                 UnityEngine.Input.SetKey(k, false);
                 EngineLoop.Frame();
                 break;
+            case "hold":
+            case "release":
+                UnityEngine.Input.SetKey(Key(w[1]), w[0] == "hold");
+                EngineLoop.Frame();
+                break;
             case "pad":
                 GamePad.SetState(Pad(w[1]));
                 EngineLoop.Frames(n);
@@ -85,7 +90,7 @@ public static class Program
             case "status":
                 break;
             default:
-                return "commands: key NAME [frames] | pad BUTTON [frames] | tap BUTTON [frames] | set SLIDER VALUE | wait FRAMES | status | quit";
+                return "commands: key NAME [frames] | hold NAME | release NAME | pad BUTTON [frames] | tap BUTTON [frames] | set SLIDER VALUE | wait FRAMES | status | quit";
         }
         // A scene that has just loaded gets its first frame, so its scripts have started.
         if (SceneManager.GetActiveScene().name != scene) EngineLoop.Frame();
