@@ -1,0 +1,175 @@
+using UnityEngine;
+using UnityEngine.UI;
+using static Build;
+
+/// <summary>
+/// Traps, breakable rocks, rolling stones, caves and the camera's zones, in the levels that hold them:
+/// Level_C_008_Presser (crusher, falling spikes, spiked bar), Level_A_010 (axe, fire-dropping and
+/// flame-throwing statues), Level_C_001 (acid and fire-ball statues, camera zones, clouds, water),
+/// Level_A_003_PrimeiraCaverna (a cave, parallax layers, a breakable rock), Level_B_006_VariasCavernas
+/// (rolling stones).
+/// </summary>
+public static partial class Scenes
+{
+    static partial void PlaceTraps(string level)
+    {
+        if (level == "Level_C_008_Presser")
+        {
+            Presser(8);
+            FallSpikes(16);
+            SpikesStick(26);
+        }
+        if (level == "Level_A_010")
+        {
+            Axe(10);
+            GameObject fire = Prefab("GroundFlame", typeof(Rigidbody2D), typeof(GroundFlame));
+            Roots.Add(fire);
+            fire.GetComponent<Rigidbody2D>().gravityScale = 0;
+            Box(fire, 1, 1, true);
+            for (int i = 0; i < 2; i++)
+            {
+                GameObject f = Obj("GroundFire" + i, fire, i == 0 ? -0.5f : 0.5f, 0.5f, "EnemyAttack");
+                Box(f, 1, 1.5f, true);
+                f.SetActive(false);
+            }
+            Statue(18, 6, fire, false);
+            FlameStatue(32);
+        }
+        if (level == "Level_C_001")
+        {
+            Statue(20, 6, Ball("AcidBall", false), true);
+            Statue(26, 6, Ball("FireBallEnemy", true), true);
+            GameObject burst = Prefab("BurstAcidBall", typeof(SpriteRenderer), typeof(AudioSource), typeof(BurstAcidBall));
+            burst.GetComponent<BurstAcidBall>().ASource = burst.GetComponent<AudioSource>();
+            Roots.Add(burst);
+            Resources.Register("BurstAcidBall", burst);
+            GameObject fireBurst = Prefab("BurstEnemyFire", typeof(Burst));
+            Roots.Add(fireBurst);
+            Resources.Register("BurstEnemyFire", fireBurst);
+            GameObject zone = Root("CameraAjuster", 10, 1);
+            Box(zone, 2, 4, true);
+            zone.AddComponent<CameraAjuster>().NewInfYLimit = 5;
+            Box(Root("CameraLimit", 33, 1, "CameraLimit"), 6, 4, true);
+            GameObject water = Root("WaterSurface", 5, -1);
+            water.AddComponent<MeshRenderer>();
+            water.AddComponent<AnimWaterSurface>().FPS = 10;
+        }
+        // The fortress camera scrolls nine cloud layers.
+        if (level.Contains("Level_C"))
+        {
+            GameObject camera = GameObject.Find("Main CameraFortress");
+            CameraPos pos = camera.GetComponent<CameraPos>();
+            pos.Clouds = new GameObject[9];
+            for (int i = 0; i < 9; i++) pos.Clouds[i] = Obj("Cloud" + i, camera, 10 * i, 0);
+        }
+    }
+
+    /// <summary>The crusher: a sensor on the ground, and a spiked press above that drops until its limit.</summary>
+    static void Presser(float x)
+    {
+        GameObject p = Root("Presser", x);
+        GameObject press = Obj("Press", p, 0, 7, "EnemyAttack");
+        press.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box(press, 2, 2, true);
+        Obj("LimitPoint", press, 0, -1);
+        Presser presser = p.AddComponent<Presser>();
+        presser.Velocity = 6;
+        presser.Sensor = Box(p, 3, 2, true);
+        presser.MaxLimitPoint = Obj("MaxLimitPoint", p, 0, 0).transform;
+    }
+
+    /// <summary>A spike on the ceiling that shakes and falls when the hero walks under it.</summary>
+    static void FallSpikes(float x)
+    {
+        GameObject s = Root("FallSpikes", x, 6);
+        s.AddComponent<Rigidbody2D>().gravityScale = 0;
+        BoxCollider2D sensor = Box(s, 1.5f, 7, true);
+        sensor.offset = new Vector2(0, -3.5f);
+        Obj("Sprites", s).AddComponent<SpriteRenderer>();
+        Box(Obj("Spike", s, 0, 0, "EnemyAttack"), 1, 1, true);
+        s.AddComponent<FallSpikes>();
+    }
+
+    /// <summary>A spiked bar turning around a center above the ground.</summary>
+    static void SpikesStick(float x)
+    {
+        GameObject s = Root("SpikesStick", x, 3);
+        GameObject center = Obj("Center", s);
+        Box(Obj("Stick", center, 1.75f, 0, "EnemyAttack"), 3.5f, 0.5f, true);
+        s.AddComponent<SpikesStick>().Velocity = 90;
+    }
+
+    /// <summary>An axe hanging from a pivot, swinging from left to right through the bottom.</summary>
+    static void Axe(float x)
+    {
+        GameObject a = Root("Axe", x, 3.5f);
+        a.AddComponent<AudioSource>();
+        GameObject center = Obj("AxeCenter", a);
+        GameObject blade = Obj("Blade", center, -3, 0, "EnemyAttack");
+        blade.AddComponent<SpriteRenderer>();
+        Box(blade, 1.5f, 1.5f, true);
+        Axe axe = a.AddComponent<Axe>();
+        axe.Limited = true;
+        axe.Velocity = 50;
+        axe.Curve = new AnimationCurve();
+        axe.Curve.AddKey(0, 0);
+        axe.Curve.AddKey(1, 1);
+    }
+
+    /// <summary>A shooting statue on the ceiling dropping its bullet straight down (shoot point at 270 degrees).</summary>
+    static StatueH Statue(float x, float y, GameObject bullet, bool acid)
+    {
+        GameObject s = Root("StatueH", x, y);
+        s.AddComponent<SpriteRenderer>();
+        GameObject point = Obj("ShootPoint", s, 0, -1);
+        point.AddComponent<Animator>();
+        point.transform.localEulerAngles = new Vector3(0, 0, acid ? 270 : 0);
+        StatueH statue = s.AddComponent<StatueH>();
+        statue.Asource = s.AddComponent<AudioSource>();
+        statue.Bullet = bullet;
+        statue.BulletType = acid ? 1 : 0;
+        statue.FrequenceAttack = 2;
+        return statue;
+    }
+
+    static GameObject Ball(string name, bool fire)
+    {
+        GameObject b = Prefab(name, typeof(Rigidbody2D), typeof(AcidBall));
+        Roots.Add(b);
+        b.tag = "EnemyAttack";
+        b.GetComponent<Rigidbody2D>().gravityScale = 0;
+        b.GetComponent<AcidBall>().Fire = fire;
+        Box(b, 0.6f, 0.6f, true);
+        return b;
+    }
+
+    /// <summary>A statue on the ground throwing flames to its left from a pool of flames.</summary>
+    static void FlameStatue(float x)
+    {
+        GameObject s = Root("StatueH", x, 0.5f);
+        s.AddComponent<SpriteRenderer>();
+        Obj("ShootPoint", s).AddComponent<Animator>();
+        GameObject e = Obj("FlameEmission", s);
+        GameObject start = Obj("StartPoint", e, -1, 0);
+        start.AddComponent<SpriteRenderer>();
+        start.AddComponent<Animator>();
+        Obj("ImpactEffect", e).AddComponent<Animator>();
+        FlameEmission emission = e.AddComponent<FlameEmission>();
+        emission.ToLeft = true;
+        emission.TimeLife = 0.5f;
+        emission.Flame = new GameObject[6];
+        for (int i = 0; i < 6; i++)
+        {
+            GameObject f = Obj("Flame", e, -1, 0, "EnemyAttack");
+            f.AddComponent<Animator>();
+            f.AddComponent<Rigidbody2D>().gravityScale = 0;
+            Box(f, 0.8f, 0.8f, true);
+            f.AddComponent<Flame>();
+            f.SetActive(false);
+            emission.Flame[i] = f;
+        }
+        StatueH statue = s.AddComponent<StatueH>();
+        statue.Asource = s.AddComponent<AudioSource>();
+        statue.IsFlameEmit = true;
+    }
+}
