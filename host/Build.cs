@@ -94,7 +94,8 @@ public static class Build
     {
         foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            if (f.GetValue(c) != null || f.IsInitOnly) continue;
+            // The camera's Music is left unassigned, as in the levels: CameraPos then picks a track.
+            if (f.GetValue(c) != null || f.IsInitOnly || c is CameraPos && f.Name == "Music") continue;
             Type ft = f.FieldType;
             if (ft == typeof(string)) f.SetValue(c, "");
             else if (ft.IsArray) f.SetValue(c, Blanks(ft.GetElementType(), f.Name));

@@ -54,6 +54,16 @@ public static partial class Scenes
             water.AddComponent<MeshRenderer>();
             water.AddComponent<AnimWaterSurface>().FPS = 10;
         }
+        if (level == "Level_B_004_FallPlatforms")
+        {
+            GameObject rock = Root("BreakableRock", 4, 0.5f);
+            Box(rock, 2, 3);
+            GameObject burst = Prefab("Burst", typeof(Burst));
+            Roots.Add(burst);
+            rock.AddComponent<BreakableRock>().Burst = burst;
+        }
+        if (level == "Level_B_006_VariasCavernas") RollingStones();
+        if (level == "Level_A_003_PrimeiraCaverna") Cave();
         // The fortress camera scrolls nine cloud layers.
         if (level.Contains("Level_C"))
         {
@@ -171,5 +181,72 @@ public static partial class Scenes
         StatueH statue = s.AddComponent<StatueH>();
         statue.Asource = s.AddComponent<AudioSource>();
         statue.IsFlameEmit = true;
+    }
+
+    /// <summary>
+    /// A spawner of stones rolling right from x 10, armed with its "Walk on stone!" hint by a
+    /// proximity trigger at x 6, and the destroyer that removes them at x 34.
+    /// </summary>
+    static void RollingStones()
+    {
+        GameObject stone = Prefab("RollingStone", typeof(Rigidbody2D));
+        Roots.Add(stone);
+        stone.layer = Ground;
+        stone.GetComponent<Rigidbody2D>().isKinematic = true;
+        Box(stone, 2, 2);
+        Obj("Sprite", stone).AddComponent<Animator>();
+        stone.AddComponent<RollingStone>().Tutorial = Obj("Tutorial", stone, 0, 2);
+        BoxCollider2D hurt = Box(Obj("Hurt", stone, 0, 0, "EnemyAttack"), 2.2f, 1.6f, true);
+        hurt.offset = new Vector2(0, -0.2f);
+        GameObject sensor = Obj("Sensor", stone, 0, 1.4f, "RollingStone");
+        Box(sensor, 1.8f, 0.6f, true);
+        sensor.AddComponent<SensorRollingStone>();
+        stone.GetComponent<RollingStone>().Roll = true;
+
+        // The hint is placed on the screen by its RectTransform.
+        GameObject message = GameObject.Find("Canvas").GetComponent<ManagerUI>().Message;
+        if (!message.GetComponent<RectTransform>()) message.AddComponent<RectTransform>();
+        GameObject spawner = Root("SpawnerRollingStone", 10, 0);
+        SpawnerRollingStone s = spawner.AddComponent<SpawnerRollingStone>();
+        s.Stone = stone;
+        s.VelocityToSet = 5;
+        spawner.SetActive(false);
+        GameObject near = Root("ActivatorProximity", 6, 0.5f);
+        Box(near, 1, 3, true);
+        ActivatorProximity a = near.AddComponent<ActivatorProximity>();
+        a.ShowTutorialStone = true;
+        a.StoneSpawner = spawner;
+        GameObject end = Root("DestroyerStones", 34, 0.5f);
+        Box(end, 1, 4, true);
+        end.AddComponent<DestroyerStones>();
+    }
+
+    /// <summary>
+    /// A cave door at x 8 leading to x 24 and its way out at x 26 leading back to x 12; an outside
+    /// parallax layer and a cave one; the camera's background and the cave hint that the doors use.
+    /// </summary>
+    static void Cave()
+    {
+        GameObject.Find("Main Camera").transform.GetChild(0).gameObject.AddComponent<SpriteRenderer>();
+        GameObject hint = GameObject.Find("Canvas").GetComponent<ManagerUI>().TutorialCave;
+        hint.AddComponent<RectTransform>();
+        Obj("Image", hint).AddComponent<Image>();
+        Root("Mountains", 0, 0, "Background").AddComponent<camarateste>().offset = 0.5f;
+        camarateste wall = Root("CaveWall", 0, 0, "CaveBackground").AddComponent<camarateste>();
+        wall.offset = 0.5f;
+        Transform inside = Root("CaveSpot", 24, 0.5f).transform;
+        Transform outside = Root("OutsideSpot", 12, 0.5f).transform;
+        CaveEntrance door = Door("CaveEntrance", 8, inside);
+        door.IsEntrance = true;
+        Door("CaveExit", 26, outside);
+    }
+
+    static CaveEntrance Door(string name, float x, Transform to)
+    {
+        GameObject d = Root(name, x, 0.5f);
+        Box(d, 2, 3, true);
+        CaveEntrance door = d.AddComponent<CaveEntrance>();
+        door.PositionB = to;
+        return door;
     }
 }
