@@ -56,8 +56,9 @@ public static partial class Scenes
         }
         if (level == "Level_B_004_FallPlatforms")
         {
+            // The rock's box is the part that blows hit; it does not bar the way.
             GameObject rock = Root("BreakableRock", 4, 0.5f);
-            Box(rock, 2, 3);
+            Box(rock, 2, 3, true);
             GameObject burst = Prefab("Burst", typeof(Burst));
             Roots.Add(burst);
             rock.AddComponent<BreakableRock>().Burst = burst;

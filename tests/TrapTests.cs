@@ -68,7 +68,7 @@ public class TrapTests
         Enter("Level_B_004_FallPlatforms");
         // World B: the axe was won from the first boss.
         Play.On<SaveLoad>("Canvas").TempWeapon = 1;
-        WalkTo(4);
+        WalkTo(2.6f);
         Play.Do("key ATTAK", "wait 30");
         Assert.NotNull(GameObject.Find("BreakableRock"));
         Play.Do("key WEAPON", "wait 5", "key ATTAK", "wait 20");
@@ -78,8 +78,6 @@ public class TrapTests
         AudioSource sound = GameObject.Find("New Game Object").GetComponent<AudioSource>();
         Assert.NotNull(sound.LastOneShot);
         Assert.Equal(PlayerPrefs.GetFloat("SFXVolume"), sound.volume);
-        WalkTo(8);
-        Assert.Equal(8, Play.Hero.transform.position.x, 0);
     }
 
     [Fact]
