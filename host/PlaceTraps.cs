@@ -5,7 +5,7 @@ using static Build;
 /// <summary>
 /// Traps, breakable rocks, rolling stones, caves and the camera's zones, in the levels that hold them:
 /// Level_C_008_Presser (crusher, falling spikes, spiked bar), Level_A_010 (axe, fire-dropping and
-/// flame-throwing statues), Level_C_001 (acid and fire-ball statues, camera zones, clouds, water),
+/// flame-throwing statues), Level_C_001 (acid and fire-ball statues, camera zones, clouds, water, a cave),
 /// Level_A_003_PrimeiraCaverna (a cave, parallax layers, a breakable rock), Level_B_006_VariasCavernas
 /// (rolling stones).
 /// </summary>
@@ -53,6 +53,7 @@ public static partial class Scenes
             GameObject water = Root("WaterSurface", 5, -1);
             water.AddComponent<MeshRenderer>();
             water.AddComponent<AnimWaterSurface>().FPS = 10;
+            Caves("Main CameraFortress", 4, 12, 14, 6.5f);
         }
         if (level == "Level_B_004_FallPlatforms")
         {
@@ -223,23 +224,26 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// A cave door at x 8 leading to x 24 and its way out at x 26 leading back to x 12; an outside
-    /// parallax layer and a cave one; the camera's background and the cave hint that the doors use.
+    /// A cave door at x 8 leading to x 24 and its way out at x 26 leading back to x 12, with an
+    /// outside parallax layer and a cave one.
     /// </summary>
     static void Cave()
     {
-        GameObject.Find("Main Camera").transform.GetChild(0).gameObject.AddComponent<SpriteRenderer>();
-        GameObject hint = GameObject.Find("Canvas").GetComponent<ManagerUI>().TutorialCave;
-        hint.AddComponent<RectTransform>();
-        Obj("Image", hint).AddComponent<Image>();
+        Caves("Main Camera", 8, 24, 26, 12);
         Root("Mountains", 0, 0, "Background").AddComponent<camarateste>().offset = 0.5f;
         camarateste wall = Root("CaveWall", 0, 0, "CaveBackground").AddComponent<camarateste>();
         wall.offset = 0.5f;
-        Transform inside = Root("CaveSpot", 24, 0.5f).transform;
-        Transform outside = Root("OutsideSpot", 12, 0.5f).transform;
-        CaveEntrance door = Door("CaveEntrance", 8, inside);
-        door.IsEntrance = true;
-        Door("CaveExit", 26, outside);
+    }
+
+    /// <summary>A cave door and its way out; the camera's background and the cave hint that the doors use.</summary>
+    static void Caves(string camera, float door, float inside, float exit, float outside)
+    {
+        GameObject.Find(camera).transform.GetChild(0).gameObject.AddComponent<SpriteRenderer>();
+        GameObject hint = GameObject.Find("Canvas").GetComponent<ManagerUI>().TutorialCave;
+        hint.AddComponent<RectTransform>();
+        Obj("Image", hint).AddComponent<Image>();
+        Door("CaveEntrance", door, Root("CaveSpot", inside, 0.5f).transform).IsEntrance = true;
+        Door("CaveExit", exit, Root("OutsideSpot", outside, 0.5f).transform);
     }
 
     static CaveEntrance Door(string name, float x, Transform to)

@@ -138,6 +138,22 @@ public class TrapTests
     }
 
     [Fact]
+    public void AFortressCaveHidesTheCameraBackgroundAndCloudsUntilTheWayOut()
+    {
+        Enter("Level_C_001");
+        Transform camera = GameObject.Find("Main CameraFortress").transform;
+        WalkTo(4);
+        Play.Do("key ATTAK", "wait 60");
+        Assert.Equal(12, Play.Hero.transform.position.x, 0);
+        Assert.True(Play.On<ManagerUI>("Canvas").InCave);
+        Assert.False(camera.GetChild(0).gameObject.activeSelf || camera.GetChild(1).gameObject.activeSelf);
+        WalkTo(14);
+        Play.Do("key ATTAK", "wait 60");
+        Assert.Equal(6.5, Play.Hero.transform.position.x, 0);
+        Assert.True(camera.GetChild(0).gameObject.activeSelf && camera.GetChild(1).gameObject.activeSelf);
+    }
+
+    [Fact]
     public void TheCameraFollowsStopsAtItsLimitsShakesOnAHitAndPlaysTheMusic()
     {
         Enter("Level_C_001");
