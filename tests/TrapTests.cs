@@ -13,11 +13,11 @@ public class TrapTests
         return Play.Hero;
     }
 
-    /// <summary>Walks to x and waits there (at most the frames given) until the hero loses a life.</summary>
+    /// <summary>Walks to x and waits there (at most the frames given) until the hero has lost a life.</summary>
     static void HurtAt(float x, int frames, float lifeAfter)
     {
-        WalkTo(x);
         float life = Play.Hero.Life;
+        WalkTo(x);
         for (int i = 0; i < frames && Play.Hero.Life == life; i++) Play.Do("wait 1");
         Assert.Equal(lifeAfter, Play.Hero.Life);
         Assert.Equal(x, Play.Hero.transform.position.x, 0);
@@ -154,7 +154,7 @@ public class TrapTests
     }
 
     [Fact]
-    public void TheCameraFollowsStopsAtItsLimitsShakesOnAHitAndPlaysTheMusic()
+    public void TheCameraFollowsStopsAtItsLimitsShakesOnAHitPlaysTheMusicAndTheWaterMoves()
     {
         Enter("Level_C_001");
         GameObject camera = GameObject.Find("Main CameraFortress");
@@ -163,13 +163,21 @@ public class TrapTests
         Assert.Equal(PlayerPrefs.GetFloat("MusicVolume"), pos.ASource.volume);
         Assert.Contains(pos.ASource.clip.name, new[] { "Defending-the-Princess-Haunted", "Fantasy-Forest-Battle", "Forest-Chase_Looping", "Forward-Assault" });
         float cloud = pos.Clouds[0].transform.localPosition.x;
-        Material water = GameObject.Find("WaterSurface").GetComponent<MeshRenderer>().material;
-        Texture frame = water.GetTexture("_MainTex");
         // A jump lifts the camera, which comes down again after it.
-        Play.Do("key JUMP 8", "wait 120");
+        Play.Do("key JUMP 8", "wait 30");
+        Assert.True(camera.transform.position.y > 4);
+        Play.Do("wait 90");
         Assert.Equal(3, camera.transform.position.y, 0);
         Assert.True(pos.Clouds[0].transform.localPosition.x < cloud - 3);
-        Assert.NotSame(frame, water.GetTexture("_MainTex"));
+        // The water's surface changes its picture about ten times a second.
+        Material water = GameObject.Find("WaterSurface").GetComponent<MeshRenderer>().material;
+        var frames = new System.Collections.Generic.HashSet<Texture>();
+        for (int i = 0; i < 24; i++)
+        {
+            Play.Do("wait 1");
+            frames.Add(water.GetTexture("_MainTex"));
+        }
+        Assert.Equal(4, frames.Count);
         // In the lower limit zone it stays above its new limit.
         WalkTo(10);
         Play.Do("key JUMP 8", "wait 120");
