@@ -4,10 +4,10 @@ using static Build;
 
 /// <summary>
 /// Traps, breakable rocks, rolling stones, caves and the camera's zones, in the levels that hold them:
-/// Level_C_008_Presser (crusher, falling spikes, spiked bar), Level_A_010 (axe, fire-dropping and
-/// flame-throwing statues), Level_C_001 (acid and fire-ball statues, camera zones, clouds, water, a cave),
-/// Level_A_003_PrimeiraCaverna (a cave, parallax layers, a breakable rock), Level_B_006_VariasCavernas
-/// (rolling stones).
+/// Level_C_008_Presser (crusher, falling spike, spiked bar), Level_A_010 (axe, fire-dropping and
+/// flame-throwing statues), Level_C_001 (acid and fire-ball statues, camera zones, water, a cave),
+/// Level_A_003_PrimeiraCaverna (a cave, parallax layers), Level_B_004_FallPlatforms (a breakable
+/// rock), Level_B_006_VariasCavernas (rolling stones); every Level_C camera's clouds.
 /// </summary>
 public static partial class Scenes
 {
