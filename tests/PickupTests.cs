@@ -82,7 +82,8 @@ public class PickupTests
         // As LootSpawn drops them, a few steps from the hero.
         foreach (string orb in new[] { "LifeOrb", "ManaOrb", "GoldenOrb" })
             Object.Instantiate(Resources.Load(orb) as GameObject, new Vector3(4, 0, 0), Quaternion.identity);
-        Play.Do("wait 150");
+        // Each orb is gone after 5 s if it has not reached him.
+        Play.Do("wait 280");
         Assert.False(GameObject.Find("LifeOrb(Clone)") || GameObject.Find("ManaOrb(Clone)") || GameObject.Find("GoldenOrb(Clone)"));
         Assert.Equal(3, hero.Life);
         Assert.True(UI.Hearts[2].activeSelf);

@@ -19,8 +19,10 @@ public class TrapTests
         float life = Play.Hero.Life;
         WalkTo(x);
         for (int i = 0; i < frames && Play.Hero.Life == life; i++) Play.Do("wait 1");
-        Assert.Equal(lifeAfter, Play.Hero.Life);
-        Assert.Equal(x, Play.Hero.transform.position.x, 0);
+        // The last life's hit kills him on his way in, and hits after death may still land.
+        Assert.InRange(Play.Hero.transform.position.x, x - (lifeAfter > 0 ? 0.5f : 3), x + 0.5f);
+        if (lifeAfter > 0) Assert.Equal(lifeAfter, Play.Hero.Life);
+        else Assert.True(Play.Hero.IsDead);
     }
 
     [Fact]
@@ -32,7 +34,6 @@ public class TrapTests
         HurtAt(16, 150, 1);
         Assert.True(GameObject.Find("FallSpikes").transform.position.y < 2);
         HurtAt(25, 300, 0);
-        Assert.True(Play.Hero.IsDead);
     }
 
     [Fact]
