@@ -1,0 +1,211 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using static Build;
+
+/// <summary>
+/// The thirteen enemies and their shots, two to a level at most, each walker between its own
+/// pair of enemy walls so it stays in its stretch.
+/// </summary>
+public static partial class Scenes
+{
+    static GameObject EnemyBurst;
+
+    static partial void PlaceEnemies(string level)
+    {
+        if (level == "Level_A_007_Projeteis")
+        {
+            EnemyLoot();
+            Spitter spitter = Enemy<Spitter, SpitterBody>("Spitter", 10, 0, 6);
+            Obj("Shooter", spitter.transform.GetChild(0).gameObject, -1, 0.3f);
+            spitter.Bullet = Shot("AcidBall");
+            Fence(10, 4);
+            EvilMage mage = Mage(26);
+            mage.MagicBall = CapturingShot();
+        }
+        if (level == "Level_B_001")
+        {
+            EnemyLoot();
+            Enemy<BlueOrc, BlueOrcBody>("BlueOrc", 8, 0, 2);
+            Fence(8, 4);
+            Enemy<Hedgehog, HedgehogBody>("Hedgehog", 26, 0, 2).Velocity = 2;
+            Fence(26, 4);
+        }
+        if (level == "Level_B_003")
+        {
+            EnemyLoot();
+            Enemy<Boar, BoarBody>("Boar", 8, 0, 5);
+            Fence(8, 5);
+            Lizard lizard = Enemy<Lizard, LizardBody>("Lizard", 26, 0, 2);
+            lizard.ColliderBody = lizard.GetComponentInChildren<LizardBody>().GetComponent<BoxCollider2D>();
+            Fence(26, 4);
+        }
+        if (level == "Level_B_005")
+        {
+            EnemyLoot();
+            Bat bat = Enemy<Bat, BatBody>("Bat", 12, 4, 0, true);
+            Obj("Shooter", bat.transform.GetChild(0).gameObject, -1, 0);
+            bat.MagicBall = Shot("BatAcidBall");
+        }
+        if (level == "Level_B_007")
+        {
+            EnemyLoot();
+            Mage(8).MagicBall = HomingBall();
+            Enemy<HugeWarrior, BodyHuge>("HugeWarrior", 26, 0, 2);
+        }
+        if (level == "Level_B_009")
+        {
+            EnemyLoot();
+            AirMonster air = Enemy<AirMonster, BodyAirMonster>("AirMonster", 10, 3, 4, true);
+            Box(Obj("GroundChecker", air.transform.GetChild(0).gameObject, 0, -1.2f), 1, 0.5f, true).gameObject.AddComponent<GroundChecker>();
+            Fence(10, 5);
+            PlaceCrow(28, 3);
+        }
+        if (level == "Level_C_003")
+        {
+            EnemyLoot();
+            Enemy<GreenSkull, GreenSkullBody>("GreenSkull", 12, 2, 0, true);
+        }
+        if (level == "Level_C_005")
+        {
+            EnemyLoot();
+            Enemy<SpearMonster, BodySpearMonster>("SpearMonster", 8, 0, 3);
+            Fence(8, 4);
+            StrongMonster strong = Enemy<StrongMonster, BodyStrongMonster>("StrongMonster", 26, 0, 4);
+            strong.GetComponent<Rigidbody2D>().gravityScale = 15;
+            strong.transform.Find("FloorCheck").localPosition = new Vector3(-0.4f, -1.3f, 0);
+            strong.transform.Find("FloorCheck2").localPosition = new Vector3(0.4f, -1.3f, 0);
+            Obj("WallCheck", strong.gameObject, -1.2f, 0);
+            Obj("WallCheck2", strong.gameObject, 1.2f, 0);
+            Fence(26, 6);
+        }
+    }
+
+    /// <summary>The burst the enemies leave, and a plain gold coin for their loot where none is registered.</summary>
+    static void EnemyLoot()
+    {
+        EnemyBurst = Prefab("Burst", typeof(Burst));
+        GameObject coin = Resources.Load("GoldCoin") as GameObject;
+        if (!coin || !coin.GetComponent<Rigidbody2D>()) Resources.Register("GoldCoin", Prefab("GoldCoin", typeof(Rigidbody2D)));
+    }
+
+    /// <summary>
+    /// An enemy as its prefab held it: brain T on the root with its Rigidbody2D, AudioSource,
+    /// LootSpawn, a trigger that sees the hero "sight" to each side and, for a walker, a solid box;
+    /// the sprite root (child 0) holding "Anim" (Animator, SpriteRenderer) with "Body" (child 0: the
+    /// hit box with body script B, tagged "EnemyAttack") and, if the brain swings, "ColliderAttack";
+    /// "LifePoint" and the probes "FloorCheck" and "FloorCheck2" on the root. The body's brain
+    /// field, the brain's Body, Burst and six hit sounds are set here.
+    /// </summary>
+    static T Enemy<T, B>(string name, float x, float y, float sight, bool flies = false, string sprites = "Sprites") where T : MonoBehaviour where B : MonoBehaviour
+    {
+        GameObject root = Root(name, x, y);
+        Rigidbody2D rb = root.AddComponent<Rigidbody2D>();
+        if (flies) rb.gravityScale = 0;
+        else root.AddComponent<PolygonCollider2D>().points = new[] { new Vector2(-0.5f, -1), new Vector2(0.5f, -1), new Vector2(0.5f, 1), new Vector2(-0.5f, 1) };
+        root.AddComponent<AudioSource>();
+        root.AddComponent<LootSpawn>();
+        if (sight > 0) Box(root, 2 * sight, 3, true);
+        GameObject sprite = Obj(sprites, root);
+        GameObject anim = Obj("Anim", sprite);
+        anim.AddComponent<SpriteRenderer>();
+        anim.AddComponent<Animator>();
+        GameObject body = Obj("Body", anim, 0, 0, "EnemyAttack");
+        Box(body, 1.4f, 2, true);
+        B hit = body.AddComponent<B>();
+        if (typeof(T).GetField("ColliderAttack", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+            Box(Obj("ColliderAttack", sprite, -1.2f, 0, "EnemyAttack"), 1.5f, 1.5f, true);
+        Obj("LifePoint", root, 0, 1.5f);
+        Obj("FloorCheck", root, -1.2f, 0);
+        Obj("FloorCheck2", root, 1.2f, 0);
+        T brain = root.AddComponent<T>();
+        foreach (FieldInfo f in typeof(B).GetFields())
+            if (f.FieldType == typeof(T)) f.SetValue(hit, brain);
+        Set(brain, "Body", rb);
+        Set(brain, "Burst", EnemyBurst);
+        AudioClip[] clips = new AudioClip[6];
+        for (int i = 0; i < 6; i++) clips[i] = new AudioClip { name = "Hit" + i };
+        Set(brain, "SoundHit", clips);
+        return brain;
+    }
+
+    static void Set(object o, string field, object value)
+    {
+        FieldInfo f = o.GetType().GetField(field);
+        if (f != null && f.FieldType.IsInstanceOfType(value)) f.SetValue(o, value);
+    }
+
+    /// <summary>Two enemy walls (triggers: the hero walks through) half a stretch to each side of x.</summary>
+    static void Fence(float x, float half)
+    {
+        Box(Root("EnemyWall", x - half, 0, null, EnemyWall), 0.5f, 2, true);
+        Box(Root("EnemyWall", x + half, 0, null, EnemyWall), 0.5f, 2, true);
+    }
+
+    static EvilMage Mage(float x)
+    {
+        EvilMage mage = Enemy<EvilMage, EvilMageBody>("EvilMage", x, 0, 6, false, "EvilMageSprite");
+        Obj("ShooterPoint", mage.transform.GetChild(0).gameObject, -1, 0.3f);
+        Fence(x, 4);
+        return mage;
+    }
+
+    /// <summary>A straight shot (AcidBall) that hurts the hero; its name tells PlayerBody to burst it.</summary>
+    static GameObject Shot(string name)
+    {
+        GameObject shot = Prefab(name, typeof(Rigidbody2D), typeof(AcidBall));
+        shot.tag = "EnemyAttack";
+        shot.GetComponent<Rigidbody2D>().gravityScale = 0;
+        Box(shot, 0.5f, 0.5f, true);
+        return shot;
+    }
+
+    /// <summary>The homing ball with its "Ball" sprite and nine tail sprites.</summary>
+    static GameObject HomingBall()
+    {
+        GameObject ball = Prefab("PersecutorBall", typeof(PersecutorBall));
+        ball.tag = "EnemyAttack";
+        Box(ball, 0.6f, 0.6f, true);
+        Obj("Ball", ball);
+        PersecutorBall p = ball.GetComponent<PersecutorBall>();
+        p.Velo = 4;
+        p.Tails = new GameObject[9];
+        for (int i = 0; i < 9; i++)
+        {
+            p.Tails[i] = Obj("Tail" + i, ball);
+            p.Tails[i].AddComponent<Animator>();
+        }
+        return ball;
+    }
+
+    /// <summary>The capturing shot: a centre (child 0) that spins its two flames; AcidBall carries it straight on.</summary>
+    static GameObject CapturingShot()
+    {
+        GameObject shot = Shot("ParalyzingBullet");
+        shot.tag = "Untagged";
+        shot.AddComponent<ParalyzingBullet>();
+        shot.AddComponent<CircleCollider2D>().isTrigger = true;
+        GameObject center = Obj("Center", shot);
+        Obj("Flame", center, 0.3f, 0);
+        Obj("FlameB", center, -0.3f, 0);
+        return shot;
+    }
+
+    /// <summary>The crow: one object with its sprite, body, sight box and loot; "Body" is its hit box.</summary>
+    static void PlaceCrow(float x, float y)
+    {
+        GameObject root = Root("Crow", x, y);
+        root.AddComponent<SpriteRenderer>();
+        root.AddComponent<Animator>();
+        root.AddComponent<Rigidbody2D>().gravityScale = 0;
+        root.AddComponent<LootSpawn>();
+        Box(root, 12, 10, true);
+        Crow crow = root.AddComponent<Crow>();
+        crow.VeloX = 300;
+        crow.VeloY = 300;
+        crow.Burst = EnemyBurst;
+        GameObject body = Obj("Body", root, 0, 0, "EnemyAttack");
+        Box(body, 1.4f, 1.4f, true);
+        body.AddComponent<CrowBody>().C = crow;
+    }
+}

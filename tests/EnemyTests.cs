@@ -1,0 +1,82 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>
+/// The enemies of host/'s levels: each is met, hurts the hero and is clubbed to death, which
+/// shows on the enemy bar, drops its coin and counts the kill.
+/// </summary>
+public class EnemyTests
+{
+    [Theory]
+    [InlineData("Level_B_001", "BlueOrc")]
+    [InlineData("Level_B_001", "BlueOrc,Hedgehog")]
+    [InlineData("Level_B_003", "Boar")]
+    [InlineData("Level_B_003", "Boar,Lizard")]
+    [InlineData("Level_B_005", "Bat")]
+    [InlineData("Level_B_007", "EvilMage")]
+    [InlineData("Level_B_007", "EvilMage,HugeWarrior")]
+    [InlineData("Level_B_009", "AirMonster")]
+    [InlineData("Level_B_009", "AirMonster,Crow")]
+    [InlineData("Level_C_003", "GreenSkull")]
+    [InlineData("Level_C_005", "SpearMonster")]
+    [InlineData("Level_C_005", "SpearMonster,StrongMonster")]
+    [InlineData("Level_A_007_Projeteis", "Spitter")]
+    public void EnemyHurtsTheHeroAndDiesToTheClub(string level, string enemies)
+    {
+        Go(level);
+        string[] names = enemies.Split(',');
+        (float hurt, bool bar) = Fight(names);
+        string last = names[names.Length - 1];
+        Assert.Null(GameObject.Find(last));
+        Assert.True(hurt >= 1, last + " never hurt the hero");
+        // The crow dies at the first blow and has no bar.
+        Assert.Equal(last != "Crow", bar);
+        Assert.Equal(names.Length, Play.On<ManagerUI>("Canvas").NKilledMonster);
+        Assert.Equal(names.Length, Achievements.Kills);
+    }
+
+    public static Player Go(string level)
+    {
+        Play.NewGame();
+        SceneManager.LoadSceneNow(level);
+        Play.Do("wait 5");
+        return Play.Hero;
+    }
+
+    /// <summary>
+    /// Clubs each of the first enemies out of the way, then goes at the last one: walks up to it,
+    /// stands (jumping into a shot that comes near) until it has hurt the hero, then clubs it,
+    /// jumping at it when it flies above, until it is gone. Answers the life the last one took and
+    /// whether the enemy bar showed it hit.
+    /// </summary>
+    public static (float hurt, bool bar) Fight(params string[] names)
+    {
+        (float hurt, bool bar) r = (0, false);
+        foreach (string name in names) r = Club(name);
+        return r;
+    }
+
+    static (float hurt, bool bar) Club(string name)
+    {
+        Player hero = Play.Hero;
+        LifeEnemy bar = Play.On<LifeEnemy>("BarEnemy");
+        float life = hero.Life;
+        bool shown = false;
+        for (int f = 0; f < 1800 && GameObject.Find(name); f += 4)
+        {
+            Vector3 d = GameObject.Find(name).transform.position - hero.transform.position;
+            bool shot = false;
+            foreach (GameObject s in GameObject.FindGameObjectsWithTag("EnemyAttack"))
+                shot |= s.name.EndsWith("(Clone)") && s.transform.position.y > hero.transform.position.y + 1 && System.Math.Abs(s.transform.position.x - hero.transform.position.x) < 2.5f;
+            if (shot && hero.Life == life) Play.Do("key JUMP 6");
+            else if (d.x > 1.2f) Play.Do("key RIGHT 3");
+            else if (d.x < -1.2f) Play.Do("key LEFT 3");
+            else if (hero.Life == life && f < 900) Play.Do("wait 3");
+            else if (d.y > 1.5f) Play.Do("key JUMP 2", "key ATTAK");
+            else Play.Do("key ATTAK 1", "wait 2");
+            shown |= bar.Monster && bar.Bar.transform.localScale.x < 1;
+        }
+        return (life - hero.Life, shown);
+    }
+}
