@@ -524,8 +524,8 @@ public class Player : MonoBehaviour
                     // is re-parented to its local offset.
                     IceBurst.transform.parent = null;
                     IceBurstTime = 0.0001f;
-                    IceBurst.GetComponentInChildren<Animator>().Play("IceBurst", 0, 0);
                     IceBurst.SetActive(true);
+                    IceBurst.GetComponentInChildren<Animator>().Play("IceBurst", 0, 0);
                 }
                 if (SpellID == 2)
                 {
