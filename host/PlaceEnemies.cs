@@ -81,9 +81,18 @@ public static partial class Scenes
         }
     }
 
-    /// <summary>The burst the enemies leave, and a plain gold coin for their loot where none is registered.</summary>
+    /// <summary>
+    /// The burst the enemies leave, a plain gold coin for their loot where none is registered, and
+    /// the hero's ice burst as the body scripts meet it (tag "IceBurst", a trigger) if it has no box yet.
+    /// </summary>
     static void EnemyLoot()
     {
+        GameObject ice = GameObject.Find("Player").transform.Find("IceBurst").gameObject;
+        if (!ice.GetComponent<Collider2D>())
+        {
+            ice.tag = "IceBurst";
+            Box(ice, 3, 3, true);
+        }
         EnemyBurst = Prefab("Burst", typeof(Burst));
         GameObject coin = Resources.Load("GoldCoin") as GameObject;
         if (!coin || !coin.GetComponent<Rigidbody2D>()) Resources.Register("GoldCoin", Prefab("GoldCoin", typeof(Rigidbody2D)));

@@ -36,6 +36,54 @@ public class EnemyTests
         Assert.Equal(names.Length, Achievements.Kills);
     }
 
+    [Fact]
+    public void MagesShotsHomeInOnTheHeroOrHoldHim()
+    {
+        // Level_B_007: the mage's homing ball curves onto the standing hero, hurts him and bursts.
+        Player hero = Go("Level_B_007");
+        Play.Do("key RIGHT 25", "wait 60");
+        GameObject ball = GameObject.Find("PersecutorBall(Clone)");
+        Assert.NotNull(ball);
+        float y = ball.transform.position.y;
+        for (int f = 0; f < 180 && hero.Life == 3; f += 5) Play.Do("wait 5");
+        Assert.Equal(2, hero.Life);
+        Assert.True(ball == null && y > 0.5f);
+
+        // Level_A_007_Projeteis, past the spitter: the mage's paralyzing shot holds the hero a second.
+        hero = Go("Level_A_007_Projeteis");
+        Fight("Spitter");
+        Play.Do("wait 150", "key RIGHT 40");
+        for (int f = 0; f < 300 && !hero.Talking; f += 5) Play.Do("wait 5");
+        Assert.True(hero.Talking);
+        float x = hero.transform.position.x;
+        Play.Do("key LEFT 30");
+        Assert.Equal(x, hero.transform.position.x, 1);
+        Play.Do("wait 40", "key LEFT 20");
+        Assert.False(hero.Talking);
+        Assert.True(hero.transform.position.x < x - 2);
+    }
+
+    [Fact]
+    public void IceFreezesAnOrcUntilItThawsAndFireballsKillIt()
+    {
+        // The hero owns the spells and has mana (as a saved game would give him).
+        Player hero = Go("Level_B_001");
+        Play.On<SaveLoad>("Canvas").TempSpell = 1;
+        hero.ManaIndex = 3;
+        Play.Do("key RIGHT 30", "key SPELL", "key SHOOT", "wait 10");
+        BlueOrc orc = Play.On<BlueOrc>("BlueOrc");
+        Assert.Equal(new Color(0, 0.72f, 1, 1), orc.Anim.GetComponent<SpriteRenderer>().material.color);
+        float x = orc.transform.position.x;
+        Play.Do("wait 100");
+        Assert.Equal(3, hero.Life);
+        Assert.Equal(x, orc.transform.position.x, 0);
+        Play.Do("wait 80");
+        Assert.Equal(Color.white, orc.Anim.GetComponent<SpriteRenderer>().material.color);
+        Play.Do("key SPELL", "key SHOOT", "wait 20", "key SHOOT", "wait 30");
+        Assert.Null(GameObject.Find("BlueOrc"));
+        Assert.Equal(1, Play.On<ManagerUI>("Canvas").NKilledMonster);
+    }
+
     public static Player Go(string level)
     {
         Play.NewGame();
