@@ -15,7 +15,7 @@ public static partial class Scenes
     {
         if (level == "Level_A_007_Projeteis")
         {
-            EnemyLoot();
+            EnemyLevel();
             Spitter spitter = Enemy<Spitter, SpitterBody>("Spitter", 10, 0, 6);
             Obj("Shooter", spitter.transform.GetChild(0).gameObject, -1, 0.3f);
             spitter.Bullet = Shot("AcidBall");
@@ -25,7 +25,7 @@ public static partial class Scenes
         }
         if (level == "Level_B_001")
         {
-            EnemyLoot();
+            EnemyLevel();
             Enemy<BlueOrc, BlueOrcBody>("BlueOrc", 8, 0, 2);
             Fence(8, 4);
             Enemy<Hedgehog, HedgehogBody>("Hedgehog", 26, 0, 2).Velocity = 2;
@@ -33,7 +33,7 @@ public static partial class Scenes
         }
         if (level == "Level_B_003")
         {
-            EnemyLoot();
+            EnemyLevel();
             Enemy<Boar, BoarBody>("Boar", 8, 0, 5);
             Fence(8, 5);
             Lizard lizard = Enemy<Lizard, LizardBody>("Lizard", 26, 0, 2);
@@ -42,20 +42,20 @@ public static partial class Scenes
         }
         if (level == "Level_B_005")
         {
-            EnemyLoot();
+            EnemyLevel();
             Bat bat = Enemy<Bat, BatBody>("Bat", 12, 4, 0, true);
             Obj("Shooter", bat.transform.GetChild(0).gameObject, -1, 0);
             bat.MagicBall = Shot("BatAcidBall");
         }
         if (level == "Level_B_007")
         {
-            EnemyLoot();
+            EnemyLevel();
             Mage(8).MagicBall = HomingBall();
             Enemy<HugeWarrior, BodyHuge>("HugeWarrior", 26, 0, 2);
         }
         if (level == "Level_B_009")
         {
-            EnemyLoot();
+            EnemyLevel();
             AirMonster air = Enemy<AirMonster, BodyAirMonster>("AirMonster", 10, 3, 4, true);
             Box(Obj("GroundChecker", air.transform.GetChild(0).gameObject, 0, -1.2f), 1, 0.5f, true).gameObject.AddComponent<GroundChecker>();
             Fence(10, 5);
@@ -63,12 +63,12 @@ public static partial class Scenes
         }
         if (level == "Level_C_003")
         {
-            EnemyLoot();
+            EnemyLevel();
             Enemy<GreenSkull, GreenSkullBody>("GreenSkull", 12, 2, 0, true);
         }
         if (level == "Level_C_005")
         {
-            EnemyLoot();
+            EnemyLevel();
             Enemy<SpearMonster, BodySpearMonster>("SpearMonster", 8, 0, 3);
             Fence(8, 4);
             StrongMonster strong = Enemy<StrongMonster, BodyStrongMonster>("StrongMonster", 26, 0, 4);
@@ -82,10 +82,11 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The burst the enemies leave, a plain gold coin for their loot where none is registered, and
-    /// the hero's ice burst as the body scripts meet it (tag "IceBurst", a trigger) if it has no box yet.
+    /// What every enemy level needs: the burst the enemies leave; where none is registered, a plain
+    /// gold coin for their loot and the burst their shots leave (Resources "BurstAcidBall"); and the
+    /// hero's ice burst as the body scripts meet it (tag "IceBurst", a trigger) if it has no box yet.
     /// </summary>
-    static void EnemyLoot()
+    static void EnemyLevel()
     {
         GameObject ice = GameObject.Find("Player").transform.Find("IceBurst").gameObject;
         if (!ice.GetComponent<Collider2D>())
@@ -96,6 +97,14 @@ public static partial class Scenes
         EnemyBurst = Prefab("Burst", typeof(Burst));
         GameObject coin = Resources.Load("GoldCoin") as GameObject;
         if (!coin || !coin.GetComponent<Rigidbody2D>()) Resources.Register("GoldCoin", Prefab("GoldCoin", typeof(Rigidbody2D)));
+        GameObject burst = Resources.Load("BurstAcidBall") as GameObject;
+        if (!burst || !burst.GetComponent<BurstAcidBall>())
+        {
+            burst = Prefab("BurstAcidBall", typeof(SpriteRenderer), typeof(AudioSource), typeof(BurstAcidBall));
+            burst.GetComponent<BurstAcidBall>().ASource = burst.GetComponent<AudioSource>();
+            burst.GetComponent<BurstAcidBall>().SoundExplosion = new AudioClip { name = "SoundExplosion" };
+            Resources.Register("BurstAcidBall", burst);
+        }
     }
 
     /// <summary>

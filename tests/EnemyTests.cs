@@ -48,6 +48,7 @@ public class EnemyTests
         for (int f = 0; f < 180 && hero.Life == 3; f += 5) Play.Do("wait 5");
         Assert.Equal(2, hero.Life);
         Assert.True(ball == null && y > 0.5f);
+        Assert.NotNull(GameObject.Find("BurstAcidBall(Clone)"));
 
         // Level_A_007_Projeteis, past the spitter: the mage's paralyzing shot holds the hero a second.
         hero = Go("Level_A_007_Projeteis");
