@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The enemies of host/'s levels: each is met, hurts the hero and is clubbed to death, which
-/// shows on the enemy bar, drops its coin and counts the kill.
+/// shows on the enemy bar, drops its loot and counts the kill; the mages' shots and the ice burst.
 /// </summary>
 public class EnemyTests
 {
