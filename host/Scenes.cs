@@ -30,6 +30,7 @@ public static partial class Scenes
     static partial void PlaceEnemies(string level);
     static partial void PlaceBosses(string level);
     static partial void PlaceMenus(string level);
+    static partial void PlaceBossesTwo(string level);
 
     public static void Install()
     {
@@ -192,6 +193,7 @@ public static partial class Scenes
         PlaceEnemies(name);
         PlaceBosses(name);
         PlaceMenus(name);
+        PlaceBossesTwo(name);
     }
 
     /// <summary>A stretch of ground from x to x + width, its top at y.</summary>

@@ -1,0 +1,291 @@
+using UnityEngine;
+using static Build;
+
+/// <summary>
+/// Bosses, part two: the arenas (ActivatorProximity), the battle counter (Level_C_006_BattleCounter),
+/// the final boss (Level_C_Boss), the warrior boss (Level_C_007), the witch (Level_B_Boss) and the
+/// three demons (Level_C_009), and the ending's logo in "FinalCinematic".
+/// </summary>
+public static partial class Scenes
+{
+    static partial void PlaceBossesTwo(string level)
+    {
+        if (level == "Level_C_006_BattleCounter") BattleCounter();
+        if (level == "Level_C_Boss") WarriorArena();
+        if (level == "Level_C_010") FinalBossArena();
+    }
+
+    /// <summary>A metal door standing on the ground at x: its "Door" slides up to open, its "Collider" shrinks.</summary>
+    static MetalDoor Door(float x, bool open)
+    {
+        GameObject d = Root("MetalDoor", x, -1);
+        MetalDoor m = d.AddComponent<MetalDoor>();
+        m.Door = Obj("Door", d, 0, open ? 5.2f : 0);
+        m.Door.AddComponent<SpriteRenderer>();
+        GameObject c = Obj("Collider", d, 0, -0.2f, null, EnemyWall);
+        c.transform.localScale = new Vector3(1, open ? 0.01f : 5.2f, 1);
+        Box(c, 1, 1).offset = new Vector2(0, 0.5f);
+        Obj("LeverDoor", d).AddComponent<SpriteRenderer>();
+        m.Opened = open;
+        return m;
+    }
+
+    /// <summary>An arena's trigger from x to x + w: closes the doors, fixes the camera at its centre, shows the boss bar, wakes the group.</summary>
+    static ActivatorProximity Arena(float x, float w, GameObject group, params MetalDoor[] doors)
+    {
+        GameObject a = Root("ActivatorProximity", x + w / 2, 1);
+        Box(a, w, 4, true);
+        ActivatorProximity ap = a.AddComponent<ActivatorProximity>();
+        ap.CloseDoor = doors.Length > 0;
+        ap.ObjectToActive = new GameObject[doors.Length];
+        for (int i = 0; i < doors.Length; i++) ap.ObjectToActive[i] = doors[i].gameObject;
+        ap.ActiveLifeBoss = true;
+        ap.MonstersGroup = group;
+        ap.ActiveMonsters = group != null;
+        ap.PositionSetCamera = Obj("PositionSetCamera", a, 0, 3).transform;
+        return ap;
+    }
+
+    /// <summary>An inactive group under the scene that an arena wakes.</summary>
+    static GameObject Group(string name)
+    {
+        GameObject g = Root(name);
+        g.SetActive(false);
+        return g;
+    }
+
+    static GameObject Effect(string name)
+    {
+        GameObject e = Prefab(name);
+        Roots.Add(e);
+        return e;
+    }
+
+    static void GoldCoin()
+    {
+        GameObject coin = Prefab("GoldCoin", typeof(Rigidbody2D));
+        Roots.Add(coin);
+        Resources.Register("GoldCoin", coin);
+    }
+
+    /// <summary>A hedgehog that sits where it appears (Velocity 0); two hits kill it.</summary>
+    static GameObject HedgehogPrefab()
+    {
+        GameObject h = Prefab("Hedgehog");
+        Roots.Add(h);
+        h.AddComponent<Rigidbody2D>().gravityScale = 5;
+        Box(h, 0.8f, 0.8f);
+        Box(h, 3, 2, true);
+        h.AddComponent<AudioSource>();
+        h.AddComponent<LootSpawn>();
+        GameObject sprites = Obj("Sprites", h);
+        Hedgehog he = h.AddComponent<Hedgehog>();
+        he.Anim = sprites.AddComponent<Animator>();
+        sprites.AddComponent<SpriteRenderer>();
+        he.Body = h.GetComponent<Rigidbody2D>();
+        GameObject attack = Obj("ColliderAttack", sprites, 0.8f, 0, "EnemyAttack");
+        Box(attack, 1, 1, true);
+        GameObject body = Obj("Body", sprites, 0, 0, "EnemyAttack");
+        Box(body, 0.8f, 0.8f, true);
+        body.AddComponent<HedgehogBody>().He = he;
+        he.FloorCheck = Obj("FloorCheck", h, -0.6f, 0).transform;
+        he.FloorCheck2 = Obj("FloorCheck2", h, 0.6f, 0).transform;
+        he.Burst = Effect("Burst");
+        he.SoundHit = new AudioClip[6];
+        for (int i = 0; i < 6; i++) he.SoundHit[i] = new AudioClip();
+        return h;
+    }
+
+    /// <summary>
+    /// The battle room from x = 6 to 30: the entry door closes behind the hero, monsters appear at
+    /// three points on a timer, each kill lights a flame, three kills open both doors.
+    /// </summary>
+    static void BattleCounter()
+    {
+        GoldCoin();
+        MetalDoor entry = Door(5, true);
+        MetalDoor exit = Door(31, false);
+        Arena(6, 3, null, entry).ActiveLifeBoss = false;
+        GameObject room = Root("KillCounter", 18, 1);
+        Box(room, 20, 4, true);
+        KillCounter k = room.AddComponent<KillCounter>();
+        k.Flames = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            k.Flames[i] = Obj("Flame" + i, room, -2 + 2 * i, 4);
+            Obj("Fire", k.Flames[i]).AddComponent<Animator>();
+        }
+        k.SpawnPoints = new Transform[3];
+        for (int i = 0; i < 3; i++) k.SpawnPoints[i] = Obj("SpawnPoint" + i, room, -8 + 8 * i, -0.5f).transform;
+        k.Monsters = new[] { HedgehogPrefab() };
+        GameObject spawner = Effect("MonsterSpawner");
+        spawner.AddComponent<AudioSource>();
+        spawner.AddComponent<MonsterSpawner>();
+        Box(spawner, 1, 1, true);
+        k.MonsterSpawner = spawner;
+        k.MaxKillMonsters = 3;
+        k.OpenDoorOnFinish = true;
+        k.Door = new[] { entry.gameObject, exit.gameObject };
+    }
+
+    /// <summary>One pooled flame of a FlameEmiterFBoss.</summary>
+    static GameObject FlameObj(string name, GameObject parent)
+    {
+        GameObject f = Obj(name, parent, 0, 0, "EnemyAttack");
+        f.AddComponent<Animator>();
+        f.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box(f, 0.6f, 0.6f, true);
+        f.AddComponent<Flame>();
+        f.SetActive(false);
+        return f;
+    }
+
+    static FlameEmiterFBoss FlameEmiter(string name, GameObject parent, int flames)
+    {
+        GameObject e = Obj(name, parent);
+        FlameEmiterFBoss fe = e.AddComponent<FlameEmiterFBoss>();
+        e.AddComponent<AudioSource>();
+        Obj("StartPoint", e).AddComponent<Animator>();
+        Obj("ImpactEffect", e).AddComponent<Animator>();
+        fe.Flames = new GameObject[flames];
+        for (int i = 0; i < flames; i++) fe.Flames[i] = FlameObj("Flame" + i, e);
+        return fe;
+    }
+
+    /// <summary>A barrier circle: pieces on a ring that fly at the hero, the whole circle gone after 2 s (4 s big).</summary>
+    static GameObject BarrierCircle(string name, bool big)
+    {
+        GameObject c = Effect(name);
+        for (int i = 0; i < 4; i++)
+        {
+            float a = i * Mathf.PI / 2;
+            GameObject piece = Obj("BarrierElement" + i, c, 3 * Mathf.Cos(a), 3 * Mathf.Sin(a), "EnemyAttack");
+            Obj("RotationCenter", piece);
+            piece.AddComponent<Rigidbody2D>().gravityScale = 0;
+            Box(piece, 0.6f, 0.6f, true);
+            BarrierElement b = piece.AddComponent<BarrierElement>();
+            b.IsBig = big;
+            b.IsDestructible = true;
+            b.Burst = Effect("Burst");
+        }
+        return c;
+    }
+
+    /// <summary>
+    /// Level_C_010: the arena between doors at x = 5 and 35; entering at x = 16 closes them and wakes
+    /// FinalBossUltra at x = 24.
+    /// </summary>
+    static void FinalBossArena()
+    {
+        MetalDoor entry = Door(5, true);
+        MetalDoor exit = Door(35, true);
+        GameObject group = Group("MonstersGroup");
+        Arena(16, 4, group, entry, exit);
+        Root("Center", 20, 5);
+        FinalBossUltra(group, 24);
+    }
+
+    /// <summary>
+    /// FinalBossUltra: laser to its left, barrier circles on the hero, ground flames from above
+    /// "Center". 20 life; its death plays the TransformationEffect, which loads "FinalCinematic".
+    /// </summary>
+    static GameObject FinalBossUltra(GameObject parent, float x)
+    {
+        GameObject boss = Obj("FinalBossUltra", parent, x, 0.5f);
+        Rigidbody2D body = boss.AddComponent<Rigidbody2D>();
+        body.gravityScale = 10;
+        Box(boss, 2, 3);
+        GameObject sprites = Obj("Sprites", boss);
+        FinalBossUltra f = boss.AddComponent<FinalBossUltra>();
+        f.Body = body;
+        f.Anim = sprites.AddComponent<Animator>();
+        sprites.AddComponent<SpriteRenderer>();
+        Obj("DownShootPoint", sprites);
+        Obj("Attack03", sprites);
+        GameObject hit = Obj("Body", sprites);
+        Box(hit, 2.4f, 3, true);
+        hit.AddComponent<BodyFBUltra>().FBU = f;
+        f.ColliderAttack = Obj("ColliderAttack", sprites, -1, 0, "EnemyAttack");
+        Box(f.ColliderAttack, 1, 1, true);
+        GameObject laser = Obj("Laser", boss, -8, 0, "EnemyAttack");
+        Box(laser, 14, 1, true);
+        Obj("LaserSprite", laser).AddComponent<Animator>();
+        f.FloorCheck = Obj("FloorCheck", boss, -1.5f, -2).transform;
+        f.FloorCheck2 = Obj("FloorCheck2", boss, 1.5f, -2).transform;
+        f.FloorCheck3 = Obj("FloorCheck3", boss, 0, -2).transform;
+        FlameEmiterFBoss emiter = FlameEmiter("FlameEmiter", boss, 6);
+        emiter.transform.Find("StartPoint").localEulerAngles = new Vector3(0, 0, -90);
+        emiter.FlameEmiterToSides = new[] { FlameEmiter("FlameEmiterLeft", boss, 4).gameObject, FlameEmiter("FlameEmiterRight", boss, 4).gameObject };
+        emiter.FlameEmiterToSides[0].GetComponent<FlameEmiterFBoss>().ToLeft = true;
+        emiter.FlameEmiterToSides[1].GetComponent<FlameEmiterFBoss>().ToRight = true;
+        f.FlameEmiter = emiter.gameObject;
+        f.Burst = Effect("Burst");
+        f.BarrerCircle = BarrierCircle("BarrerCircle", false);
+        f.BigBarrerCircle = BarrierCircle("BigBarrerCircle", true);
+        f.SkullsCircle = Effect("SkullsCircle");
+        f.MagicBall = Effect("MagicBall");
+        f.TransformationEffect = Transformation();
+        return boss;
+    }
+
+    /// <summary>The cover that blinks, widens and swaps a boss for its next form (NewForm[0]).</summary>
+    static GameObject Transformation(params GameObject[] newForm)
+    {
+        GameObject t = Effect("TransformationEffect");
+        t.transform.localScale = new Vector3(3, 1, 1);
+        t.AddComponent<SpriteRenderer>();
+        t.AddComponent<TransformationEffect>().NewForm = newForm;
+        return t;
+    }
+
+    /// <summary>A boss's magic ball (AcidBall): flies along its x scale, hurts the hero.</summary>
+    static GameObject MagicBall(string name)
+    {
+        GameObject b = Effect(name);
+        b.tag = "EnemyAttack";
+        b.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box(b, 0.6f, 0.6f, true);
+        b.AddComponent<AcidBall>();
+        return b;
+    }
+
+    /// <summary>
+    /// Level_C_Boss: the arena between doors at x = 5 and 35; entering at x = 16 closes them and
+    /// wakes the WarriorBoss at x = 24 (melee, magic balls, volleys; 20 life, beaten at 10), whose
+    /// transformation brings FinalBossUltra, whose death loads "FinalCinematic".
+    /// </summary>
+    static void WarriorArena()
+    {
+        MetalDoor entry = Door(5, true);
+        MetalDoor exit = Door(35, true);
+        GameObject group = Group("MonstersGroup");
+        Arena(16, 4, group, entry, exit);
+        Root("Center", 20, 5);
+        GameObject ultra = FinalBossUltra(null, 0);
+        ultra.SetActive(false);
+        Roots.Add(ultra);
+
+        GameObject boss = Obj("WarriorBoss", group, 24, 0.5f);
+        Rigidbody2D body = boss.AddComponent<Rigidbody2D>();
+        body.gravityScale = 5;
+        Box(boss, 2, 3);
+        Box(boss, 7, 3, true);
+        GameObject sprites = Obj("Sprites", boss);
+        WarriorBoss w = boss.AddComponent<WarriorBoss>();
+        w.Body = body;
+        w.Anim = sprites.AddComponent<Animator>();
+        sprites.AddComponent<SpriteRenderer>();
+        Obj("DownShootPoint", sprites, -1, 0);
+        Obj("Attack03", sprites, 0, 0.5f);
+        GameObject hit = Obj("Body", sprites);
+        Box(hit, 2.4f, 3, true);
+        hit.AddComponent<BodyWarriorBoss>().WB = w;
+        w.ColliderAttack = Obj("ColliderAttack", sprites, -1.8f, 0, "EnemyAttack");
+        Box(w.ColliderAttack, 2, 2, true);
+        w.FloorCheck = Obj("FloorCheck", boss, -1.6f, 0).transform;
+        w.FloorCheck2 = Obj("FloorCheck2", boss, 1.6f, 0).transform;
+        w.Burst = Effect("Burst");
+        w.MagicBall = MagicBall("MagicBall");
+        w.TransformationEffect = Transformation(ultra);
+    }
+}

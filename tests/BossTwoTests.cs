@@ -1,0 +1,108 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using Xunit.Abstractions;
+
+public class BossTwoTests
+{
+    readonly ITestOutputHelper Out;
+    public BossTwoTests(ITestOutputHelper o) { Out = o; }
+
+    /// <summary>A new game saved with the axe (weapon 1) when asked, then the level, the axe in hand.</summary>
+    static Player Enter(string level, bool axe = false)
+    {
+        Play.NewGame();
+        if (axe)
+        {
+            SaveLoad save = Play.On<SaveLoad>("Canvas");
+            save.TempWeapon = 1;
+            save.SaveFile(0);
+        }
+        SceneManager.LoadSceneNow(level);
+        Play.Do("wait 5");
+        if (axe) Play.Do("key WEAPON");
+        return Play.Hero;
+    }
+
+    /// <summary>Walks the hero to the target and strikes with the club (ATTAK) until done.</summary>
+    static int Fight(Func<GameObject> target, Func<bool> done, int steps)
+    {
+        int i = 0;
+        for (; i < steps && !done(); i++)
+        {
+            GameObject t = target();
+            if (!t || !Play.Hero) { Play.Do("wait 10"); continue; }
+            float dx = t.transform.position.x - Play.Hero.transform.position.x;
+            if (Math.Abs(dx) > 2.2f) Play.Do((dx > 0 ? "key RIGHT " : "key LEFT ") + 3);
+            else Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1", "key ATTAK 2", "wait 12");
+        }
+        return i;
+    }
+
+    [Fact]
+    public void ArenaClosesTheDoorsFixesTheCameraShowsTheBarAndWakesTheBoss()
+    {
+        Enter("Level_C_010");
+        ManagerUI ui = Play.On<ManagerUI>("Canvas");
+        Assert.False(ui.LifeBoss.activeSelf);
+        Assert.Null(GameObject.Find("FinalBossUltra"));
+        Play.Do("key RIGHT 100", "wait 30");
+        Assert.True(ui.LifeBoss.activeSelf);
+        Assert.NotNull(GameObject.Find("FinalBossUltra"));
+        Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
+        Assert.True(cam.GetComponent<CameraPos>().FixedCamera);
+        Assert.Equal(new Vector3(18, 4, 0), cam.position);
+        Play.Do("key LEFT 90");
+        Assert.True(Play.Hero.transform.position.x > 5.5f);
+    }
+
+    [Fact]
+    public void BattleCounterSpawnsMonstersCountsKillsInFlamesAndOpensTheDoors()
+    {
+        Enter("Level_C_006_BattleCounter");
+        Play.Do("key RIGHT 60", "wait 200");
+        KillCounter k = Play.On<KillCounter>("KillCounter");
+        Assert.NotNull(GameObject.Find("Hedgehog(Clone)"));
+        Assert.False(k.Flames[0].activeSelf);
+        Fight(() => GameObject.Find("Hedgehog(Clone)"), () => k.KilledMonsters > 0, 100);
+        Assert.True(k.Flames[0].activeSelf && !k.Flames[2].activeSelf);
+        Fight(() => GameObject.Find("Hedgehog(Clone)"), () => !k.enabled, 300);
+        Assert.True(k.Flames[2].activeSelf);
+        Play.Do("key RIGHT 200");
+        Assert.Contains("open LevelComplete", Program.Status());
+    }
+
+    [Fact]
+    public void FinalBossLasersTheHeroDiesToHisClubAndTheEndingReturnsToTheMenu()
+    {
+        Player hero = Enter("Level_C_010");
+        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
+        Play.Do("key RIGHT 100");
+        Fight(() => GameObject.Find("FinalBossUltra"), () => bar.localScale.x < 0.5f, 100);
+        Assert.NotNull(GameObject.Find("FinalBossUltra"));
+        Assert.True(hero.Life < 3);
+        Fight(() => GameObject.Find("FinalBossUltra"), () => SceneManager.GetActiveScene().name != "Level_C_010", 200);
+        Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
+        Play.Do("wait 600");
+        Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
+        Play.Do("wait 600");
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void WarriorBossStrikesFallsToTheClubAtHalfLifeAndTransformsIntoTheFinalBoss()
+    {
+        Player hero = Enter("Level_C_Boss");
+        Play.Do("key RIGHT 100");
+        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
+        WarriorBoss boss = Play.On<WarriorBoss>("WarriorBoss");
+        float least = hero.Life;
+        Fight(() => boss.gameObject, () => { least = Math.Min(least, hero.Life); return boss.Death; }, 200);
+        Assert.True(least < 3);
+        Assert.Equal(0.5f, bar.localScale.x, 2);
+        Play.Do("wait 200");
+        Assert.Null(GameObject.Find("WarriorBoss"));
+        Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
+    }
+}
