@@ -13,6 +13,7 @@ public static partial class Scenes
         if (level == "Level_C_006_BattleCounter") BattleCounter();
         if (level == "Level_C_Boss") WarriorArena();
         if (level == "Level_C_010") FinalBossArena();
+        if (level == "Level_C_009") DemonsArena();
     }
 
     /// <summary>A metal door standing on the ground at x: its "Door" slides up to open, its "Collider" shrinks.</summary>
@@ -287,5 +288,84 @@ public static partial class Scenes
         w.Burst = Effect("Burst");
         w.MagicBall = MagicBall("MagicBall");
         w.TransformationEffect = Transformation(ultra);
+    }
+
+    /// <summary>One of the three demons under MiniBoss: flies (no gravity), its "Body" takes hits for the shared life.</summary>
+    static GameObject Demon(string name, GameObject parent, float x)
+    {
+        GameObject d = Obj(name, parent, x, 1);
+        d.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Obj("RotationCenter", d);
+        GameObject sprite = Obj("Sprite", d);
+        sprite.AddComponent<Animator>();
+        sprite.AddComponent<SpriteRenderer>();
+        Obj("ShootPoint", sprite).AddComponent<SpriteRenderer>();
+        GameObject body = Obj("Body", sprite);
+        Box(body, 1.6f, 2, true);
+        body.AddComponent<BodyTDemon>();
+        return d;
+    }
+
+    /// <summary>
+    /// Level_C_009: the arena between doors at x = 5 and 35 (the exit shut); entering at x = 10
+    /// wakes MiniBoss, the three demons flying low between its WayPoints: TriDemonCajado shoots
+    /// balls, TriDemonCetro paralysing bullets (and a persecutor ball when alone), TriDemonFoice
+    /// dashes with its scythe. LifeHolder keeps their one life (21) and opens the exit at 0.
+    /// </summary>
+    static void DemonsArena()
+    {
+        ManagerUI ui = Roots.Find(r => r.name == "Canvas").GetComponent<ManagerUI>();
+        if (!ui.LifeBoss.GetComponent<RectTransform>()) ui.LifeBoss.AddComponent<RectTransform>();
+        MetalDoor entry = Door(5, true);
+        MetalDoor exit = Door(35, false);
+        GameObject mini = Group("MiniBoss");
+        Arena(10, 4, mini, entry);
+        GameObject points = Obj("WayPoints", mini, 21, 0.5f);
+        for (int i = 0; i < 4; i++) Obj("WayPoint" + i, points, -6 + 4 * i, 0);
+        Root("LifeHolder").AddComponent<LifeHolderTDemon>().DoorToOpen = exit;
+
+        GameObject cajado = Demon("TriDemonCajado", mini, 18);
+        TriDemonCajado ca = cajado.AddComponent<TriDemonCajado>();
+        cajado.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDCA = ca;
+        ca.Burst = Effect("Burst");
+        ca.CommonBullet = MagicBall("CommonBullet");
+
+        GameObject cetro = Demon("TriDemonCetro", mini, 22);
+        TriDemonCetro ce = cetro.AddComponent<TriDemonCetro>();
+        cetro.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDC = ce;
+        ce.Burst = Effect("Burst");
+        GameObject paraliser = Effect("ParaliserBullet");
+        paraliser.tag = "EnemyAttack";
+        paraliser.AddComponent<Rigidbody2D>().gravityScale = 0;
+        paraliser.AddComponent<CircleCollider2D>().isTrigger = true;
+        GameObject center = Obj("Center", paraliser);
+        Obj("Flame", center);
+        Obj("FlameB", center);
+        paraliser.AddComponent<ParalyzingBullet>();
+        ce.ParaliserBullet = paraliser;
+        GameObject persecutor = Effect("PersecutorBall");
+        persecutor.tag = "EnemyAttack";
+        persecutor.AddComponent<Rigidbody2D>().gravityScale = 0;
+        Box(persecutor, 0.6f, 0.6f, true);
+        Obj("Ball", persecutor);
+        PersecutorBall pb = persecutor.AddComponent<PersecutorBall>();
+        pb.Velo = 6;
+        pb.Tails = new GameObject[9];
+        for (int i = 0; i < 9; i++)
+        {
+            pb.Tails[i] = Obj("Tail" + i, persecutor);
+            pb.Tails[i].AddComponent<Animator>();
+        }
+        ce.PersecutorBall = persecutor;
+
+        GameObject foice = Demon("TriDemonFoice", mini, 26);
+        TriDemonFoice fo = foice.AddComponent<TriDemonFoice>();
+        foice.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDF = fo;
+        fo.Burst = Effect("Burst");
+        GameObject scythe = Obj("AttackCollider", foice.transform.Find("Sprite").gameObject, 0, 0, "EnemyAttack");
+        Box(scythe, 2, 2, true);
+        GameObject sensor = Obj("TDemonFoiceSensor", foice);
+        Box(sensor, 6, 4, true);
+        sensor.AddComponent<TDemonFoiceSensor>().TDF = fo;
     }
 }

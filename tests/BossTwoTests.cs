@@ -105,4 +105,30 @@ public class BossTwoTests
         Assert.Null(GameObject.Find("WarriorBoss"));
         Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
     }
+
+    static GameObject NearestDemon()
+    {
+        GameObject best = null;
+        foreach (string n in new[] { "TriDemonCajado", "TriDemonCetro", "TriDemonFoice" })
+        {
+            GameObject d = GameObject.Find(n);
+            if (d && (!best || Math.Abs(d.transform.position.x - Play.Hero.transform.position.x) < Math.Abs(best.transform.position.x - Play.Hero.transform.position.x))) best = d;
+        }
+        return best;
+    }
+
+    [Fact]
+    public void TheThreeDemonsShareOneLifeOnTheBarAndStrikeTheHero()
+    {
+        Player hero = Enter("Level_C_009");
+        Play.Do("key RIGHT 60");
+        LifeHolderTDemon holder = Play.On<LifeHolderTDemon>("LifeHolder");
+        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
+        float least = hero.Life;
+        Fight(NearestDemon, () => { least = Math.Min(least, hero.Life); return holder.Life <= 18; }, 150);
+        Assert.True(least < 3);
+        Assert.True(holder.Life <= 18);
+        Assert.Equal(holder.Life / 21f, bar.localScale.x, 3);
+        Assert.Equal(3, GameObject.Find("MiniBoss").GetComponentsInChildren<BodyTDemon>().Length);
+    }
 }
