@@ -14,12 +14,13 @@ public static partial class Scenes
         if (level == "Level_C_Boss") WarriorArena();
         if (level == "Level_C_010") FinalBossArena();
         if (level == "Level_C_009") DemonsArena();
+        if (level == "Level_B_Boss") WitchArena();
     }
 
     /// <summary>A metal door standing on the ground at x: its "Door" slides up to open, its "Collider" shrinks.</summary>
-    static MetalDoor Door(float x, bool open)
+    static MetalDoor Door(float x, bool open, float y = -1)
     {
-        GameObject d = Root("MetalDoor", x, -1);
+        GameObject d = Root("MetalDoor", x, y);
         MetalDoor m = d.AddComponent<MetalDoor>();
         m.Door = Obj("Door", d, 0, open ? 5.2f : 0);
         m.Door.AddComponent<SpriteRenderer>();
@@ -34,7 +35,12 @@ public static partial class Scenes
     /// <summary>An arena's trigger from x to x + w: closes the doors, fixes the camera at its centre, shows the boss bar, wakes the group.</summary>
     static ActivatorProximity Arena(float x, float w, GameObject group, params MetalDoor[] doors)
     {
-        GameObject a = Root("ActivatorProximity", x + w / 2, 1);
+        return Arena(x, 1, w, group, doors);
+    }
+
+    static ActivatorProximity Arena(float x, float y, float w, GameObject group, params MetalDoor[] doors)
+    {
+        GameObject a = Root("ActivatorProximity", x + w / 2, y);
         Box(a, w, 4, true);
         ActivatorProximity ap = a.AddComponent<ActivatorProximity>();
         ap.CloseDoor = doors.Length > 0;
@@ -60,6 +66,15 @@ public static partial class Scenes
         GameObject e = Prefab(name);
         Roots.Add(e);
         return e;
+    }
+
+    // Build.Fill does not reach objects under an inactive root (templates, sleeping groups): their
+    // clip lists are set here.
+    static AudioClip[] Clips(int n)
+    {
+        AudioClip[] clips = new AudioClip[n];
+        for (int i = 0; i < n; i++) clips[i] = new AudioClip();
+        return clips;
     }
 
     static void GoldCoin()
@@ -92,8 +107,7 @@ public static partial class Scenes
         he.FloorCheck = Obj("FloorCheck", h, -0.6f, 0).transform;
         he.FloorCheck2 = Obj("FloorCheck2", h, 0.6f, 0).transform;
         he.Burst = Effect("Burst");
-        he.SoundHit = new AudioClip[6];
-        for (int i = 0; i < 6; i++) he.SoundHit[i] = new AudioClip();
+        he.SoundHit = Clips(6);
         return h;
     }
 
@@ -367,5 +381,107 @@ public static partial class Scenes
         GameObject sensor = Obj("TDemonFoiceSensor", foice);
         Box(sensor, 6, 4, true);
         sensor.AddComponent<TDemonFoiceSensor>().TDF = fo;
+    }
+
+    /// <summary>
+    /// Level_B_Boss: the witch's arena lies in a pit (floor top y = -97.84, x = 62 to 126), where
+    /// WitcherUltra's fixed heights put it; the hero walks off the ground's end at x = 60 and
+    /// falls in. Entering at x = 82 closes the doors at 76 and 116 and wakes the Witcher, who
+    /// teleports between ten Locations (x = 82 to 109) and shoots; beaten at half life, her
+    /// transformation brings WitcherUltra, whose death opens the exit door. The goal is past it.
+    /// </summary>
+    static void WitchArena()
+    {
+        const float floor = -97.84f;
+        ManagerUI ui = Roots.Find(r => r.name == "Canvas").GetComponent<ManagerUI>();
+        if (!ui.LifeBoss.GetComponent<RectTransform>()) ui.LifeBoss.AddComponent<RectTransform>();
+        Roots.Find(r => r.name == "GoPlate").transform.position = new Vector3(121, floor + 1.5f, 0);
+        Floor(62, floor, 64);
+        foreach (float x in new[] { 63f, 118f })
+        {
+            GameObject w = Root("Walls", x, floor + 5, null, EnemyWall);
+            Box(w, 1, 10);
+            w.AddComponent<Walls>();
+        }
+        MetalDoor entry = Door(76, true, floor);
+        MetalDoor exit = Door(116, false, floor);
+        GameObject group = Group("MonstersGroup");
+        Arena(82, floor + 2, 4, group, entry);
+
+        GameObject witch = Obj("Witcher", group, 100, floor + 2.5f);
+        witch.AddComponent<Rigidbody2D>().gravityScale = 0;
+        witch.AddComponent<AudioSource>();
+        GameObject sprites = Obj("Sprites", witch);
+        sprites.AddComponent<Animator>();
+        sprites.AddComponent<SpriteRenderer>();
+        GameObject hit = Obj("Body", sprites);
+        Box(hit, 2, 3, true);
+        GameObject sensor = Obj("WitcherSensorGround", witch, 0, -2);
+        Box(sensor, 1, 1, true);
+        sensor.AddComponent<WitcherSensorGround>();
+        Witcher wi = witch.AddComponent<Witcher>();
+        hit.AddComponent<BodyWitcher>().W = wi;
+        wi.CircleSPGroup = Obj("CircleSPGroup", witch).transform;
+        wi.CircleShootPoint = new Transform[8];
+        for (int i = 0; i < 8; i++)
+        {
+            wi.CircleShootPoint[i] = Obj("CircleShootPoint" + i, wi.CircleSPGroup.gameObject, Mathf.Cos(i * Mathf.PI / 4), Mathf.Sin(i * Mathf.PI / 4)).transform;
+            wi.CircleShootPoint[i].localEulerAngles = new Vector3(0, 0, i * 45);
+        }
+        wi.ShootDownPoint = Obj("ShootDownPoint", witch, 0, -1).transform;
+        wi.Bullet = MagicBall("WitcherBullet");
+        wi.Locations = new Transform[10];
+        for (int i = 0; i < 10; i++) wi.Locations[i] = Obj("Location" + i, group, 82 + 3 * i, floor + 2.3f).transform;
+        wi.TeleportEffect = Effect("TeleportEffect");
+        wi.TeleportEffect.AddComponent<AudioSource>();
+        wi.DoorToOpen = exit;
+        wi.SoundHit = Clips(4);
+        wi.WhiteMaterial = new Material();
+        wi.TransformEffect = Transformation(WitcherUltra());
+    }
+
+    /// <summary>The witch's second form (a template): hops at the hero, summons monsters, streams flame, calls lightning.</summary>
+    static GameObject WitcherUltra()
+    {
+        GameObject u = Effect("WitcherUltra");
+        u.AddComponent<Rigidbody2D>().gravityScale = 1;
+        u.AddComponent<AudioSource>();
+        GameObject sprites = Obj("Sprites", u);
+        sprites.AddComponent<Animator>();
+        sprites.AddComponent<SpriteRenderer>();
+        Obj("Eyes", sprites).AddComponent<Animator>();
+        GameObject emission = Obj("FlameEmission", sprites, -1, 0.5f);
+        GameObject start = Obj("StartPoint", emission);
+        start.AddComponent<SpriteRenderer>();
+        start.AddComponent<Animator>();
+        Obj("ImpactEffect", emission).AddComponent<Animator>();
+        FlameEmission fe = emission.AddComponent<FlameEmission>();
+        fe.Flame = new GameObject[6];
+        for (int i = 0; i < 6; i++) fe.Flame[i] = FlameObj("Flame" + i, emission);
+        // The big witch hovers near y = -90.9: her body reaches down to the hero on the floor.
+        GameObject hit = Obj("Body", sprites);
+        Box(hit, 3, 12, true);
+        WitcherUltra wu = u.AddComponent<WitcherUltra>();
+        hit.AddComponent<BodyWitcherUltra>().WU = wu;
+        wu.Bullet = MagicBall("WitcherBullet");
+        GameObject lightning = Effect("Lightning");
+        Obj("Sprites", lightning);
+        GameObject boom = Effect("EvilBoom");
+        GameObject strike = Obj("Strike", boom, 0, 3, "EnemyAttack");
+        Box(strike, 1.5f, 8, true);
+        strike.AddComponent<Animator>();
+        boom.AddComponent<EvilBoom>();
+        lightning.AddComponent<EnemyLightning>().Boom = boom;
+        wu.LightningObj = lightning;
+        wu.Mon = new[] { HedgehogPrefab() };
+        GameObject spawner = Effect("MonsterSpawner");
+        spawner.AddComponent<AudioSource>();
+        spawner.AddComponent<MonsterSpawner>().Monster = new GameObject[1];
+        Box(spawner, 1, 1, true);
+        wu.Spawner = spawner;
+        wu.TeleportEffect = Effect("TeleportEffect");
+        wu.DeathBurst = Effect("DeathBurst");
+        wu.SoundHit = Clips(4);
+        return u;
     }
 }

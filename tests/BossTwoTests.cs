@@ -131,4 +131,23 @@ public class BossTwoTests
         Assert.Equal(holder.Life / 21f, bar.localScale.x, 3);
         Assert.Equal(3, GameObject.Find("MiniBoss").GetComponentsInChildren<BodyTDemon>().Length);
     }
+
+    [Fact]
+    public void WitchInThePitShootsTheHeroFallsAtHalfLifeAndBecomesWitcherUltra()
+    {
+        Player hero = Enter("Level_B_Boss");
+        Play.Do("key RIGHT 420", "wait 60", "key RIGHT 80");
+        Assert.True(hero.transform.position.y < -90);
+        Witcher witch = Play.On<Witcher>("Witcher");
+        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
+        float least = hero.Life;
+        Fight(() => witch.gameObject, () => { least = Math.Min(least, hero.Life); return witch.Death; }, 200);
+        Assert.True(least < 3);
+        Assert.Equal(0.5f, bar.localScale.x, 2);
+        Play.Do("wait 240");
+        WitcherUltra ultra = Play.On<WitcherUltra>("WitcherUltra(Clone)");
+        Assert.Null(GameObject.Find("Witcher"));
+        Assert.Same(witch.DoorToOpen, ultra.DoorToOpen);
+        Assert.False(ultra.DoorToOpen.Opened);
+    }
 }
