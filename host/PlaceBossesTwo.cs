@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using static Build;
 
 /// <summary>
@@ -15,6 +16,7 @@ public static partial class Scenes
         if (level == "Level_C_010") FinalBossArena();
         if (level == "Level_C_009") DemonsArena();
         if (level == "Level_B_Boss") WitchArena();
+        if (level == "FinalCinematic") EndingLogo();
     }
 
     /// <summary>A metal door standing on the ground at x: its "Door" slides up to open, its "Collider" shrinks.</summary>
@@ -104,6 +106,7 @@ public static partial class Scenes
         GameObject body = Obj("Body", sprites, 0, 0, "EnemyAttack");
         Box(body, 0.8f, 0.8f, true);
         body.AddComponent<HedgehogBody>().He = he;
+        Obj("LifePoint", h, 0, 1);
         he.FloorCheck = Obj("FloorCheck", h, -0.6f, 0).transform;
         he.FloorCheck2 = Obj("FloorCheck2", h, 0.6f, 0).transform;
         he.Burst = Effect("Burst");
@@ -483,5 +486,19 @@ public static partial class Scenes
         wu.DeathBurst = Effect("DeathBurst");
         wu.SoundHit = Clips(4);
         return u;
+    }
+
+    /// <summary>FinalCinematic: the camera and the "LOGO" canvas (logo image and its shine) that SpecialScene looks up.</summary>
+    static void EndingLogo()
+    {
+        Root("Main Camera", 0, 0, "MainCamera").AddComponent<Camera>();
+        GameObject logo = Root("LOGO");
+        logo.AddComponent<Canvas>();
+        SpecialScene special = Roots.Find(r => r.name == "SpecialScene").GetComponent<SpecialScene>();
+        special.LOGOImage = Obj("LOGOImage", logo).AddComponent<Image>();
+        GameObject shine = Obj("Brilho", logo);
+        shine.AddComponent<RectTransform>();
+        special.Brilho = shine.AddComponent<Image>();
+        Obj("CameraPos", special.gameObject);
     }
 }

@@ -89,6 +89,7 @@ public static partial class Scenes
         Cinematic c = Cinematic(canvas, "Final");
         c.Play = true;
         SpecialScene special = Root("SpecialScene").AddComponent<SpecialScene>();
+        PlaceBossesTwo("FinalCinematic");
     }
 
     /// <summary>The slides, the fades and the skip message of a cinematic.</summary>

@@ -2,34 +2,22 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-using Xunit.Abstractions;
 
 public class BossTwoTests
 {
-    readonly ITestOutputHelper Out;
-    public BossTwoTests(ITestOutputHelper o) { Out = o; }
-
-    /// <summary>A new game saved with the axe (weapon 1) when asked, then the level, the axe in hand.</summary>
-    static Player Enter(string level, bool axe = false)
+    /// <summary>A new game, then straight to the level.</summary>
+    static Player Enter(string level)
     {
         Play.NewGame();
-        if (axe)
-        {
-            SaveLoad save = Play.On<SaveLoad>("Canvas");
-            save.TempWeapon = 1;
-            save.SaveFile(0);
-        }
         SceneManager.LoadSceneNow(level);
         Play.Do("wait 5");
-        if (axe) Play.Do("key WEAPON");
         return Play.Hero;
     }
 
     /// <summary>Walks the hero to the target and strikes with the club (ATTAK) until done.</summary>
-    static int Fight(Func<GameObject> target, Func<bool> done, int steps)
+    static void Fight(Func<GameObject> target, Func<bool> done, int steps)
     {
-        int i = 0;
-        for (; i < steps && !done(); i++)
+        for (int i = 0; i < steps && !done(); i++)
         {
             GameObject t = target();
             if (!t || !Play.Hero) { Play.Do("wait 10"); continue; }
@@ -37,7 +25,6 @@ public class BossTwoTests
             if (Math.Abs(dx) > 2.2f) Play.Do((dx > 0 ? "key RIGHT " : "key LEFT ") + 3);
             else Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1", "key ATTAK 2", "wait 12");
         }
-        return i;
     }
 
     [Fact]
