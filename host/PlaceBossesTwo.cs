@@ -468,13 +468,15 @@ public static partial class Scenes
         hit.AddComponent<BodyWitcherUltra>().WU = wu;
         wu.Bullet = MagicBall("WitcherBullet");
         GameObject lightning = Effect("Lightning");
-        Obj("Sprites", lightning);
+        GameObject warning = Obj("Sprites", lightning);
         GameObject boom = Effect("EvilBoom");
         GameObject strike = Obj("Strike", boom, 0, 3, "EnemyAttack");
         Box(strike, 1.5f, 8, true);
         strike.AddComponent<Animator>();
         boom.AddComponent<EvilBoom>();
-        lightning.AddComponent<EnemyLightning>().Boom = boom;
+        EnemyLightning el = lightning.AddComponent<EnemyLightning>();
+        el.Boom = boom;
+        el.Sprites = warning;
         wu.LightningObj = lightning;
         wu.Mon = new[] { HedgehogPrefab() };
         GameObject spawner = Effect("MonsterSpawner");

@@ -120,7 +120,7 @@ public class BossTwoTests
     }
 
     [Fact]
-    public void WitchInThePitShootsTheHeroFallsAtHalfLifeAndBecomesWitcherUltra()
+    public void WitchShootsFallsAtHalfLifeAndWitcherUltraSummonsStreamsFlameAndCallsLightning()
     {
         Player hero = Enter("Level_B_Boss");
         Play.Do("key RIGHT 420", "wait 60", "key RIGHT 80");
@@ -136,5 +136,16 @@ public class BossTwoTests
         Assert.Null(GameObject.Find("Witcher"));
         Assert.Same(witch.DoorToOpen, ultra.DoorToOpen);
         Assert.False(ultra.DoorToOpen.Opened);
+        Play.Do("key LEFT 120");
+        bool monster = false, flame = false;
+        for (int i = 0; i < 40 && !hero.IsDead; i++)
+        {
+            Play.Do("wait 20");
+            monster |= GameObject.Find("Hedgehog(Clone)");
+            flame |= GameObject.Find("Flame0");
+        }
+        Assert.True(monster);
+        Assert.True(flame);
+        Assert.True(hero.IsDead);
     }
 }
