@@ -241,7 +241,7 @@ public static partial class Scenes
         GameObject shock = Obj("ShockSpell", p);
         for (int i = 0; i < 3; i++) Obj("Shock" + i, shock).AddComponent<Animator>();
         Obj("Oxigen", p);
-        GameObject hurt = Obj("Body", p, 0, 0, null, PlayerLayer);
+        GameObject hurt = Obj("Body", idle, 0, 0, null, PlayerLayer);
         hurt.AddComponent<PlayerBody>();
         Box(hurt, 0.8f, 1.8f, true);
         Obj("FloorCheck", p, -0.3f, -1.1f);
