@@ -120,7 +120,7 @@ public class BossTwoTests
     }
 
     [Fact]
-    public void WitchShootsFallsAtHalfLifeAndWitcherUltraSummonsStreamsFlameAndCallsLightning()
+    public void WitchShootsFallsAtHalfLifeAndWitcherUltraSummonsAndStreamsFlame()
     {
         Player hero = Enter("Level_B_Boss");
         Play.Do("key RIGHT 420", "wait 60", "key RIGHT 80");
