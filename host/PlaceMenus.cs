@@ -70,13 +70,4 @@ public static partial class Scenes
         Btn("BtnRate", rating, rate.RateGame);
         Btn("BtnNoRate", rating, rate.NoRateGame);
     }
-
-    /// <summary>The ending's logo with its shine, which SpecialScene looks up.</summary>
-    static void Logo(SpecialScene special)
-    {
-        GameObject logo = Obj("LOGO", special.gameObject);
-        logo.AddComponent<Canvas>();
-        special.LOGOImage = Obj("LOGOImage", logo).AddComponent<Image>();
-        Obj("Brilho", logo).AddComponent<RectTransform>().gameObject.AddComponent<Image>();
-    }
 }

@@ -30,6 +30,7 @@ public static partial class Scenes
     static partial void PlaceEnemies(string level);
     static partial void PlaceBosses(string level);
     static partial void PlaceMenus(string level);
+    static partial void PlaceBossesTwo(string level);
 
     public static void Install()
     {
@@ -89,8 +90,8 @@ public static partial class Scenes
         GameObject canvas = Root("CanvasCinematic");
         Cinematic c = Cinematic(canvas, "Final");
         c.Play = true;
-        SpecialScene special = Root("SpecialScene").AddComponent<SpecialScene>();
-        Logo(special);
+        Root("SpecialScene").AddComponent<SpecialScene>();
+        PlaceBossesTwo("FinalCinematic");
     }
 
     /// <summary>The slides, the fades and the skip message of a cinematic.</summary>
@@ -195,6 +196,7 @@ public static partial class Scenes
         PlaceEnemies(name);
         PlaceBosses(name);
         PlaceMenus(name);
+        PlaceBossesTwo(name);
     }
 
     /// <summary>A stretch of ground from x to x + width, its top at y.</summary>
@@ -241,7 +243,7 @@ public static partial class Scenes
         GameObject shock = Obj("ShockSpell", p);
         for (int i = 0; i < 3; i++) Obj("Shock" + i, shock).AddComponent<Animator>();
         Obj("Oxigen", p);
-        GameObject hurt = Obj("Body", p, 0, 0, null, PlayerLayer);
+        GameObject hurt = Obj("Body", idle, 0, 0, null, PlayerLayer);
         hurt.AddComponent<PlayerBody>();
         Box(hurt, 0.8f, 1.8f, true);
         Obj("FloorCheck", p, -0.3f, -1.1f);

@@ -1,0 +1,152 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class BossTwoTests
+{
+    /// <summary>A new game, then straight to the level.</summary>
+    static Player Enter(string level)
+    {
+        Play.NewGame();
+        SceneManager.LoadSceneNow(level);
+        Play.Do("wait 5");
+        return Play.Hero;
+    }
+
+    /// <summary>Walks the hero to the target and strikes with the club (ATTAK) until done.</summary>
+    static void Fight(Func<GameObject> target, Func<bool> done, int steps)
+    {
+        for (int i = 0; i < steps && !done(); i++)
+        {
+            GameObject t = target();
+            if (!t || !Play.Hero) { Play.Do("wait 10"); continue; }
+            float dx = t.transform.position.x - Play.Hero.transform.position.x;
+            if (Math.Abs(dx) > 2.2f) Play.Do((dx > 0 ? "key RIGHT " : "key LEFT ") + 3);
+            else Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1", "key ATTAK 2", "wait 12");
+        }
+    }
+
+    [Fact]
+    public void ArenaClosesTheDoorsFixesTheCameraShowsTheBarAndWakesTheBoss()
+    {
+        Enter("Level_C_010");
+        ManagerUI ui = Play.On<ManagerUI>("Canvas");
+        Assert.False(ui.LifeBoss.activeSelf);
+        Assert.Null(GameObject.Find("FinalBossUltra"));
+        Play.Do("key RIGHT 100", "wait 30");
+        Assert.True(ui.LifeBoss.activeSelf);
+        Assert.NotNull(GameObject.Find("FinalBossUltra"));
+        Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
+        Assert.True(cam.GetComponent<CameraPos>().FixedCamera);
+        Assert.Equal(new Vector3(18, 4, 0), cam.position);
+        Play.Do("key LEFT 90");
+        Assert.True(Play.Hero.transform.position.x > 5.5f);
+    }
+
+    [Fact]
+    public void BattleCounterSpawnsMonstersCountsKillsInFlamesAndOpensTheDoors()
+    {
+        Enter("Level_C_006_BattleCounter");
+        Play.Do("key RIGHT 60", "wait 200");
+        KillCounter k = Play.On<KillCounter>("KillCounter");
+        Assert.NotNull(GameObject.Find("Hedgehog(Clone)"));
+        Assert.False(k.Flames[0].activeSelf);
+        Fight(() => GameObject.Find("Hedgehog(Clone)"), () => k.KilledMonsters > 0, 100);
+        Assert.True(k.Flames[0].activeSelf && !k.Flames[2].activeSelf);
+        Fight(() => GameObject.Find("Hedgehog(Clone)"), () => !k.enabled, 300);
+        Assert.True(k.Flames[2].activeSelf);
+        // A monster the spawner let out before the count was reached may still stand in the way.
+        Fight(() => GameObject.Find("Hedgehog(Clone)"), () => !GameObject.Find("Hedgehog(Clone)"), 100);
+        Play.Do("key RIGHT 200");
+        Assert.Contains("open LevelComplete", Program.Status());
+    }
+
+    [Fact]
+    public void FinalBossLasersTheHeroDiesToHisClubAndTheEndingReturnsToTheMenu()
+    {
+        Player hero = Enter("Level_C_010");
+        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
+        Play.Do("key RIGHT 100");
+        Fight(() => GameObject.Find("FinalBossUltra"), () => bar.localScale.x < 0.5f, 100);
+        Assert.NotNull(GameObject.Find("FinalBossUltra"));
+        Assert.True(hero.Life < 3);
+        Fight(() => GameObject.Find("FinalBossUltra"), () => SceneManager.GetActiveScene().name != "Level_C_010", 200);
+        Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
+        Play.Do("wait 600");
+        Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
+        Play.Do("wait 600");
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void WarriorBossStrikesFallsToTheClubAtHalfLifeAndTransformsIntoTheFinalBoss()
+    {
+        Player hero = Enter("Level_C_Boss");
+        Play.Do("key RIGHT 100");
+        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
+        WarriorBoss boss = Play.On<WarriorBoss>("WarriorBoss");
+        float least = hero.Life;
+        Fight(() => boss.gameObject, () => { least = Math.Min(least, hero.Life); return boss.Death; }, 200);
+        Assert.True(least < 3);
+        Assert.Equal(0.5f, bar.localScale.x, 2);
+        Play.Do("wait 200");
+        Assert.Null(GameObject.Find("WarriorBoss"));
+        Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
+    }
+
+    static GameObject NearestDemon()
+    {
+        GameObject best = null;
+        foreach (string n in new[] { "TriDemonCajado", "TriDemonCetro", "TriDemonFoice" })
+        {
+            GameObject d = GameObject.Find(n);
+            if (d && (!best || Math.Abs(d.transform.position.x - Play.Hero.transform.position.x) < Math.Abs(best.transform.position.x - Play.Hero.transform.position.x))) best = d;
+        }
+        return best;
+    }
+
+    [Fact]
+    public void TheThreeDemonsShareOneLifeOnTheBarAndStrikeTheHero()
+    {
+        Player hero = Enter("Level_C_009");
+        Play.Do("key RIGHT 60");
+        LifeHolderTDemon holder = Play.On<LifeHolderTDemon>("LifeHolder");
+        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
+        float least = hero.Life;
+        Fight(NearestDemon, () => { least = Math.Min(least, hero.Life); return holder.Life <= 18; }, 150);
+        Assert.True(least < 3);
+        Assert.True(holder.Life <= 18);
+        Assert.Equal(holder.Life / 21f, bar.localScale.x, 3);
+        Assert.Equal(3, GameObject.Find("MiniBoss").GetComponentsInChildren<BodyTDemon>().Length);
+    }
+
+    [Fact]
+    public void WitchShootsFallsAtHalfLifeAndWitcherUltraSummonsAndStreamsFlame()
+    {
+        Player hero = Enter("Level_B_Boss");
+        Play.Do("key RIGHT 420", "wait 60", "key RIGHT 80");
+        Assert.True(hero.transform.position.y < -90);
+        Witcher witch = Play.On<Witcher>("Witcher");
+        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
+        float least = hero.Life;
+        Fight(() => witch.gameObject, () => { least = Math.Min(least, hero.Life); return witch.Death; }, 200);
+        Assert.True(least < 3);
+        Assert.Equal(0.5f, bar.localScale.x, 2);
+        Play.Do("wait 240");
+        WitcherUltra ultra = Play.On<WitcherUltra>("WitcherUltra(Clone)");
+        Assert.Null(GameObject.Find("Witcher"));
+        Assert.Same(witch.DoorToOpen, ultra.DoorToOpen);
+        Assert.False(ultra.DoorToOpen.Opened);
+        Play.Do("key LEFT 120");
+        bool monster = false, flame = false;
+        for (int i = 0; i < 40 && !(monster && flame) && SceneManager.GetActiveScene().name == "Level_B_Boss"; i++)
+        {
+            Play.Do("wait 20");
+            monster |= GameObject.Find("Hedgehog(Clone)");
+            flame |= GameObject.Find("Flame0");
+        }
+        Assert.True(monster);
+        Assert.True(flame);
+    }
+}
