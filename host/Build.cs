@@ -65,7 +65,7 @@ public static class Build
     /// </summary>
     public static void Fill(GameObject root)
     {
-        foreach (Transform t in root.GetComponentsInChildren<Transform>())
+        foreach (Transform t in root.activeInHierarchy ? root.GetComponentsInChildren<Transform>() : new[] { root.transform })
             foreach (Component c in t.gameObject.GetComponents<Component>())
                 if (c is MonoBehaviour && c.GetType().Assembly.GetName().Name == "Assembly-CSharp")
                     FillFields(c);

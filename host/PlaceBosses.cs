@@ -94,7 +94,81 @@ public static partial class Scenes
         golem.MetalDoorToOpen = exit.gameObject;
     }
 
-    static void Snake() { }
+    /// <summary>The scripts set the boss bar's and the message's anchored position.</summary>
+    static void BossHud()
+    {
+        ManagerUI ui = GameObject.Find("Canvas").GetComponent<ManagerUI>();
+        foreach (GameObject o in new[] { ui.LifeBoss, ui.Message })
+            if (!o.GetComponent<RectTransform>()) o.AddComponent<RectTransform>();
+    }
+
+    /// <summary>A flame emitter with its start point, impact effect and a pool of flames that hurt the hero.</summary>
+    static FlameEmission Emitter(string name, GameObject parent, float x, float y, float angle)
+    {
+        GameObject e = Obj(name, parent, x, y);
+        GameObject start = Obj("StartPoint", e);
+        start.AddComponent<Animator>();
+        start.transform.localRotation = Quaternion.Euler(0, 0, angle);
+        Obj("ImpactEffect", e).AddComponent<Animator>();
+        FlameEmission fe = e.AddComponent<FlameEmission>();
+        fe.Flame = new GameObject[6];
+        for (int i = 0; i < 6; i++)
+        {
+            GameObject f = Obj("Flame", e, 0, 0, "EnemyAttack");
+            f.AddComponent<Rigidbody2D>().gravityScale = 0;
+            f.AddComponent<Animator>();
+            Box(f, 0.6f, 0.6f, true);
+            f.AddComponent<Flame>();
+            f.SetActive(false);
+            fe.Flame[i] = f;
+        }
+        return fe;
+    }
+
+    /// <summary>
+    /// EvilSnake at x = 30: rain of fire bullets from "ShootPoint", the laser "LaserGolen" along the
+    /// ground, the tired phase that opens its "Head", the aimed flames and three ground fires.
+    /// </summary>
+    static void Snake()
+    {
+        BossHud();
+        GameObject group;
+        MetalDoor exit = Arena(out group);
+        GameObject s = Obj("EvilSnake", group, 30, 0);
+        EvilSnake snake = s.AddComponent<EvilSnake>();
+        snake.ASource = s.AddComponent<AudioSource>();
+        GameObject sprites = Obj("Sprites", s);
+        sprites.AddComponent<SpriteRenderer>();
+        sprites.AddComponent<Animator>();
+        Obj("BaseGolen02", sprites).AddComponent<Animator>();
+        Obj("ShootPoint", sprites).AddComponent<Animator>();
+        GameObject laser = Obj("LaserGolen", sprites, -10, -0.5f, "EnemyAttack");
+        Box(laser, 18, 1, true);
+        GameObject beam = Obj("Beam", laser);
+        beam.AddComponent<SpriteRenderer>();
+        beam.AddComponent<Animator>();
+        Emitter("FlameEmission", sprites, -1, 1, 180);
+        snake.ColliderHead = Obj("Head", sprites, -2, 0);
+        Box(snake.ColliderHead, 2, 2, true);
+        snake.ColliderHead.AddComponent<EvilSnakeBody>();
+
+        GameObject rain = Prefab("BulletRain", typeof(Rigidbody2D));
+        rain.tag = "EnemyAttack";
+        Box(rain, 0.6f, 0.6f, true);
+        Obj("Ball", rain).AddComponent<Animator>();
+        EvilSnakeBullet bullet = rain.AddComponent<EvilSnakeBullet>();
+        bullet.Tails = new GameObject[9];
+        for (int i = 0; i < 9; i++)
+        {
+            bullet.Tails[i] = Obj("Tail", rain);
+            bullet.Tails[i].AddComponent<Animator>();
+            bullet.Tails[i].SetActive(false);
+        }
+        snake.BulletRain = rain;
+        snake.FireGrounds = new FlameEmission[3];
+        for (int i = 0; i < 3; i++) snake.FireGrounds[i] = Emitter("FireGround", group, 14 + 2 * i, -0.5f, 90);
+        snake.DoorToOpen = exit;
+    }
     static void Beetle() { }
     static void GoatHead() { }
     static void HugeArmor() { }
