@@ -169,7 +169,90 @@ public static partial class Scenes
         for (int i = 0; i < 3; i++) snake.FireGrounds[i] = Emitter("FireGround", group, 14 + 2 * i, -0.5f, 90);
         snake.DoorToOpen = exit;
     }
-    static void Beetle() { }
+    /// <summary>A template that Fill completes like the scene's objects.</summary>
+    static GameObject Template(string name, params System.Type[] components)
+    {
+        GameObject t = Prefab(name, components);
+        Roots.Add(t);
+        return t;
+    }
+
+    static GameObject Sprites(GameObject parent)
+    {
+        GameObject s = Obj("Sprites", parent);
+        s.AddComponent<SpriteRenderer>();
+        s.AddComponent<Animator>();
+        return s;
+    }
+
+    /// <summary>
+    /// Level_A_Boss: the beetle's arena lies deep (GiantBeetleUltra lands its punch only below
+    /// y = -40), so the hero, a floor, a wall and the goal are set at y = -50. GiantBeetle at x = 28
+    /// shouts, shoots venom and charges into the doors; at half life the TransformationEffect swaps
+    /// it for GiantBeetleUltra (tail swipe, leaping punch, triple shot), whose death drops the
+    /// "GoldCoin"s and opens the exit door.
+    /// </summary>
+    static void Beetle()
+    {
+        const float y = -50;
+        BossHud();
+        GameObject.Find("Player").transform.position = new Vector3(0, y + 1.5f, 0);
+        GameObject.Find("GoPlate").transform.position = new Vector3(40, y + 1.5f, 0);
+        Floor(-12, y, 72);
+        GameObject wall = Root("Wall", -12, y + 4, null, EnemyWall);
+        Box(wall, 1, 10);
+        GameObject coin = Template("GoldCoin", typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(Coin));
+        Box(coin, 0.6f, 0.6f, true);
+        Resources.Register("GoldCoin", coin);
+        GameObject group;
+        MetalDoor exit = Arena(out group, y);
+
+        GameObject ultra = Template("GiantBeetleUltra", typeof(Rigidbody2D), typeof(AudioSource));
+        ultra.GetComponent<Rigidbody2D>().gravityScale = 5;
+        Box(ultra, 4, 2);
+        GameObject usprites = Sprites(ultra);
+        GameObject ubody = Obj("Body", usprites);
+        Box(ubody, 4, 3, true);
+        GameObject tail = Obj("ColliderTailAttack", ultra, -2.5f, 0, "EnemyAttack");
+        GiantBeetleUltra u = ultra.AddComponent<GiantBeetleUltra>();
+        u.ColliderTailAttack = Box(tail, 3, 1.5f, true);
+        u.Body = ubody;
+        ubody.AddComponent<BodyGiantBeetleUltra>().GBU = u;
+        ubody.SetActive(false);
+        u.ShootPoint = Obj("ShootPoint", ultra, -2.5f, 0).transform;
+        u.Burst = Prefab("Burst");
+        GameObject bullet = Prefab("BeetleBullet", typeof(Rigidbody2D));
+        bullet.tag = "EnemyAttack";
+        Box(bullet, 0.6f, 0.6f, true);
+        Box(bullet, 0.5f, 0.5f);
+        Obj("Sprites", bullet);
+        bullet.AddComponent<BeetleBullet>();
+        u.BeetleBullet = bullet;
+
+        GameObject effect = Prefab("TransformationEffect", typeof(SpriteRenderer));
+        effect.transform.localScale = new Vector3(3, 3, 1);
+        effect.AddComponent<TransformationEffect>().NewForm = new[] { ultra };
+
+        GameObject b = Obj("GiantBeetle", group, 28, y + 1.5f);
+        Rigidbody2D rb = b.AddComponent<Rigidbody2D>();
+        rb.gravityScale = 5;
+        Box(b, 4, 2);
+        b.AddComponent<AudioSource>();
+        GameObject sprites = Sprites(b);
+        GameObject body = Obj("Body", sprites);
+        Box(body, 4, 3, true);
+        Obj("Nose", sprites, -2.5f, 0);
+        Obj("FloorCheck", sprites, -1, -1.5f);
+        Obj("FloorCheck2", sprites, 1, -1.5f);
+        Obj("ShootPoint", sprites, -2.5f, 0);
+        GiantBeetle beetle = b.AddComponent<GiantBeetle>();
+        beetle.Anim = sprites.GetComponent<Animator>();
+        beetle.Body = rb;
+        body.AddComponent<BodyGiantBeetle>().GB = beetle;
+        beetle.VenomBall = Shot("VenomBall", 0, true);
+        beetle.TransformEffect = effect;
+        beetle.DoorToOpen = exit.gameObject;
+    }
     static void GoatHead() { }
     static void HugeArmor() { }
 }

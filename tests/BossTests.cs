@@ -19,10 +19,21 @@ public class BossTests
         return Play.Hero;
     }
 
-    // Swings the club (or the weapon in hand) until the boss is gone, at most n times.
-    static void Attack(GameObject boss, int n, string between = "wait 20")
+    // Walks up to the boss's hit box, faces it and swings, until the boss is gone or n swings.
+    static void Fight(Object boss, Transform target, int n, System.Func<bool> done = null)
     {
-        for (int i = 0; i < n && boss; i++) Play.Do("key ATTAK 2", between);
+        for (int i = 0; i < n && boss && (done == null || !done()); i++)
+        {
+            float dx = target.position.x - Play.Hero.transform.position.x;
+            Play.Do((dx > 0 ? "key RIGHT " : "key LEFT ") + (System.Math.Abs(dx) > 2.5f ? 6 : 1), "key ATTAK 2", "wait 10");
+        }
+    }
+
+    // A save with the life and invincibility upgrades, to outlast a whole attack cycle.
+    static void Upgraded(SaveLoad s)
+    {
+        s.TempLife = 1;
+        s.TempInvTime = 1;
     }
 
     static ManagerUI UI { get { return Play.On<ManagerUI>("Canvas"); } }
@@ -38,7 +49,7 @@ public class BossTests
         Play.Do("key RIGHT 75", "wait 200");
         Assert.False(entrance.Opened);
         Assert.True(hero.Life < 3);
-        Attack(golem, 40);
+        Fight(golem, golem.transform.Find("Body"), 40);
         Assert.False(golem, Program.Status() + " " + (golem ? golem.GetComponentInChildren<BodyEvilGolen>().Life : -1));
         Assert.False(UI.LifeBoss.activeSelf);
         Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
@@ -47,8 +58,7 @@ public class BossTests
     [Fact]
     public void EvilSnakeRainsLasersTiresAndFlamesUntilItsHeadTakesTenHits()
     {
-        // A save with the life and invincibility upgrades, to outlast a whole cycle.
-        Player hero = Enter("Level_B_008_Labirinto", s => { s.TempLife = 1; s.TempInvTime = 1; });
+        Player hero = Enter("Level_B_008_Labirinto", Upgraded);
         EvilSnake snake = Play.On<EvilSnake>("Boss/EvilSnake");
         Play.Do("wait 2");
         Assert.True(UI.Message.activeSelf && hero.Talking);
@@ -65,11 +75,29 @@ public class BossTests
             tired |= snake.Tired;
         }
         Assert.True(laser && tired && snake.AttackFlame);
-        for (int i = 0; i < 200 && !snake.Death; i++) Play.Do("key ATTAK 2", "wait 15");
+        Fight(snake, snake.ColliderHead.transform, 200, () => snake.Death);
         Assert.True(snake.Death, Program.Status());
         Assert.True(hero.Life < 4);
         Play.Do("wait 60");
         Assert.False(UI.LifeBoss.activeSelf);
+        Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
+    }
+
+    [Fact]
+    public void GiantBeetleBecomesTheUltraWhoseDeathDropsCoinsAndOpensTheDoor()
+    {
+        Player hero = Enter("Level_A_Boss", Upgraded);
+        GiantBeetle beetle = Play.On<GiantBeetle>("Boss/GiantBeetle");
+        Play.Do("wait 150");
+        Fight(beetle, beetle.transform, 100);
+        Assert.False(beetle, Program.Status());
+        GameObject ultra = GameObject.Find("GiantBeetleUltra(Clone)");
+        Play.Do("wait 200");
+        Assert.True(ultra);
+        Fight(ultra, ultra.transform, 100);
+        Assert.False(ultra, Program.Status());
+        Assert.True(GameObject.Find("GoldCoin(Clone)"), Program.Status());
+        Assert.True(hero.Life < 4);
         Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
     }
 }
