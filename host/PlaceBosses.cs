@@ -201,9 +201,7 @@ public static partial class Scenes
         Floor(-12, y, 72);
         GameObject wall = Root("Wall", -12, y + 4, null, EnemyWall);
         Box(wall, 1, 10);
-        GameObject coin = Template("GoldCoin", typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(Coin));
-        Box(coin, 0.6f, 0.6f, true);
-        Resources.Register("GoldCoin", coin);
+        RegisterCoin();
         GameObject group;
         MetalDoor exit = Arena(out group, y);
 
@@ -253,6 +251,64 @@ public static partial class Scenes
         beetle.TransformEffect = effect;
         beetle.DoorToOpen = exit.gameObject;
     }
-    static void GoatHead() { }
+    /// <summary>A column prefab: blocks that rise from the floor and hurt the hero, on a kinematic body.</summary>
+    static GameObject Column(string name)
+    {
+        GameObject c = Prefab(name, typeof(Rigidbody2D));
+        c.GetComponent<Rigidbody2D>().isKinematic = true;
+        Colun colun = c.AddComponent<Colun>();
+        colun.Blocks = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            colun.Blocks[i] = Obj(name, c, 0, i + 1, "EnemyAttack");
+            Box(colun.Blocks[i], 1, 1, true);
+        }
+        return c;
+    }
+
+    static void RegisterCoin()
+    {
+        GameObject coin = Template("GoldCoin", typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(Coin));
+        Box(coin, 0.6f, 0.6f, true);
+        Resources.Register("GoldCoin", coin);
+    }
+
+    /// <summary>
+    /// GoatHead at x = 28 in Level_B_010: it throws rocks, sends rolling columns and closes spike
+    /// columns on the hero, jumps away when hit or approached, and at death drops coins (LootSpawn)
+    /// and opens the exit door.
+    /// </summary>
+    static void GoatHead()
+    {
+        BossHud();
+        RegisterCoin();
+        GameObject group;
+        MetalDoor exit = Arena(out group);
+        GameObject g = Obj("GoatHead", group, 28, 0.5f);
+        Rigidbody2D rb = g.AddComponent<Rigidbody2D>();
+        rb.gravityScale = 5;
+        rb.mass = 2;
+        Box(g, 2, 3);
+        g.AddComponent<AudioSource>();
+        g.AddComponent<LootSpawn>();
+        Sprites(g);
+        Obj("FloorCheck", g, 0, -1.7f);
+        GameObject body = Obj("Body", g);
+        Box(body, 2.5f, 3.5f, true);
+        GoatHead goat = g.AddComponent<GoatHead>();
+        body.AddComponent<BodyGoatHead>().GH = goat;
+        goat.ScenaryLimits = new[] { Obj("ArenaLeft", group, 8.5f, 0).transform, Obj("ArenaRight", group, 35.5f, 0).transform };
+        goat.Center = Obj("ArenaCenter", group, 22, 0).transform;
+        goat.Coluns = new GameObject[1];
+        goat.OriginalColuns = new GameObject[3];
+        goat.OriginalSpikeColuns = new GameObject[3];
+        for (int i = 0; i < 3; i++)
+        {
+            goat.OriginalColuns[i] = Column("ColunRock");
+            goat.OriginalSpikeColuns[i] = Column("SpikeColun");
+        }
+        goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", 0, false) };
+        goat.MD = exit;
+    }
     static void HugeArmor() { }
 }

@@ -25,7 +25,9 @@ public class BossTests
         for (int i = 0; i < n && boss && (done == null || !done()); i++)
         {
             float dx = target.position.x - Play.Hero.transform.position.x;
-            Play.Do((dx > 0 ? "key RIGHT " : "key LEFT ") + (System.Math.Abs(dx) > 2.5f ? 6 : 1), "key ATTAK 2", "wait 10");
+            string walk = dx > 0 ? "key RIGHT " : "key LEFT ";
+            if (System.Math.Abs(dx) > 2.5f) Play.Do(walk + 6);
+            else Play.Do(walk + 1, "key ATTAK 2", "wait 10");
         }
     }
 
@@ -99,5 +101,25 @@ public class BossTests
         Assert.True(GameObject.Find("GoldCoin(Clone)"), Program.Status());
         Assert.True(hero.Life < 4);
         Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
+    }
+
+    [Fact]
+    public void GoatHeadThrowsRocksAndColumnsAndDropsCoinsAtDeath()
+    {
+        Player hero = Enter("Level_B_010", Upgraded);
+        GoatHead goat = Play.On<GoatHead>("Boss/GoatHead");
+        bool rock = false, colun = false, spikes = false;
+        Fight(goat, goat.transform, 400, () =>
+        {
+            rock |= GameObject.Find("RockProjectile(Clone)");
+            colun |= GameObject.Find("ColunRock(Clone)");
+            spikes |= GameObject.Find("SpikeColun(Clone)");
+            return false;
+        });
+        Assert.False(goat, Program.Status());
+        Assert.True(GameObject.Find("GoldCoin(Clone)"));
+        Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
+        Assert.True(rock && colun && spikes, rock + " " + colun + " " + spikes);
+        Assert.True(hero.Life < 4);
     }
 }

@@ -16,8 +16,11 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
         public RigidbodyConstraints2D constraints { get; set; }
 
-        /// <summary>Pushes the body (mass 1) as a force acting for one fixed step.</summary>
-        public void AddForce(Vector2 force) { velocity = velocity + force * Time.fixedDeltaTime; }
+        public float mass { get; set; } = 1f;
+        internal Vector2 force;
+
+        /// <summary>Pushes the body: the forces add up and act over the next fixed step, as in Unity.</summary>
+        public void AddForce(Vector2 force) { this.force = this.force + force; }
     }
 
     // An axis-aligned box in world space.
@@ -287,7 +290,8 @@ namespace UnityEngine
         // Gravity, then the move along x and along y; a dynamic body stops against the solid colliders of others.
         static void Move(Rigidbody2D rb, float dt, List<Collider2D> cols, Rigidbody2D[] bodyOf, Box[] boxes)
         {
-            Vector2 v = rb.velocity;
+            Vector2 v = rb.velocity + (rb.isKinematic ? Vector2.zero : rb.force * (dt / rb.mass));
+            rb.force = Vector2.zero;
             if (!rb.isKinematic) v.y += Gravity * rb.gravityScale * dt;
             if ((rb.constraints & RigidbodyConstraints2D.FreezePositionX) != 0) v.x = 0f;
             if ((rb.constraints & RigidbodyConstraints2D.FreezePositionY) != 0) v.y = 0f;
