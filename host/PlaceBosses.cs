@@ -310,5 +310,61 @@ public static partial class Scenes
         goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", 0, false) };
         goat.MD = exit;
     }
-    static void HugeArmor() { }
+    /// <summary>A saw of the arena that runs between two way points, starting on the first.</summary>
+    static Saw ArenaSaw(GameObject group, float x0, float x1, float y)
+    {
+        GameObject s = Obj("Saw", group, x0, y, "EnemyAttack");
+        s.AddComponent<CircleCollider2D>().isTrigger = true;
+        Saw saw = s.AddComponent<Saw>();
+        saw.WayPoints = new[] { Obj("WayPoint", group, x0, y).transform, Obj("WayPoint", group, x1, y).transform };
+        return saw;
+    }
+
+    /// <summary>
+    /// HugeArmor at x = 30 in Level_C_004_Saws: it walks to the hero and swings, or leaps at him;
+    /// only arrows hurt it, on its "Eyes". Its HASawManager holds two floor saws of the arena. The
+    /// hero's arrow gets its Arrow script and colliders here, as the prefab holds them.
+    /// </summary>
+    static void HugeArmor()
+    {
+        BossHud();
+        RegisterCoin();
+        GameObject arrow = GameObject.Find("Player").GetComponent<Player>().Arrow;
+        if (!arrow.GetComponent<Arrow>())
+        {
+            Arrow a = arrow.AddComponent<Arrow>();
+            a.ColliderAttack = Box(arrow, 1, 0.3f, true);
+            GameObject ground = Obj("ColliderGround", arrow, 0, 0, null, 15);
+            a.ColliderGround = Box(ground, 1, 0.2f);
+            a.ColliderGround.enabled = false;
+            GameObject sensor = Obj("ColliderSensor", arrow);
+            a.ColliderSensor = Box(sensor, 1, 0.5f, true);
+            a.ColliderSensor.enabled = false;
+        }
+        GameObject group;
+        MetalDoor exit = Arena(out group);
+        GameObject h = Obj("HugeArmor", group, 30, 1);
+        Rigidbody2D rb = h.AddComponent<Rigidbody2D>();
+        rb.gravityScale = 10;
+        Box(h, 3, 4);
+        h.AddComponent<AudioSource>();
+        h.AddComponent<LootSpawn>();
+        GameObject sprites = Sprites(h);
+        Obj("Hand", sprites, -1.5f, 0);
+        Obj("FloorCheck", h, 0, -2.2f);
+        Obj("RotationCenter", h);
+        GameObject sensor2 = Obj("Sensor", h);
+        Box(sensor2, 9, 4, true);
+        HugeArmor armor = h.AddComponent<HugeArmor>();
+        GameObject attack = Obj("ColliderAttack", sprites, -2.5f, 0, "EnemyAttack");
+        armor.ColliderAttack = Box(attack, 3, 3, true);
+        GameObject eyes = Obj("Eyes", sprites, -1, -0.5f);
+        armor.ColliderEyes = Box(eyes, 2, 1.5f, true);
+        EyesHugeArmor e = eyes.AddComponent<EyesHugeArmor>();
+        e.HA = armor;
+        e.LB = GameObject.Find("Canvas").GetComponent<ManagerUI>().LifeBoss.GetComponent<LifeBoss>();
+        armor.DoorToOpen = exit;
+        HASawManager saws = h.AddComponent<HASawManager>();
+        saws.S = new[] { ArenaSaw(group, 14, 20, -0.5f), ArenaSaw(group, 24, 18, -0.5f) };
+    }
 }

@@ -19,15 +19,18 @@ public class BossTests
         return Play.Hero;
     }
 
-    // Walks up to the boss's hit box, faces it and swings, until the boss is gone or n swings.
+    // Walks up to the boss's hit box, faces it and swings (or casts a fireball from afar while
+    // the hero has mana), until the boss is gone or n turns.
     static void Fight(Object boss, Transform target, int n, System.Func<bool> done = null)
     {
         for (int i = 0; i < n && boss && (done == null || !done()); i++)
         {
+            Assert.False(Play.Hero.IsDead, "the hero died: " + Program.Status());
             float dx = target.position.x - Play.Hero.transform.position.x;
             string walk = dx > 0 ? "key RIGHT " : "key LEFT ";
-            if (System.Math.Abs(dx) > 2.5f) Play.Do(walk + 6);
-            else Play.Do(walk + 1, "key ATTAK 2", "wait 10");
+            if (System.Math.Abs(dx) > 2.5f && Play.Hero.ManaIndex > 0) Play.Do(walk + 2, "key SHOOT 2", "wait 20");
+            else if (System.Math.Abs(dx) > 2.5f) Play.Do(walk + 6);
+            else Play.Do(walk + 2, "key ATTAK 2", "wait 10");
         }
     }
 
@@ -98,7 +101,7 @@ public class BossTests
         Assert.True(ultra);
         Fight(ultra, ultra.transform, 100);
         Assert.False(ultra, Program.Status());
-        Assert.True(GameObject.Find("GoldCoin(Clone)"), Program.Status());
+        Assert.True(GameObject.Find("GoldCoin(Clone)") || UI.CoinsText.text != "400", Program.Status());
         Assert.True(hero.Life < 4);
         Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
     }
@@ -106,7 +109,7 @@ public class BossTests
     [Fact]
     public void GoatHeadThrowsRocksAndColumnsAndDropsCoinsAtDeath()
     {
-        Player hero = Enter("Level_B_010", Upgraded);
+        Player hero = Enter("Level_B_010", s => { Upgraded(s); s.TempSpell = 0; s.TempMana = 1; });
         GoatHead goat = Play.On<GoatHead>("Boss/GoatHead");
         bool rock = false, colun = false, spikes = false;
         Fight(goat, goat.transform, 400, () =>
@@ -117,9 +120,44 @@ public class BossTests
             return false;
         });
         Assert.False(goat, Program.Status());
-        Assert.True(GameObject.Find("GoldCoin(Clone)"));
+        // The coins it drops lie there or the hero has already picked them up.
+        Assert.True(GameObject.Find("GoldCoin(Clone)") || UI.CoinsText.text != "400", Program.Status());
         Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
         Assert.True(rock && colun && spikes, rock + " " + colun + " " + spikes);
+        Assert.True(hero.Life < 4);
+    }
+
+    [Fact]
+    public void HugeArmorIsHurtOnlyByArrowsToItsEyesAndItsSawsRunWhenEnabled()
+    {
+        Player hero = Enter("Level_C_004_Saws", s => { Upgraded(s); s.TempWeapon = 2; });
+        HugeArmor armor = Play.On<HugeArmor>("Boss/HugeArmor");
+        EyesHugeArmor eyes = armor.GetComponentInChildren<EyesHugeArmor>();
+        Saw saw = GameObject.Find("Boss/Saw").GetComponent<Saw>();
+        Assert.True(saw.DontMove);
+        HASawManager saws = armor.GetComponent<HASawManager>();
+        saws.EnableSaw = true;
+        Play.Do("wait 20");
+        Assert.False(saw.DontMove || saw.IsOnWayPoint);
+        saws.EnableSaw = false;
+        Play.Do("wait 60");
+        Assert.True(saws.AllDisable && saw.DontMove && saw.IsOnWayPoint);
+
+        Fight(armor, eyes.transform, 4);
+        Assert.Equal(10, eyes.Life);
+        Play.Do("key WEAPON", "key WEAPON");
+        // Ten arrows for ten hits: the hero keeps his distance and shoots when the eyes can take a hit.
+        for (int i = 0; i < 400 && armor; i++)
+        {
+            float dx = eyes.transform.position.x - hero.transform.position.x;
+            string face = dx > 0 ? "key RIGHT 2" : "key LEFT 2", back = dx > 0 ? "key LEFT 6" : "key RIGHT 6";
+            float x = hero.transform.position.x;
+            if (System.Math.Abs(dx) < 5 && (dx > 0 ? x > 12 : x < 33)) Play.Do(back);
+            else if (eyes.TimeHit == 0 && armor.GroundA && armor.Action != 2 && System.Math.Abs(dx) < 10) Play.Do(face, "key ATTAK 2", "wait 25");
+            else Play.Do("wait 5");
+        }
+        Assert.False(armor, Program.Status() + " " + eyes.Life);
+        Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
         Assert.True(hero.Life < 4);
     }
 }
