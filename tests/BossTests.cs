@@ -51,7 +51,11 @@ public class BossTests
         Assert.True(UI.LifeBoss.activeSelf);
         Assert.True(Play.On<CameraPos>("Main CameraFortress").FixedCamera);
         GameObject golem = GameObject.Find("Boss/EvilGolen");
-        Play.Do("key RIGHT 75", "wait 200");
+        // Saws, kicked shots, then the laser, with the hero standing in their way.
+        EvilGolen g = golem.GetComponent<EvilGolen>();
+        Play.Do("key RIGHT 75");
+        for (int i = 0; i < 100 && !g.LaserA.activeSelf; i++) Play.Do("wait 10");
+        Assert.True(g.LaserA.activeSelf);
         Assert.False(entrance.Opened);
         Assert.True(hero.Life < 3);
         Fight(golem, golem.transform.Find("Body"), 40);
