@@ -12,359 +12,363 @@ public static partial class Scenes
 
     static partial void PlaceBosses(string level)
     {
-        if (level == "Level_C_002_Elevator") Golem();
-        if (level == "Level_B_008_Labirinto") Snake();
-        if (level == "Level_A_Boss") Beetle();
-        if (level == "Level_B_010") GoatHead();
-        if (level == "Level_C_004_Saws") HugeArmor();
+        if (level == "Level_C_002_Elevator") BossesOne.Golem();
+        if (level == "Level_B_008_Labirinto") BossesOne.Snake();
+        if (level == "Level_A_Boss") BossesOne.Beetle();
+        if (level == "Level_B_010") BossesOne.Goat();
+        if (level == "Level_C_004_Saws") BossesOne.Armor();
         PlaceBossesTwo(level);
     }
 
-    /// <summary>
-    /// The arena from x = 8 to 36: an open door at 8 that closes once the hero reaches the trigger
-    /// at 12, the exit door at 36 that the boss opens, and the sleeping boss group. Answers the
-    /// exit door and the group to hold the boss.
-    /// </summary>
-    static MetalDoor Arena(out GameObject group, float floorY = -1)
+    // The helpers of this file, apart so that their names meet no other part's.
+    static class BossesOne
     {
-        MetalDoor entrance = Door("EntranceDoor", 8, floorY, true);
-        MetalDoor exit = Door("MetalDoor", 36, floorY, false);
-        group = Root("Boss");
-        group.SetActive(false);
-        GameObject zone = Root("ActivatorProximity", 12, floorY + 3);
-        Box(zone, 2, 6, true);
-        ActivatorProximity a = zone.AddComponent<ActivatorProximity>();
-        a.CloseDoor = true;
-        a.ObjectToActive = new[] { entrance.gameObject };
-        a.ActiveLifeBoss = true;
-        a.ActiveMonsters = true;
-        a.MonstersGroup = group;
-        a.PositionSetCamera = Obj("CameraPoint", zone, 10, 2).transform;
-        return exit;
-    }
-
-    /// <summary>A metal door: "Door" slides up to open, "Collider" (5.16 high) shrinks with it.</summary>
-    static MetalDoor Door(string name, float x, float floorY, bool open)
-    {
-        GameObject d = Root(name, x, floorY);
-        MetalDoor door = d.AddComponent<MetalDoor>();
-        door.Door = Obj("Door", d, 0, open ? 5.16f : 0);
-        Obj("LeverDoor", d).AddComponent<SpriteRenderer>();
-        GameObject col = Obj("Collider", d, 0, 0, "Ground", Ground);
-        Box(col, 1, 1).offset = new Vector2(0, 0.5f);
-        col.transform.localScale = new Vector3(1, open ? 0 : 5.16f, 1);
-        door.Opened = open;
-        return door;
-    }
-
-    /// <summary>An enemy shot: a trigger with the EnemyAttack tag that AcidBall flies.</summary>
-    static GameObject Shot(string name, float gravity, bool setVelocity)
-    {
-        GameObject s = Prefab(name, typeof(Rigidbody2D));
-        s.tag = "EnemyAttack";
-        s.GetComponent<Rigidbody2D>().gravityScale = gravity;
-        Box(s, 0.6f, 0.6f, true);
-        s.AddComponent<AcidBall>().NotSetVelocity = !setVelocity;
-        return s;
-    }
-
-    /// <summary>EvilGolen: saws from two arm shooters, kicked shots from the head, the laser.</summary>
-    static void Golem()
-    {
-        GameObject group;
-        MetalDoor exit = Arena(out group);
-        GameObject g = Obj("EvilGolen", group, 30, 1);
-        GameObject sprites = Obj("Sprites", g);
-        sprites.AddComponent<SpriteRenderer>();
-        sprites.AddComponent<Animator>();
-        Obj("ShooterHead", sprites, -1, 2);
-        GameObject arms = Obj("Arms", sprites);
-        Obj("Shooter", arms, -2, -1);
-        Obj("ShooterB", arms, -2, -0.5f);
-        GameObject body = Obj("Body", g);
-        Box(body, 3, 5, true);
-        body.AddComponent<BodyEvilGolen>();
-        EvilGolen golem = g.AddComponent<EvilGolen>();
-        golem.Bullet = Shot("SawBullet", 0, true);
-        golem.KickingBullet = Shot("KickingBullet", 1, false);
-        golem.LaserA = Obj("LaserA", g, -10, -1, "EnemyAttack");
-        Box(golem.LaserA, 16, 1, true);
-        Obj("Beam", golem.LaserA).AddComponent<Animator>();
-        golem.LaserA.SetActive(false);
-        golem.MetalDoorToOpen = exit.gameObject;
-    }
-
-    /// <summary>The scripts set the boss bar's and the message's anchored position.</summary>
-    static void BossHud()
-    {
-        ManagerUI ui = GameObject.Find("Canvas").GetComponent<ManagerUI>();
-        foreach (GameObject o in new[] { ui.LifeBoss, ui.Message })
-            if (!o.GetComponent<RectTransform>()) o.AddComponent<RectTransform>();
-    }
-
-    /// <summary>A flame emitter with its start point, impact effect and a pool of flames that hurt the hero.</summary>
-    static FlameEmission Emitter(string name, GameObject parent, float x, float y, float angle)
-    {
-        GameObject e = Obj(name, parent, x, y);
-        GameObject start = Obj("StartPoint", e);
-        start.AddComponent<Animator>();
-        start.transform.localRotation = Quaternion.Euler(0, 0, angle);
-        Obj("ImpactEffect", e).AddComponent<Animator>();
-        FlameEmission fe = e.AddComponent<FlameEmission>();
-        fe.Flame = new GameObject[6];
-        for (int i = 0; i < 6; i++)
+        /// <summary>
+        /// The arena from x = 8 to 36: an open door at 8 that closes once the hero reaches the trigger
+        /// at 12, the exit door at 36 that the boss opens, and the sleeping boss group. Answers the
+        /// exit door and the group to hold the boss.
+        /// </summary>
+        static MetalDoor Arena(out GameObject group, float floorY = -1)
         {
-            GameObject f = Obj("Flame", e, 0, 0, "EnemyAttack");
-            f.AddComponent<Rigidbody2D>().gravityScale = 0;
-            f.AddComponent<Animator>();
-            Box(f, 0.6f, 0.6f, true);
-            f.AddComponent<Flame>();
-            f.SetActive(false);
-            fe.Flame[i] = f;
+            MetalDoor entrance = Door("EntranceDoor", 8, floorY, true);
+            MetalDoor exit = Door("MetalDoor", 36, floorY, false);
+            group = Root("Boss");
+            group.SetActive(false);
+            GameObject zone = Root("ActivatorProximity", 12, floorY + 3);
+            Box(zone, 2, 6, true);
+            ActivatorProximity a = zone.AddComponent<ActivatorProximity>();
+            a.CloseDoor = true;
+            a.ObjectToActive = new[] { entrance.gameObject };
+            a.ActiveLifeBoss = true;
+            a.ActiveMonsters = true;
+            a.MonstersGroup = group;
+            a.PositionSetCamera = Obj("CameraPoint", zone, 10, 2).transform;
+            return exit;
         }
-        return fe;
-    }
 
-    /// <summary>
-    /// EvilSnake at x = 30: rain of fire bullets from "ShootPoint", the laser "LaserGolen" along the
-    /// ground, the tired phase that opens its "Head", the aimed flames and three ground fires.
-    /// </summary>
-    static void Snake()
-    {
-        BossHud();
-        GameObject group;
-        MetalDoor exit = Arena(out group);
-        GameObject s = Obj("EvilSnake", group, 30, 0);
-        EvilSnake snake = s.AddComponent<EvilSnake>();
-        snake.ASource = s.AddComponent<AudioSource>();
-        GameObject sprites = Obj("Sprites", s);
-        sprites.AddComponent<SpriteRenderer>();
-        sprites.AddComponent<Animator>();
-        Obj("BaseGolen02", sprites).AddComponent<Animator>();
-        Obj("ShootPoint", sprites).AddComponent<Animator>();
-        GameObject laser = Obj("LaserGolen", sprites, -10, -0.5f, "EnemyAttack");
-        Box(laser, 18, 1, true);
-        GameObject beam = Obj("Beam", laser);
-        beam.AddComponent<SpriteRenderer>();
-        beam.AddComponent<Animator>();
-        Emitter("FlameEmission", sprites, -1, 1, 180);
-        snake.ColliderHead = Obj("Head", sprites, -2, 0);
-        Box(snake.ColliderHead, 2, 2, true);
-        snake.ColliderHead.AddComponent<EvilSnakeBody>();
-
-        GameObject rain = Prefab("BulletRain", typeof(Rigidbody2D));
-        rain.tag = "EnemyAttack";
-        Box(rain, 0.6f, 0.6f, true);
-        Obj("Ball", rain).AddComponent<Animator>();
-        EvilSnakeBullet bullet = rain.AddComponent<EvilSnakeBullet>();
-        bullet.Tails = new GameObject[9];
-        for (int i = 0; i < 9; i++)
+        /// <summary>A metal door: "Door" slides up to open, "Collider" (5.16 high) shrinks with it.</summary>
+        static MetalDoor Door(string name, float x, float floorY, bool open)
         {
-            bullet.Tails[i] = Obj("Tail", rain);
-            bullet.Tails[i].AddComponent<Animator>();
-            bullet.Tails[i].SetActive(false);
+            GameObject d = Root(name, x, floorY);
+            MetalDoor door = d.AddComponent<MetalDoor>();
+            door.Door = Obj("Door", d, 0, open ? 5.16f : 0);
+            Obj("LeverDoor", d).AddComponent<SpriteRenderer>();
+            GameObject col = Obj("Collider", d, 0, 0, "Ground", Ground);
+            Box(col, 1, 1).offset = new Vector2(0, 0.5f);
+            col.transform.localScale = new Vector3(1, open ? 0 : 5.16f, 1);
+            door.Opened = open;
+            return door;
         }
-        snake.BulletRain = rain;
-        snake.FireGrounds = new FlameEmission[3];
-        for (int i = 0; i < 3; i++) snake.FireGrounds[i] = Emitter("FireGround", group, 14 + 2 * i, -0.5f, 90);
-        snake.DoorToOpen = exit;
-    }
-    /// <summary>A template that Fill completes like the scene's objects.</summary>
-    static GameObject Template(string name, params System.Type[] components)
-    {
-        GameObject t = Prefab(name, components);
-        Roots.Add(t);
-        return t;
-    }
 
-    static GameObject Sprites(GameObject parent)
-    {
-        GameObject s = Obj("Sprites", parent);
-        s.AddComponent<SpriteRenderer>();
-        s.AddComponent<Animator>();
-        return s;
-    }
-
-    /// <summary>
-    /// Level_A_Boss: the beetle's arena lies deep (GiantBeetleUltra lands its punch only below
-    /// y = -40), so the hero, a floor, a wall and the goal are set at y = -50. GiantBeetle at x = 28
-    /// shouts, shoots venom and charges into the doors; at half life the TransformationEffect swaps
-    /// it for GiantBeetleUltra (tail swipe, leaping punch, triple shot), whose death drops the
-    /// "GoldCoin"s and opens the exit door.
-    /// </summary>
-    static void Beetle()
-    {
-        const float y = -50;
-        BossHud();
-        GameObject.Find("Player").transform.position = new Vector3(0, y + 1.5f, 0);
-        GameObject.Find("GoPlate").transform.position = new Vector3(40, y + 1.5f, 0);
-        Floor(-12, y, 72);
-        GameObject wall = Root("Wall", -12, y + 4, null, EnemyWall);
-        Box(wall, 1, 10);
-        RegisterCoin();
-        GameObject group;
-        MetalDoor exit = Arena(out group, y);
-
-        GameObject ultra = Template("GiantBeetleUltra", typeof(Rigidbody2D), typeof(AudioSource));
-        ultra.GetComponent<Rigidbody2D>().gravityScale = 5;
-        Box(ultra, 4, 2);
-        GameObject usprites = Sprites(ultra);
-        GameObject ubody = Obj("Body", usprites);
-        Box(ubody, 4, 3, true);
-        GameObject tail = Obj("ColliderTailAttack", ultra, -2.5f, 0, "EnemyAttack");
-        GiantBeetleUltra u = ultra.AddComponent<GiantBeetleUltra>();
-        u.ColliderTailAttack = Box(tail, 3, 1.5f, true);
-        u.Body = ubody;
-        ubody.AddComponent<BodyGiantBeetleUltra>().GBU = u;
-        ubody.SetActive(false);
-        u.ShootPoint = Obj("ShootPoint", ultra, -2.5f, 0).transform;
-        u.Burst = Prefab("Burst");
-        GameObject bullet = Prefab("BeetleBullet", typeof(Rigidbody2D));
-        bullet.tag = "EnemyAttack";
-        Box(bullet, 0.6f, 0.6f, true);
-        Box(bullet, 0.5f, 0.5f);
-        Obj("Sprites", bullet);
-        bullet.AddComponent<BeetleBullet>();
-        u.BeetleBullet = bullet;
-
-        GameObject effect = Prefab("TransformationEffect", typeof(SpriteRenderer));
-        effect.transform.localScale = new Vector3(3, 3, 1);
-        effect.AddComponent<TransformationEffect>().NewForm = new[] { ultra };
-
-        GameObject b = Obj("GiantBeetle", group, 28, y + 1.5f);
-        Rigidbody2D rb = b.AddComponent<Rigidbody2D>();
-        rb.gravityScale = 5;
-        Box(b, 4, 2);
-        b.AddComponent<AudioSource>();
-        GameObject sprites = Sprites(b);
-        GameObject body = Obj("Body", sprites);
-        Box(body, 4, 3, true);
-        Obj("Nose", sprites, -2.5f, 0);
-        Obj("FloorCheck", sprites, -1, -1.5f);
-        Obj("FloorCheck2", sprites, 1, -1.5f);
-        Obj("ShootPoint", sprites, -2.5f, 0);
-        GiantBeetle beetle = b.AddComponent<GiantBeetle>();
-        beetle.Anim = sprites.GetComponent<Animator>();
-        beetle.Body = rb;
-        body.AddComponent<BodyGiantBeetle>().GB = beetle;
-        beetle.VenomBall = Shot("VenomBall", 0, true);
-        beetle.TransformEffect = effect;
-        beetle.DoorToOpen = exit.gameObject;
-    }
-    /// <summary>A column prefab: blocks that rise from the floor and hurt the hero, on a kinematic body.</summary>
-    static GameObject Column(string name)
-    {
-        GameObject c = Prefab(name, typeof(Rigidbody2D));
-        c.GetComponent<Rigidbody2D>().isKinematic = true;
-        Colun colun = c.AddComponent<Colun>();
-        colun.Blocks = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        /// <summary>An enemy shot: a trigger with the EnemyAttack tag that AcidBall flies.</summary>
+        static GameObject Shot(string name, float gravity, bool setVelocity)
         {
-            colun.Blocks[i] = Obj(name, c, 0, i + 1, "EnemyAttack");
-            Box(colun.Blocks[i], 1, 1, true);
+            GameObject s = Prefab(name, typeof(Rigidbody2D));
+            s.tag = "EnemyAttack";
+            s.GetComponent<Rigidbody2D>().gravityScale = gravity;
+            Box(s, 0.6f, 0.6f, true);
+            s.AddComponent<AcidBall>().NotSetVelocity = !setVelocity;
+            return s;
         }
-        return c;
-    }
 
-    static void RegisterCoin()
-    {
-        GameObject coin = Template("GoldCoin", typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(Coin));
-        Box(coin, 0.6f, 0.6f, true);
-        Resources.Register("GoldCoin", coin);
-    }
-
-    /// <summary>
-    /// GoatHead at x = 28 in Level_B_010: it throws rocks, sends rolling columns and closes spike
-    /// columns on the hero, jumps away when hit or approached, and at death drops coins (LootSpawn)
-    /// and opens the exit door.
-    /// </summary>
-    static void GoatHead()
-    {
-        BossHud();
-        RegisterCoin();
-        GameObject group;
-        MetalDoor exit = Arena(out group);
-        GameObject g = Obj("GoatHead", group, 28, 0.5f);
-        Rigidbody2D rb = g.AddComponent<Rigidbody2D>();
-        rb.gravityScale = 5;
-        rb.mass = 2;
-        Box(g, 2, 3);
-        g.AddComponent<AudioSource>();
-        g.AddComponent<LootSpawn>();
-        Sprites(g);
-        Obj("FloorCheck", g, 0, -1.7f);
-        GameObject body = Obj("Body", g);
-        Box(body, 2.5f, 3.5f, true);
-        GoatHead goat = g.AddComponent<GoatHead>();
-        body.AddComponent<BodyGoatHead>().GH = goat;
-        goat.ScenaryLimits = new[] { Obj("ArenaLeft", group, 8.5f, 0).transform, Obj("ArenaRight", group, 35.5f, 0).transform };
-        goat.Center = Obj("ArenaCenter", group, 22, 0).transform;
-        goat.Coluns = new GameObject[1];
-        goat.OriginalColuns = new GameObject[3];
-        goat.OriginalSpikeColuns = new GameObject[3];
-        for (int i = 0; i < 3; i++)
+        /// <summary>EvilGolen: saws from two arm shooters, kicked shots from the head, the laser.</summary>
+        public static void Golem()
         {
-            goat.OriginalColuns[i] = Column("ColunRock");
-            goat.OriginalSpikeColuns[i] = Column("SpikeColun");
+            GameObject group;
+            MetalDoor exit = Arena(out group);
+            GameObject g = Obj("EvilGolen", group, 30, 1);
+            GameObject sprites = Obj("Sprites", g);
+            sprites.AddComponent<SpriteRenderer>();
+            sprites.AddComponent<Animator>();
+            Obj("ShooterHead", sprites, -1, 2);
+            GameObject arms = Obj("Arms", sprites);
+            Obj("Shooter", arms, -2, -1);
+            Obj("ShooterB", arms, -2, -0.5f);
+            GameObject body = Obj("Body", g);
+            Box(body, 3, 5, true);
+            body.AddComponent<BodyEvilGolen>();
+            EvilGolen golem = g.AddComponent<EvilGolen>();
+            golem.Bullet = Shot("SawBullet", 0, true);
+            golem.KickingBullet = Shot("KickingBullet", 1, false);
+            golem.LaserA = Obj("LaserA", g, -10, -1, "EnemyAttack");
+            Box(golem.LaserA, 16, 1, true);
+            Obj("Beam", golem.LaserA).AddComponent<Animator>();
+            golem.LaserA.SetActive(false);
+            golem.MetalDoorToOpen = exit.gameObject;
         }
-        goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", 0, false) };
-        goat.MD = exit;
-    }
-    /// <summary>A saw of the arena that runs between two way points, starting on the first.</summary>
-    static Saw ArenaSaw(GameObject group, float x0, float x1, float y)
-    {
-        GameObject s = Obj("Saw", group, x0, y, "EnemyAttack");
-        s.AddComponent<CircleCollider2D>().isTrigger = true;
-        Saw saw = s.AddComponent<Saw>();
-        saw.WayPoints = new[] { Obj("WayPoint", group, x0, y).transform, Obj("WayPoint", group, x1, y).transform };
-        return saw;
-    }
 
-    /// <summary>
-    /// HugeArmor at x = 30 in Level_C_004_Saws: it walks to the hero and swings, or leaps at him;
-    /// only arrows hurt it, on its "Eyes". Its HASawManager holds two floor saws of the arena. The
-    /// hero's arrow gets its Arrow script and colliders here, as the prefab holds them.
-    /// </summary>
-    static void HugeArmor()
-    {
-        BossHud();
-        RegisterCoin();
-        GameObject arrow = GameObject.Find("Player").GetComponent<Player>().Arrow;
-        if (!arrow.GetComponent<Arrow>())
+        /// <summary>The scripts set the boss bar's and the message's anchored position.</summary>
+        static void BossHud()
         {
-            Arrow a = arrow.AddComponent<Arrow>();
-            a.ColliderAttack = Box(arrow, 1, 0.3f, true);
-            GameObject ground = Obj("ColliderGround", arrow, 0, 0, null, 15);
-            a.ColliderGround = Box(ground, 1, 0.2f);
-            a.ColliderGround.enabled = false;
-            GameObject sensor = Obj("ColliderSensor", arrow);
-            a.ColliderSensor = Box(sensor, 1, 0.5f, true);
-            a.ColliderSensor.enabled = false;
+            ManagerUI ui = GameObject.Find("Canvas").GetComponent<ManagerUI>();
+            foreach (GameObject o in new[] { ui.LifeBoss, ui.Message })
+                if (!o.GetComponent<RectTransform>()) o.AddComponent<RectTransform>();
         }
-        GameObject group;
-        MetalDoor exit = Arena(out group);
-        GameObject h = Obj("HugeArmor", group, 30, 1);
-        Rigidbody2D rb = h.AddComponent<Rigidbody2D>();
-        rb.gravityScale = 10;
-        Box(h, 3, 4);
-        h.AddComponent<AudioSource>();
-        h.AddComponent<LootSpawn>();
-        GameObject sprites = Sprites(h);
-        Obj("Hand", sprites, -1.5f, 0);
-        Obj("FloorCheck", h, 0, -2.2f);
-        Obj("RotationCenter", h);
-        GameObject sensor2 = Obj("Sensor", h);
-        Box(sensor2, 9, 4, true);
-        HugeArmor armor = h.AddComponent<HugeArmor>();
-        GameObject attack = Obj("ColliderAttack", sprites, -2.5f, 0, "EnemyAttack");
-        armor.ColliderAttack = Box(attack, 3, 3, true);
-        GameObject eyes = Obj("Eyes", sprites, -1, -0.5f);
-        armor.ColliderEyes = Box(eyes, 2, 1.5f, true);
-        EyesHugeArmor e = eyes.AddComponent<EyesHugeArmor>();
-        e.HA = armor;
-        e.LB = GameObject.Find("Canvas").GetComponent<ManagerUI>().LifeBoss.GetComponent<LifeBoss>();
-        armor.DoorToOpen = exit;
-        HASawManager saws = h.AddComponent<HASawManager>();
-        saws.S = new[] { ArenaSaw(group, 14, 20, -0.5f), ArenaSaw(group, 24, 18, -0.5f) };
+
+        /// <summary>A flame emitter with its start point, impact effect and a pool of flames that hurt the hero.</summary>
+        static FlameEmission Emitter(string name, GameObject parent, float x, float y, float angle)
+        {
+            GameObject e = Obj(name, parent, x, y);
+            GameObject start = Obj("StartPoint", e);
+            start.AddComponent<Animator>();
+            start.transform.localRotation = Quaternion.Euler(0, 0, angle);
+            Obj("ImpactEffect", e).AddComponent<Animator>();
+            FlameEmission fe = e.AddComponent<FlameEmission>();
+            fe.Flame = new GameObject[6];
+            for (int i = 0; i < 6; i++)
+            {
+                GameObject f = Obj("Flame", e, 0, 0, "EnemyAttack");
+                f.AddComponent<Rigidbody2D>().gravityScale = 0;
+                f.AddComponent<Animator>();
+                Box(f, 0.6f, 0.6f, true);
+                f.AddComponent<Flame>();
+                f.SetActive(false);
+                fe.Flame[i] = f;
+            }
+            return fe;
+        }
+
+        /// <summary>
+        /// EvilSnake at x = 30: rain of fire bullets from "ShootPoint", the laser "LaserGolen" along the
+        /// ground, the tired phase that opens its "Head", the aimed flames and three ground fires.
+        /// </summary>
+        public static void Snake()
+        {
+            BossHud();
+            GameObject group;
+            MetalDoor exit = Arena(out group);
+            GameObject s = Obj("EvilSnake", group, 30, 0);
+            EvilSnake snake = s.AddComponent<EvilSnake>();
+            snake.ASource = s.AddComponent<AudioSource>();
+            GameObject sprites = Obj("Sprites", s);
+            sprites.AddComponent<SpriteRenderer>();
+            sprites.AddComponent<Animator>();
+            Obj("BaseGolen02", sprites).AddComponent<Animator>();
+            Obj("ShootPoint", sprites).AddComponent<Animator>();
+            GameObject laser = Obj("LaserGolen", sprites, -10, -0.5f, "EnemyAttack");
+            Box(laser, 18, 1, true);
+            GameObject beam = Obj("Beam", laser);
+            beam.AddComponent<SpriteRenderer>();
+            beam.AddComponent<Animator>();
+            Emitter("FlameEmission", sprites, -1, 1, 180);
+            snake.ColliderHead = Obj("Head", sprites, -2, 0);
+            Box(snake.ColliderHead, 2, 2, true);
+            snake.ColliderHead.AddComponent<EvilSnakeBody>();
+
+            GameObject rain = Prefab("BulletRain", typeof(Rigidbody2D));
+            rain.tag = "EnemyAttack";
+            Box(rain, 0.6f, 0.6f, true);
+            Obj("Ball", rain).AddComponent<Animator>();
+            EvilSnakeBullet bullet = rain.AddComponent<EvilSnakeBullet>();
+            bullet.Tails = new GameObject[9];
+            for (int i = 0; i < 9; i++)
+            {
+                bullet.Tails[i] = Obj("Tail", rain);
+                bullet.Tails[i].AddComponent<Animator>();
+                bullet.Tails[i].SetActive(false);
+            }
+            snake.BulletRain = rain;
+            snake.FireGrounds = new FlameEmission[3];
+            for (int i = 0; i < 3; i++) snake.FireGrounds[i] = Emitter("FireGround", group, 14 + 2 * i, -0.5f, 90);
+            snake.DoorToOpen = exit;
+        }
+        /// <summary>A template that Fill completes like the scene's objects.</summary>
+        static GameObject Template(string name, params System.Type[] components)
+        {
+            GameObject t = Prefab(name, components);
+            Roots.Add(t);
+            return t;
+        }
+
+        static GameObject Sprites(GameObject parent)
+        {
+            GameObject s = Obj("Sprites", parent);
+            s.AddComponent<SpriteRenderer>();
+            s.AddComponent<Animator>();
+            return s;
+        }
+
+        /// <summary>
+        /// Level_A_Boss: the beetle's arena lies deep (GiantBeetleUltra lands its punch only below
+        /// y = -40), so the hero, a floor, a wall and the goal are set at y = -50. GiantBeetle at x = 28
+        /// shouts, shoots venom and charges into the doors; at half life the TransformationEffect swaps
+        /// it for GiantBeetleUltra (tail swipe, leaping punch, triple shot), whose death drops the
+        /// "GoldCoin"s and opens the exit door.
+        /// </summary>
+        public static void Beetle()
+        {
+            const float y = -50;
+            BossHud();
+            GameObject.Find("Player").transform.position = new Vector3(0, y + 1.5f, 0);
+            GameObject.Find("GoPlate").transform.position = new Vector3(40, y + 1.5f, 0);
+            Floor(-12, y, 72);
+            GameObject wall = Root("Wall", -12, y + 4, null, EnemyWall);
+            Box(wall, 1, 10);
+            RegisterCoin();
+            GameObject group;
+            MetalDoor exit = Arena(out group, y);
+
+            GameObject ultra = Template("GiantBeetleUltra", typeof(Rigidbody2D), typeof(AudioSource));
+            ultra.GetComponent<Rigidbody2D>().gravityScale = 5;
+            Box(ultra, 4, 2);
+            GameObject usprites = Sprites(ultra);
+            GameObject ubody = Obj("Body", usprites);
+            Box(ubody, 4, 3, true);
+            GameObject tail = Obj("ColliderTailAttack", ultra, -2.5f, 0, "EnemyAttack");
+            GiantBeetleUltra u = ultra.AddComponent<GiantBeetleUltra>();
+            u.ColliderTailAttack = Box(tail, 3, 1.5f, true);
+            u.Body = ubody;
+            ubody.AddComponent<BodyGiantBeetleUltra>().GBU = u;
+            ubody.SetActive(false);
+            u.ShootPoint = Obj("ShootPoint", ultra, -2.5f, 0).transform;
+            u.Burst = Prefab("Burst");
+            GameObject bullet = Prefab("BeetleBullet", typeof(Rigidbody2D));
+            bullet.tag = "EnemyAttack";
+            Box(bullet, 0.6f, 0.6f, true);
+            Box(bullet, 0.5f, 0.5f);
+            Obj("Sprites", bullet);
+            bullet.AddComponent<BeetleBullet>();
+            u.BeetleBullet = bullet;
+
+            GameObject effect = Prefab("TransformationEffect", typeof(SpriteRenderer));
+            effect.transform.localScale = new Vector3(3, 3, 1);
+            effect.AddComponent<TransformationEffect>().NewForm = new[] { ultra };
+
+            GameObject b = Obj("GiantBeetle", group, 28, y + 1.5f);
+            Rigidbody2D rb = b.AddComponent<Rigidbody2D>();
+            rb.gravityScale = 5;
+            Box(b, 4, 2);
+            b.AddComponent<AudioSource>();
+            GameObject sprites = Sprites(b);
+            GameObject body = Obj("Body", sprites);
+            Box(body, 4, 3, true);
+            Obj("Nose", sprites, -2.5f, 0);
+            Obj("FloorCheck", sprites, -1, -1.5f);
+            Obj("FloorCheck2", sprites, 1, -1.5f);
+            Obj("ShootPoint", sprites, -2.5f, 0);
+            GiantBeetle beetle = b.AddComponent<GiantBeetle>();
+            beetle.Anim = sprites.GetComponent<Animator>();
+            beetle.Body = rb;
+            body.AddComponent<BodyGiantBeetle>().GB = beetle;
+            beetle.VenomBall = Shot("VenomBall", 0, true);
+            beetle.TransformEffect = effect;
+            beetle.DoorToOpen = exit.gameObject;
+        }
+        /// <summary>A column prefab: blocks that rise from the floor and hurt the hero, on a kinematic body.</summary>
+        static GameObject Column(string name)
+        {
+            GameObject c = Prefab(name, typeof(Rigidbody2D));
+            c.GetComponent<Rigidbody2D>().isKinematic = true;
+            Colun colun = c.AddComponent<Colun>();
+            colun.Blocks = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+            {
+                colun.Blocks[i] = Obj(name, c, 0, i + 1, "EnemyAttack");
+                Box(colun.Blocks[i], 1, 1, true);
+            }
+            return c;
+        }
+
+        static void RegisterCoin()
+        {
+            GameObject coin = Template("GoldCoin", typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(Coin));
+            Box(coin, 0.6f, 0.6f, true);
+            Resources.Register("GoldCoin", coin);
+        }
+
+        /// <summary>
+        /// GoatHead at x = 28 in Level_B_010: it throws rocks, sends rolling columns and closes spike
+        /// columns on the hero, jumps away when hit or approached, and at death drops coins (LootSpawn)
+        /// and opens the exit door.
+        /// </summary>
+        public static void Goat()
+        {
+            BossHud();
+            RegisterCoin();
+            GameObject group;
+            MetalDoor exit = Arena(out group);
+            GameObject g = Obj("GoatHead", group, 28, 0.5f);
+            Rigidbody2D rb = g.AddComponent<Rigidbody2D>();
+            rb.gravityScale = 5;
+            rb.mass = 2;
+            Box(g, 2, 3);
+            g.AddComponent<AudioSource>();
+            g.AddComponent<LootSpawn>();
+            Sprites(g);
+            Obj("FloorCheck", g, 0, -1.7f);
+            GameObject body = Obj("Body", g);
+            Box(body, 2.5f, 3.5f, true);
+            GoatHead goat = g.AddComponent<GoatHead>();
+            body.AddComponent<BodyGoatHead>().GH = goat;
+            goat.ScenaryLimits = new[] { Obj("ArenaLeft", group, 8.5f, 0).transform, Obj("ArenaRight", group, 35.5f, 0).transform };
+            goat.Center = Obj("ArenaCenter", group, 22, 0).transform;
+            goat.Coluns = new GameObject[1];
+            goat.OriginalColuns = new GameObject[3];
+            goat.OriginalSpikeColuns = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+            {
+                goat.OriginalColuns[i] = Column("ColunRock");
+                goat.OriginalSpikeColuns[i] = Column("SpikeColun");
+            }
+            goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", 0, false) };
+            goat.MD = exit;
+        }
+        /// <summary>A saw of the arena that runs between two way points, starting on the first.</summary>
+        static Saw ArenaSaw(GameObject group, float x0, float x1, float y)
+        {
+            GameObject s = Obj("Saw", group, x0, y, "EnemyAttack");
+            s.AddComponent<CircleCollider2D>().isTrigger = true;
+            Saw saw = s.AddComponent<Saw>();
+            saw.WayPoints = new[] { Obj("WayPoint", group, x0, y).transform, Obj("WayPoint", group, x1, y).transform };
+            return saw;
+        }
+
+        /// <summary>
+        /// HugeArmor at x = 30 in Level_C_004_Saws: it walks to the hero and swings, or leaps at him;
+        /// only arrows hurt it, on its "Eyes". Its HASawManager holds two floor saws of the arena. The
+        /// hero's arrow gets its Arrow script and colliders here, as the prefab holds them.
+        /// </summary>
+        public static void Armor()
+        {
+            BossHud();
+            RegisterCoin();
+            GameObject arrow = GameObject.Find("Player").GetComponent<Player>().Arrow;
+            if (!arrow.GetComponent<Arrow>())
+            {
+                Arrow a = arrow.AddComponent<Arrow>();
+                a.ColliderAttack = Box(arrow, 1, 0.3f, true);
+                GameObject ground = Obj("ColliderGround", arrow, 0, 0, null, 15);
+                a.ColliderGround = Box(ground, 1, 0.2f);
+                a.ColliderGround.enabled = false;
+                GameObject sensor = Obj("ColliderSensor", arrow);
+                a.ColliderSensor = Box(sensor, 1, 0.5f, true);
+                a.ColliderSensor.enabled = false;
+            }
+            GameObject group;
+            MetalDoor exit = Arena(out group);
+            GameObject h = Obj("HugeArmor", group, 30, 1);
+            Rigidbody2D rb = h.AddComponent<Rigidbody2D>();
+            rb.gravityScale = 10;
+            Box(h, 3, 4);
+            h.AddComponent<AudioSource>();
+            h.AddComponent<LootSpawn>();
+            GameObject sprites = Sprites(h);
+            Obj("Hand", sprites, -1.5f, 0);
+            Obj("FloorCheck", h, 0, -2.2f);
+            Obj("RotationCenter", h);
+            GameObject sensor2 = Obj("Sensor", h);
+            Box(sensor2, 9, 4, true);
+            HugeArmor armor = h.AddComponent<HugeArmor>();
+            GameObject attack = Obj("ColliderAttack", sprites, -2.5f, 0, "EnemyAttack");
+            armor.ColliderAttack = Box(attack, 3, 3, true);
+            GameObject eyes = Obj("Eyes", sprites, -1, -0.5f);
+            armor.ColliderEyes = Box(eyes, 2, 1.5f, true);
+            EyesHugeArmor e = eyes.AddComponent<EyesHugeArmor>();
+            e.HA = armor;
+            e.LB = GameObject.Find("Canvas").GetComponent<ManagerUI>().LifeBoss.GetComponent<LifeBoss>();
+            armor.DoorToOpen = exit;
+            HASawManager saws = h.AddComponent<HASawManager>();
+            saws.S = new[] { ArenaSaw(group, 14, 20, -0.5f), ArenaSaw(group, 24, 18, -0.5f) };
+        }
     }
 }

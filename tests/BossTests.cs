@@ -59,7 +59,7 @@ public class BossTests
         Assert.False(entrance.Opened);
         Assert.True(hero.Life < 3);
         Fight(golem, golem.transform.Find("Body"), 40);
-        Assert.False(golem, Program.Status() + " " + (golem ? golem.GetComponentInChildren<BodyEvilGolen>().Life : -1));
+        Assert.False(golem, Program.Status());
         Assert.False(UI.LifeBoss.activeSelf);
         Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
     }
@@ -160,7 +160,7 @@ public class BossTests
             else if (eyes.TimeHit == 0 && armor.GroundA && armor.Action != 2 && System.Math.Abs(dx) < 10) Play.Do(face, "key ATTAK 2", "wait 25");
             else Play.Do("wait 5");
         }
-        Assert.False(armor, Program.Status() + " " + eyes.Life);
+        Assert.False(armor || hero.IsDead, Program.Status() + " " + eyes.Life);
         Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
         Assert.True(hero.Life < 4);
     }
