@@ -4,13 +4,14 @@ using Xunit;
 
 public class BossTests
 {
-    // A new game sent straight to the boss level; the hero walks into the arena's trigger.
+    // From the Menu straight to the boss level (with the save changed as a player's could be);
+    // the hero walks into the arena's trigger.
     static Player Enter(string level, System.Action<SaveLoad> save = null)
     {
-        Play.NewGame();
+        Play.Start();
         if (save != null)
         {
-            SaveLoad slot = Play.On<SaveLoad>("Canvas");
+            SaveLoad slot = Play.On<SaveLoad>("MenuCanvas");
             save(slot);
             slot.SaveFile(0);
         }
@@ -46,7 +47,7 @@ public class BossTests
     [Fact]
     public void EvilGolenFiresAtTheHeroAndItsDeathOpensTheMetalDoor()
     {
-        Player hero = Enter("Level_C_002_Elevator");
+        Player hero = Enter("Level_C_002_Elevator", Upgraded);
         MetalDoor entrance = Play.On<MetalDoor>("EntranceDoor");
         Assert.True(UI.LifeBoss.activeSelf);
         Assert.True(Play.On<CameraPos>("Main CameraFortress").FixedCamera);
@@ -57,7 +58,7 @@ public class BossTests
         for (int i = 0; i < 100 && !g.LaserA.activeSelf; i++) Play.Do("wait 10");
         Assert.True(g.LaserA.activeSelf);
         Assert.False(entrance.Opened);
-        Assert.True(hero.Life < 3);
+        Assert.True(hero.Life < 4);
         Fight(golem, golem.transform.Find("Body"), 40);
         Assert.False(golem, Program.Status());
         Assert.False(UI.LifeBoss.activeSelf);
@@ -72,7 +73,7 @@ public class BossTests
         Play.Do("wait 2");
         Assert.True(UI.Message.activeSelf && hero.Talking);
         Assert.Equal("Defeat the demon snake!", UI.Message.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
-        Play.Do("wait 200", "key RIGHT 65");
+        Play.Do("wait 200", "key RIGHT 120");
         Assert.False(UI.Message.activeSelf);
         Assert.True(snake.AttackRain && GameObject.Find("BulletRain(Clone)"));
         bool laser = false, tired = false;
@@ -95,13 +96,13 @@ public class BossTests
     [Fact]
     public void GiantBeetleBecomesTheUltraWhoseDeathDropsCoinsAndOpensTheDoor()
     {
-        Player hero = Enter("Level_A_Boss", Upgraded);
+        Player hero = Enter("Level_A_Boss", s => { Upgraded(s); s.TempSpell = 0; s.TempMana = 1; });
         GiantBeetle beetle = Play.On<GiantBeetle>("Boss/GiantBeetle");
         Play.Do("wait 150");
         Fight(beetle, beetle.transform, 100);
         Assert.False(beetle, Program.Status());
         GameObject ultra = GameObject.Find("GiantBeetleUltra(Clone)");
-        Play.Do("wait 200");
+        Play.Do("wait 150");
         Assert.True(ultra);
         Fight(ultra, ultra.transform, 100);
         Assert.False(ultra, Program.Status());
@@ -150,14 +151,15 @@ public class BossTests
         Fight(armor, eyes.transform, 4);
         Assert.Equal(10, eyes.Life);
         Play.Do("key WEAPON", "key WEAPON");
-        // Ten arrows for ten hits: the hero keeps his distance and shoots when the eyes can take a hit.
+        // Ten arrows for ten hits: the hero keeps his distance and shoots when the eyes, low enough
+        // for his arrows, can take a hit.
         for (int i = 0; i < 400 && armor; i++)
         {
             float dx = eyes.transform.position.x - hero.transform.position.x;
             string face = dx > 0 ? "key RIGHT 2" : "key LEFT 2", back = dx > 0 ? "key LEFT 6" : "key RIGHT 6";
             float x = hero.transform.position.x;
             if (System.Math.Abs(dx) < 5 && (dx > 0 ? x > 12 : x < 33)) Play.Do(back);
-            else if (eyes.TimeHit == 0 && armor.GroundA && armor.Action != 2 && System.Math.Abs(dx) < 10) Play.Do(face, "key ATTAK 2", "wait 25");
+            else if (eyes.TimeHit == 0 && eyes.transform.position.y < 1 && System.Math.Abs(dx) < 10) Play.Do(face, "key ATTAK 2", "wait 25");
             else Play.Do("wait 5");
         }
         Assert.False(armor || hero.IsDead, Program.Status() + " " + eyes.Life);
