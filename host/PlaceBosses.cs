@@ -353,11 +353,9 @@ public static partial class Scenes
             h.AddComponent<AudioSource>();
             h.AddComponent<LootSpawn>();
             GameObject sprites = Sprites(h);
-            Obj("Hand", sprites, -1.5f, 0);
             Obj("FloorCheck", h, 0, -2.2f);
-            Obj("RotationCenter", h);
-            GameObject sensor2 = Obj("Sensor", h);
-            Box(sensor2, 9, 4, true);
+            // The area where it notices the hero (its OnTriggerStay2D) and ends its walk.
+            Box(Obj("Presence", h), 9, 4, true);
             HugeArmor armor = h.AddComponent<HugeArmor>();
             GameObject attack = Obj("ColliderAttack", sprites, -2.5f, 0, "EnemyAttack");
             armor.ColliderAttack = Box(attack, 3, 3, true);
