@@ -1,0 +1,169 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class BossTests
+{
+    // From the Menu straight to the boss level (with the save changed as a player's could be);
+    // the hero walks into the arena's trigger.
+    static Player Enter(string level, System.Action<SaveLoad> save = null)
+    {
+        Play.Start();
+        if (save != null)
+        {
+            SaveLoad slot = Play.On<SaveLoad>("MenuCanvas");
+            save(slot);
+            slot.SaveFile(0);
+        }
+        SceneManager.LoadSceneNow(level);
+        Play.Do("wait 5", "key RIGHT 90");
+        return Play.Hero;
+    }
+
+    // Walks up to the boss's hit box, faces it and swings (or casts a fireball from afar while
+    // the hero has mana), until the boss is gone or n turns.
+    static void Fight(Object boss, Transform target, int n, System.Func<bool> done = null)
+    {
+        for (int i = 0; i < n && boss && (done == null || !done()); i++)
+        {
+            Assert.False(Play.Hero.IsDead, "the hero died: " + Program.Status());
+            float dx = target.position.x - Play.Hero.transform.position.x;
+            string walk = dx > 0 ? "key RIGHT " : "key LEFT ";
+            if (System.Math.Abs(dx) > 2.5f && Play.Hero.ManaIndex > 0) Play.Do(walk + 2, "key SHOOT 2", "wait 20");
+            else if (System.Math.Abs(dx) > 2.5f) Play.Do(walk + 6);
+            else Play.Do(walk + 2, "key ATTAK 2", "wait 10");
+        }
+    }
+
+    // A save with the life and invincibility upgrades, to outlast a whole attack cycle.
+    static void Upgraded(SaveLoad s)
+    {
+        s.TempLife = 1;
+        s.TempInvTime = 1;
+    }
+
+    static ManagerUI UI { get { return Play.On<ManagerUI>("Canvas"); } }
+
+    [Fact]
+    public void EvilGolenFiresAtTheHeroAndItsDeathOpensTheMetalDoor()
+    {
+        Player hero = Enter("Level_C_002_Elevator", Upgraded);
+        MetalDoor entrance = Play.On<MetalDoor>("EntranceDoor");
+        Assert.True(UI.LifeBoss.activeSelf);
+        Assert.True(Play.On<CameraPos>("Main CameraFortress").FixedCamera);
+        GameObject golem = GameObject.Find("Boss/EvilGolen");
+        // Saws, kicked shots, then the laser, with the hero standing in their way.
+        EvilGolen g = golem.GetComponent<EvilGolen>();
+        Play.Do("key RIGHT 75");
+        for (int i = 0; i < 100 && !g.LaserA.activeSelf; i++) Play.Do("wait 10");
+        Assert.True(g.LaserA.activeSelf);
+        Assert.False(entrance.Opened);
+        Assert.True(hero.Life < 4);
+        Fight(golem, golem.transform.Find("Body"), 40);
+        Assert.False(golem, Program.Status());
+        Assert.False(UI.LifeBoss.activeSelf);
+        Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
+    }
+
+    [Fact]
+    public void EvilSnakeRainsLasersTiresAndFlamesUntilItsHeadTakesTenHits()
+    {
+        Player hero = Enter("Level_B_008_Labirinto", Upgraded);
+        EvilSnake snake = Play.On<EvilSnake>("Boss/EvilSnake");
+        Play.Do("wait 2");
+        Assert.True(UI.Message.activeSelf && hero.Talking);
+        Assert.Equal("Defeat the demon snake!", UI.Message.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
+        Play.Do("wait 200", "key RIGHT 120");
+        Assert.False(UI.Message.activeSelf);
+        Assert.True(snake.AttackRain && GameObject.Find("BulletRain(Clone)"));
+        bool laser = false, tired = false;
+        for (int i = 0; i < 200 && !snake.AttackFlame; i++)
+        {
+            Assert.True(snake, Program.Status());
+            Play.Do("wait 10");
+            laser |= snake.AttackLaser;
+            tired |= snake.Tired;
+        }
+        Assert.True(laser && tired && snake.AttackFlame);
+        Fight(snake, snake.ColliderHead.transform, 200, () => snake.Death);
+        Assert.True(snake.Death, Program.Status());
+        Assert.True(hero.Life < 4);
+        Play.Do("wait 60");
+        Assert.False(UI.LifeBoss.activeSelf);
+        Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
+    }
+
+    [Fact]
+    public void GiantBeetleBecomesTheUltraWhoseDeathDropsCoinsAndOpensTheDoor()
+    {
+        Player hero = Enter("Level_A_Boss", s => { Upgraded(s); s.TempSpell = 0; s.TempMana = 1; });
+        GiantBeetle beetle = Play.On<GiantBeetle>("Boss/GiantBeetle");
+        Play.Do("wait 150");
+        Fight(beetle, beetle.transform, 100);
+        Assert.False(beetle, Program.Status());
+        GameObject ultra = GameObject.Find("GiantBeetleUltra(Clone)");
+        Play.Do("wait 150");
+        Assert.True(ultra);
+        Fight(ultra, ultra.transform, 100);
+        Assert.False(ultra, Program.Status());
+        Assert.True(GameObject.Find("GoldCoin(Clone)") || UI.CoinsText.text != "400", Program.Status());
+        Assert.True(hero.Life < 4);
+        Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
+    }
+
+    [Fact]
+    public void GoatHeadThrowsRocksAndColumnsAndDropsCoinsAtDeath()
+    {
+        Player hero = Enter("Level_B_010", s => { Upgraded(s); s.TempSpell = 0; s.TempMana = 1; });
+        GoatHead goat = Play.On<GoatHead>("Boss/GoatHead");
+        bool rock = false, colun = false, spikes = false;
+        Fight(goat, goat.transform, 400, () =>
+        {
+            rock |= GameObject.Find("RockProjectile(Clone)");
+            colun |= GameObject.Find("ColunRock(Clone)");
+            spikes |= GameObject.Find("SpikeColun(Clone)");
+            return false;
+        });
+        Assert.False(goat, Program.Status());
+        // The coins it drops lie there or the hero has already picked them up.
+        Assert.True(GameObject.Find("GoldCoin(Clone)") || UI.CoinsText.text != "400", Program.Status());
+        Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
+        Assert.True(rock && colun && spikes, rock + " " + colun + " " + spikes);
+        Assert.True(hero.Life < 4);
+    }
+
+    [Fact]
+    public void HugeArmorIsHurtOnlyByArrowsToItsEyesAndItsSawsRunWhenEnabled()
+    {
+        Player hero = Enter("Level_C_004_Saws", s => { Upgraded(s); s.TempWeapon = 2; });
+        HugeArmor armor = Play.On<HugeArmor>("Boss/HugeArmor");
+        EyesHugeArmor eyes = armor.GetComponentInChildren<EyesHugeArmor>();
+        Saw saw = GameObject.Find("Boss/Saw").GetComponent<Saw>();
+        Assert.True(saw.DontMove);
+        HASawManager saws = armor.GetComponent<HASawManager>();
+        saws.EnableSaw = true;
+        Play.Do("wait 20");
+        Assert.False(saw.DontMove || saw.IsOnWayPoint);
+        saws.EnableSaw = false;
+        Play.Do("wait 60");
+        Assert.True(saws.AllDisable && saw.DontMove && saw.IsOnWayPoint);
+
+        Fight(armor, eyes.transform, 4);
+        Assert.Equal(10, eyes.Life);
+        Play.Do("key WEAPON", "key WEAPON");
+        // Ten arrows for ten hits: the hero keeps his distance and shoots when the eyes, low enough
+        // for his arrows, can take a hit.
+        for (int i = 0; i < 400 && armor; i++)
+        {
+            float dx = eyes.transform.position.x - hero.transform.position.x;
+            string face = dx > 0 ? "key RIGHT 2" : "key LEFT 2", back = dx > 0 ? "key LEFT 6" : "key RIGHT 6";
+            float x = hero.transform.position.x;
+            if (System.Math.Abs(dx) < 5 && (dx > 0 ? x > 12 : x < 33)) Play.Do(back);
+            else if (eyes.TimeHit == 0 && eyes.transform.position.y < 1 && System.Math.Abs(dx) < 10) Play.Do(face, "key ATTAK 2", "wait 25");
+            else Play.Do("wait 5");
+        }
+        Assert.False(armor || hero.IsDead, Program.Status() + " " + eyes.Life);
+        Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
+        Assert.True(hero.Life < 4);
+    }
+}
