@@ -65,29 +65,10 @@ public static class Build
     /// </summary>
     public static void Fill(GameObject root)
     {
-        foreach (Transform t in root.activeInHierarchy ? root.GetComponentsInChildren<Transform>() : new[] { root.transform })
-            foreach (Component c in t.gameObject.GetComponents<Component>())
-                if (c is MonoBehaviour && c.GetType().Assembly.GetName().Name == "Assembly-CSharp")
-                    FillFields(c);
-        foreach (Transform t in Inactive(root)) Fill(t.gameObject);
-    }
-
-    // GetComponentsInChildren skips inactive children: reach those (and what is under them) too.
-    static List<Transform> Inactive(GameObject root)
-    {
-        List<Transform> list = new List<Transform>();
-        Walk(root.transform, list);
-        return list;
-    }
-
-    static void Walk(Transform t, List<Transform> list)
-    {
-        for (int i = 0; i < t.childCount; i++)
-        {
-            Transform c = t.GetChild(i);
-            if (!c.gameObject.activeInHierarchy) list.Add(c);
-            else Walk(c, list);
-        }
+        foreach (Component c in root.GetComponents<Component>())
+            if (c is MonoBehaviour && c.GetType().Assembly.GetName().Name == "Assembly-CSharp")
+                FillFields(c);
+        for (int i = 0; i < root.transform.childCount; i++) Fill(root.transform.GetChild(i).gameObject);
     }
 
     static void FillFields(Component c)

@@ -8,8 +8,6 @@ using static Build;
 /// </summary>
 public static partial class Scenes
 {
-    static partial void PlaceBossesTwo(string level);
-
     static partial void PlaceBosses(string level)
     {
         if (level == "Level_C_002_Elevator") BossesOne.Golem();
@@ -17,7 +15,6 @@ public static partial class Scenes
         if (level == "Level_A_Boss") BossesOne.Beetle();
         if (level == "Level_B_010") BossesOne.Goat();
         if (level == "Level_C_004_Saws") BossesOne.Armor();
-        PlaceBossesTwo(level);
     }
 
     // The helpers of this file, apart so that their names meet no other part's.
