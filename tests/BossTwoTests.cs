@@ -5,24 +5,36 @@ using Xunit;
 
 public class BossTwoTests
 {
-    /// <summary>A new game, then straight to the level.</summary>
-    static Player Enter(string level)
+    /// <summary>A new game (saved with the life and invincibility upgrades when asked), then straight to the level.</summary>
+    static Player Enter(string level, bool upgraded = false)
     {
         Play.NewGame();
+        if (upgraded)
+        {
+            SaveLoad save = Play.On<SaveLoad>("Canvas");
+            save.TempLife = 1;
+            save.TempInvTime = 1;
+            save.SaveFile(0);
+        }
         SceneManager.LoadSceneNow(level);
         Play.Do("wait 5");
         return Play.Hero;
     }
 
-    /// <summary>Walks the hero to the target and strikes with the club (ATTAK) until done.</summary>
-    static void Fight(Func<GameObject> target, Func<bool> done, int steps)
+    /// <summary>
+    /// Walks the hero to the target and strikes with the club (ATTAK) until done; a target more than
+    /// reach above or below is waited for.
+    /// </summary>
+    static void Fight(Func<GameObject> target, Func<bool> done, int steps, float reach = float.MaxValue)
     {
         for (int i = 0; i < steps && !done(); i++)
         {
             GameObject t = target();
             if (!t || !Play.Hero) { Play.Do("wait 10"); continue; }
             float dx = t.transform.position.x - Play.Hero.transform.position.x;
+            float dy = t.transform.position.y - Play.Hero.transform.position.y;
             if (Math.Abs(dx) > 2.2f) Play.Do((dx > 0 ? "key RIGHT " : "key LEFT ") + 3);
+            else if (Math.Abs(dy) > reach) Play.Do("wait 3");
             else Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1", "key ATTAK 2", "wait 12");
         }
     }
@@ -95,13 +107,14 @@ public class BossTwoTests
         Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
     }
 
+    /// <summary>The demon nearest the hero (they fly low, at times below the ground's top).</summary>
     static GameObject NearestDemon()
     {
         GameObject best = null;
         foreach (string n in new[] { "TriDemonCajado", "TriDemonCetro", "TriDemonFoice" })
         {
             GameObject d = GameObject.Find(n);
-            if (d && (!best || Math.Abs(d.transform.position.x - Play.Hero.transform.position.x) < Math.Abs(best.transform.position.x - Play.Hero.transform.position.x))) best = d;
+            if (d && (!best || Vector2.Distance(d.transform.position, Play.Hero.transform.position) < Vector2.Distance(best.transform.position, Play.Hero.transform.position))) best = d;
         }
         return best;
     }
@@ -109,14 +122,15 @@ public class BossTwoTests
     [Fact]
     public void TheThreeDemonsShareOneLifeOnTheBarAndStrikeTheHero()
     {
-        Player hero = Enter("Level_C_009");
+        Player hero = Enter("Level_C_009", true);
         Play.Do("key RIGHT 60");
         LifeHolderTDemon holder = Play.On<LifeHolderTDemon>("LifeHolder");
         Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
-        float least = hero.Life;
-        Fight(NearestDemon, () => { least = Math.Min(least, hero.Life); return holder.Life <= 18; }, 150);
-        Assert.True(least < 3);
-        Assert.True(holder.Life <= 18);
+        float start = hero.Life, least = start;
+        // Three club hits, then the hero waits for a demon's strike if none has come yet.
+        Fight(() => holder.Life > 18 ? NearestDemon() : null, () => { least = Math.Min(least, hero.Life); return least < start && holder.Life <= 18; }, 300, 1.5f);
+        Assert.True(least < start, Program.Status());
+        Assert.True(holder.Life <= 18, Program.Status() + " holder " + holder.Life);
         Assert.Equal(holder.Life / 21f, bar.localScale.x, 3);
         Assert.Equal(3, GameObject.Find("MiniBoss").GetComponentsInChildren<BodyTDemon>().Length);
     }
@@ -124,27 +138,45 @@ public class BossTwoTests
     [Fact]
     public void WitchShootsFallsAtHalfLifeAndWitcherUltraSummonsAndStreamsFlame()
     {
-        Player hero = Enter("Level_B_Boss");
+        Player hero = Enter("Level_B_Boss", true);
         Play.Do("key RIGHT 420", "wait 60", "key RIGHT 80");
         Assert.True(hero.transform.position.y < -90);
         Witcher witch = Play.On<Witcher>("Witcher");
         Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
-        float least = hero.Life;
+        float start = hero.Life, least = start;
         Fight(() => witch.gameObject, () => { least = Math.Min(least, hero.Life); return witch.Death; }, 200);
-        Assert.True(least < 3);
+        Assert.True(least < start);
         Assert.Equal(0.5f, bar.localScale.x, 2);
-        Play.Do("wait 240");
-        WitcherUltra ultra = Play.On<WitcherUltra>("WitcherUltra(Clone)");
+        WitcherUltra ultra = null;
+        for (int i = 0; i < 40 && !ultra; i++)
+        {
+            Play.Do("wait 10");
+            GameObject u = GameObject.Find("WitcherUltra(Clone)");
+            if (u) ultra = u.GetComponent<WitcherUltra>();
+        }
+        Assert.NotNull(ultra);
+        Play.Do("wait 1");
         Assert.Null(GameObject.Find("Witcher"));
         Assert.Same(witch.DoorToOpen, ultra.DoorToOpen);
         Assert.False(ultra.DoorToOpen.Opened);
-        Play.Do("key LEFT 120");
+        // Its first attack is the flame; then it picks summons, flame or lightning at random. The
+        // hero steps out from under a coming bolt and keeps running while flames fly (stopping at
+        // the arena's side, where he turns once they are gone).
+        FlameEmission emission = ultra.GetComponentInChildren<FlameEmission>();
         bool monster = false, flame = false;
-        for (int i = 0; i < 40 && !(monster && flame) && SceneManager.GetActiveScene().name == "Level_B_Boss"; i++)
+        int dir = hero.transform.position.x < ultra.transform.position.x ? -1 : 1;
+        for (int i = 0; i < 300 && !(monster && flame) && !hero.IsDead; i++)
         {
-            Play.Do("wait 20");
+            bool flying = Array.Exists(emission.Flame, f => f.activeSelf);
+            flame |= flying;
             monster |= GameObject.Find("Hedgehog(Clone)");
-            flame |= GameObject.Find("Flame0");
+            float x = hero.transform.position.x;
+            GameObject bolt = GameObject.Find("Lightning(Clone)");
+            bool under = bolt && Math.Abs(bolt.transform.position.x - x) < 2;
+            if (under) dir = bolt.transform.position.x > x ? -1 : 1;
+            bool blocked = dir < 0 ? x < 80 : x > 112;
+            if (blocked && (under || !flying && !emission.CanEmit)) { dir = -dir; blocked = false; }
+            Play.Do((flying || emission.CanEmit || under) && !blocked ? (dir > 0 ? "key RIGHT 10" : "key LEFT 10") : "wait 10");
         }
         Assert.True(monster);
         Assert.True(flame);
