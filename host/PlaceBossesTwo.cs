@@ -70,8 +70,7 @@ public static partial class Scenes
         return e;
     }
 
-    // Build.Fill does not reach objects under an inactive root (templates, sleeping groups): their
-    // clip lists are set here.
+    // A script's hit sounds: as many clips as it picks among.
     static AudioClip[] Clips(int n)
     {
         AudioClip[] clips = new AudioClip[n];
