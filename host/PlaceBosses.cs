@@ -322,25 +322,13 @@ public static partial class Scenes
 
         /// <summary>
         /// HugeArmor at x = 30 in Level_C_004_Saws: it walks to the hero and swings, or leaps at him;
-        /// only arrows hurt it, on its "Eyes". Its HASawManager holds two floor saws of the arena. The
-        /// hero's arrow gets its Arrow script and colliders here, as the prefab holds them.
+        /// only arrows hurt it, on its "Eyes" (the hero's arrow is completed in PlaceHeroJobs, for
+        /// every level). Its HASawManager holds two floor saws of the arena.
         /// </summary>
         public static void Armor()
         {
             BossHud();
             RegisterCoin();
-            GameObject arrow = GameObject.Find("Player").GetComponent<Player>().Arrow;
-            if (!arrow.GetComponent<Arrow>())
-            {
-                Arrow a = arrow.AddComponent<Arrow>();
-                a.ColliderAttack = Box(arrow, 1, 0.3f, true);
-                GameObject ground = Obj("ColliderGround", arrow, 0, 0, null, 15);
-                a.ColliderGround = Box(ground, 1, 0.2f);
-                a.ColliderGround.enabled = false;
-                GameObject sensor = Obj("ColliderSensor", arrow);
-                a.ColliderSensor = Box(sensor, 1, 0.5f, true);
-                a.ColliderSensor.enabled = false;
-            }
             GameObject group;
             MetalDoor exit = Arena(out group);
             GameObject h = Obj("HugeArmor", group, 30, 1);

@@ -150,19 +150,28 @@ public class BossTests
 
         Fight(armor, eyes.transform, 4);
         Assert.Equal(10, eyes.Life);
-        Play.Do("key WEAPON", "key WEAPON");
-        // Ten arrows for ten hits: the hero keeps his distance and shoots when the eyes, low enough
-        // for his arrows, can take a hit.
+        // The club's swing ends before the bow is taken, or the swing lets a free arrow fly.
+        Play.Do("wait 30", "key WEAPON", "key WEAPON");
+        // Ten arrows for ten hits: the hero keeps his distance, runs under the armor while it leaps
+        // at him (unless it would land by a door, which it can leap over), and shoots when the eyes,
+        // low on the ground and turned to him, can take a hit and the armor is not about to leap.
+        int dash = 0;
         for (int i = 0; i < 400 && armor; i++)
         {
-            float dx = eyes.transform.position.x - hero.transform.position.x;
-            string face = dx > 0 ? "key RIGHT 2" : "key LEFT 2", back = dx > 0 ? "key LEFT 6" : "key RIGHT 6";
-            float x = hero.transform.position.x;
-            if (System.Math.Abs(dx) < 5 && (dx > 0 ? x > 12 : x < 33)) Play.Do(back);
-            else if (eyes.TimeHit == 0 && eyes.transform.position.y < 1 && System.Math.Abs(dx) < 10) Play.Do(face, "key ATTAK 2", "wait 25");
+            float x = hero.transform.position.x, ax = armor.transform.position.x, ay = armor.transform.position.y;
+            float dx = eyes.transform.position.x - x;
+            if (dash == 0 && ay > 3.5f && System.Math.Abs(ax - x) < 8 && (ax > x ? ax < 30 : ax > 14)) dash = ax > x ? 1 : -1;
+            if (!(ay > 2 && (x - ax) * dash < 2.5f && x > 9.5f && x < 34.5f)) dash = 0;
+            bool turned = (eyes.transform.position.x - ax) * (x - ax) > 0;
+            bool leaping = armor.Action == 2 && armor.TimeBehaviour < 1.2f;
+            if (dash != 0) Play.Do(dash > 0 ? "key RIGHT 3" : "key LEFT 3");
+            else if (System.Math.Abs(dx) < 5 && (dx > 0 ? x > 12 : x < 33)) Play.Do(dx > 0 ? "key LEFT 6" : "key RIGHT 6");
+            else if (eyes.Life > 0 && eyes.TimeHit == 0 && armor.GroundA && eyes.transform.position.y < 0.7f && turned && !leaping && System.Math.Abs(dx) < 10)
+                Play.Do(dx > 0 ? "key RIGHT 2" : "key LEFT 2", "key ATTAK 2", "wait 25");
             else Play.Do("wait 5");
         }
         Assert.False(armor || hero.IsDead, Program.Status() + " " + eyes.Life);
+        Assert.Equal(0, hero.NArrow);
         Assert.True(Play.On<MetalDoor>("MetalDoor").Opened);
         Assert.True(hero.Life < 4);
     }
