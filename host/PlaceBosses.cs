@@ -94,14 +94,6 @@ public static partial class Scenes
             golem.MetalDoorToOpen = exit.gameObject;
         }
 
-        /// <summary>The scripts set the boss bar's and the message's anchored position.</summary>
-        static void BossHud()
-        {
-            ManagerUI ui = GameObject.Find("Canvas").GetComponent<ManagerUI>();
-            foreach (GameObject o in new[] { ui.LifeBoss, ui.Message })
-                if (!o.GetComponent<RectTransform>()) o.AddComponent<RectTransform>();
-        }
-
         /// <summary>A flame emitter with its start point, impact effect and a pool of flames that hurt the hero.</summary>
         static FlameEmission Emitter(string name, GameObject parent, float x, float y, float angle)
         {
@@ -131,7 +123,6 @@ public static partial class Scenes
         /// </summary>
         public static void Snake()
         {
-            BossHud();
             GameObject group;
             MetalDoor exit = Arena(out group);
             GameObject s = Obj("EvilSnake", group, 30, 0);
@@ -195,7 +186,6 @@ public static partial class Scenes
         public static void Beetle()
         {
             const float y = -50;
-            BossHud();
             GameObject.Find("Player").transform.position = new Vector3(0, y + 1.5f, 0);
             GameObject.Find("GoPlate").transform.position = new Vector3(40, y + 1.5f, 0);
             Floor(-12, y, 72);
@@ -280,7 +270,6 @@ public static partial class Scenes
         /// </summary>
         public static void Goat()
         {
-            BossHud();
             RegisterCoin();
             GameObject group;
             MetalDoor exit = Arena(out group);
@@ -327,7 +316,6 @@ public static partial class Scenes
         /// </summary>
         public static void Armor()
         {
-            BossHud();
             RegisterCoin();
             GameObject group;
             MetalDoor exit = Arena(out group);

@@ -330,8 +330,6 @@ public static partial class Scenes
     /// </summary>
     static void DemonsArena()
     {
-        ManagerUI ui = Roots.Find(r => r.name == "Canvas").GetComponent<ManagerUI>();
-        if (!ui.LifeBoss.GetComponent<RectTransform>()) ui.LifeBoss.AddComponent<RectTransform>();
         MetalDoor entry = Door(5, true);
         MetalDoor exit = Door(35, false);
         GameObject mini = Group("MiniBoss");
@@ -395,8 +393,6 @@ public static partial class Scenes
     static void WitchArena()
     {
         const float floor = -97.84f;
-        ManagerUI ui = Roots.Find(r => r.name == "Canvas").GetComponent<ManagerUI>();
-        if (!ui.LifeBoss.GetComponent<RectTransform>()) ui.LifeBoss.AddComponent<RectTransform>();
         Roots.Find(r => r.name == "GoPlate").transform.position = new Vector3(121, floor + 1.5f, 0);
         Floor(62, floor, 64);
         foreach (float x in new[] { 63f, 118f })

@@ -205,9 +205,6 @@ public static partial class Scenes
         sensor.AddComponent<SensorRollingStone>();
         stone.GetComponent<RollingStone>().Roll = true;
 
-        // The hint is placed on the screen by its RectTransform.
-        GameObject message = GameObject.Find("Canvas").GetComponent<ManagerUI>().Message;
-        if (!message.GetComponent<RectTransform>()) message.AddComponent<RectTransform>();
         GameObject spawner = Root("SpawnerRollingStone", 10, 0);
         SpawnerRollingStone s = spawner.AddComponent<SpawnerRollingStone>();
         s.Stone = stone;

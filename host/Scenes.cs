@@ -305,6 +305,7 @@ public static partial class Scenes
         ui.Message.AddComponent<RectTransform>();
         Text<TextMeshProUGUI>("MessageText", ui.Message);
         ui.LifeBoss = Obj("LifeBoss", canvas);
+        ui.LifeBoss.AddComponent<RectTransform>();
         ui.LifeBoss.AddComponent<LifeBoss>();
         Obj("RedBar", ui.LifeBoss);
         ui.LifeBoss.SetActive(false);
