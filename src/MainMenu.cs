@@ -38,15 +38,14 @@ public class MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts over on slot 0 and plays the intro; the cinematic loads Level_A_001 at its end.
+    /// Takes slot 0 (a slot without a file got its default save when it was loaded) and plays the
+    /// intro; the cinematic loads Level_A_001 at its end.
     /// </summary>
     public void NewGame()
     {
         PlaySound(1);
-        SL.CreateDefaultSave(0);
         SL.TempOcuped = true;
         SL.SaveFile(0);
-        UpdateCoinsText();
         IntroCinematic.gameObject.SetActive(true);
         IntroCinematic.Play = true;
     }
