@@ -3,9 +3,9 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The main menu, on "MenuCanvas" beside SaveLoad. It works on save slot 0: a new game writes a
-/// fresh save and plays the intro cinematic, which opens Level_A_001; continue opens the slot's
-/// reached level through "LoadingScene". The menu's merchant opens the shop panel.
+/// The main menu, on "MenuCanvas" beside SaveLoad. It works on save slot 0: a new game takes the
+/// slot and plays the intro cinematic, which opens Level_A_001; continue opens the slot's reached
+/// level through "LoadingScene". The menu's merchant opens the shop panel.
 /// </summary>
 public class MainMenu : MonoBehaviour
 {
