@@ -5,7 +5,10 @@ using Xunit;
 
 public class BossTwoTests
 {
-    /// <summary>A new game (saved with the life and invincibility upgrades when asked), then straight to the level.</summary>
+    /// <summary>
+    /// A new game (saved, when asked, with the life and invincibility upgrades and the two golden
+    /// charges with the longer golden time, as a player who bought them), then straight to the level.
+    /// </summary>
     static Player Enter(string level, bool upgraded = false)
     {
         Play.NewGame();
@@ -14,6 +17,8 @@ public class BossTwoTests
             SaveLoad save = Play.On<SaveLoad>("Canvas");
             save.TempLife = 1;
             save.TempInvTime = 1;
+            save.TempGolden = 1;
+            save.TempGoldenTLimit = 1;
             save.SaveFile(0);
         }
         SceneManager.LoadSceneNow(level);
@@ -25,18 +30,28 @@ public class BossTwoTests
     /// Walks the hero to the target and strikes with the club (ATTAK) until done; a target more than
     /// reach above or below is waited for.
     /// </summary>
-    static void Fight(Func<GameObject> target, Func<bool> done, int steps, float reach = float.MaxValue)
+    static void Fight(Func<GameObject> target, Func<bool> done, int steps, float reach = float.MaxValue, bool golden = false)
     {
         for (int i = 0; i < steps && !done(); i++)
         {
             GameObject t = target();
             if (!t || !Play.Hero) { Play.Do("wait 10"); continue; }
+            if (golden && Golden()) continue;
             float dx = t.transform.position.x - Play.Hero.transform.position.x;
             float dy = t.transform.position.y - Play.Hero.transform.position.y;
             if (Math.Abs(dx) > 2.2f) Play.Do((dx > 0 ? "key RIGHT " : "key LEFT ") + 3);
             else if (Math.Abs(dy) > reach) Play.Do("wait 3");
             else Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1", "key ATTAK 2", "wait 12");
         }
+    }
+
+    /// <summary>Turns the hero golden (no harm while it lasts) if he is not and has a charge left; says whether he did.</summary>
+    static bool Golden()
+    {
+        Player p = Play.Hero;
+        if (p.Golden == 0 || p.IsGoldenForm || p.TransformingGold) return false;
+        Play.Do("key GOLDEN 2");
+        return true;
     }
 
     [Fact]
@@ -133,6 +148,12 @@ public class BossTwoTests
         Assert.True(holder.Life <= 18, Program.Status() + " holder " + holder.Life);
         Assert.Equal(holder.Life / 21f, bar.localScale.x, 3);
         Assert.Equal(3, GameObject.Find("MiniBoss").GetComponentsInChildren<BodyTDemon>().Length);
+        // Then golden, the hero's club brings the shared life to 0: the demons are gone, the exit opens.
+        MetalDoor door = holder.DoorToOpen;
+        Fight(NearestDemon, () => holder.Life <= 0, 1000, 1.5f, true);
+        Play.Do("wait 60");
+        Assert.Null(NearestDemon());
+        Assert.True(door.Opened, Program.Status());
     }
 
     [Fact]
@@ -180,5 +201,38 @@ public class BossTwoTests
         }
         Assert.True(monster);
         Assert.True(flame);
+        // Then golden, the hero strikes whenever WitcherUltra can take a hit (one each 2 s, 10 in
+        // all) and, the gold spent, still dodges flames and bolts; her death opens the exit.
+        MetalDoor door = ultra.DoorToOpen;
+        bool blinked = false;
+        for (int i = 0; i < 1500 && ultra && !hero.IsDead; i++)
+        {
+            if (Golden()) continue;
+            // Safe while transforming, golden until the warning blink of its last 2 s, or flickering after a hurt.
+            blinked = hero.IsGoldenForm && (blinked || hero.GetComponentInChildren<SpriteRenderer>().color.a < 1);
+            bool safe = hero.TransformingGold || hero.IsGoldenForm && !blinked || hero.TimeDamage != 0, hog = false;
+            float x = hero.transform.position.x, dx = ultra.transform.position.x - x;
+            // A summoned hedgehog on the way (its "Body" hurts) is struck first.
+            foreach (GameObject g in GameObject.FindGameObjectsWithTag("EnemyAttack"))
+            {
+                float gx = g.transform.position.x - x;
+                if (g.GetComponent<HedgehogBody>() && Math.Abs(gx) < Math.Abs(dx) && gx * dx >= 0) { dx = gx; hog = true; }
+            }
+            GameObject bolt = GameObject.Find("Lightning(Clone)");
+            if (!bolt) bolt = GameObject.Find("EvilBoom(Clone)");
+            bool under = bolt && Math.Abs(bolt.transform.position.x - x) < 2;
+            if (!safe && (under || emission.CanEmit || Array.Exists(emission.Flame, f => f.activeSelf)))
+            {
+                if (under) dir = bolt.transform.position.x > x ? -1 : 1;
+                else if (Math.Abs(dx) > 3) dir = dx > 0 ? 1 : -1;
+                if (dir < 0 ? x < 80 : x > 112) dir = -dir;
+                Play.Do(dir > 0 ? "key RIGHT 5" : "key LEFT 5");
+            }
+            else if (!hog && ultra.TimeDamage != 0) Play.Do("wait 5");
+            else if (Math.Abs(dx) > 2.2f) Play.Do(dx > 0 ? "key RIGHT 3" : "key LEFT 3");
+            else Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1", "key ATTAK 2", "wait 12");
+        }
+        Assert.Null(GameObject.Find("WitcherUltra(Clone)"));
+        Assert.True(door.Opened, Program.Status());
     }
 }
