@@ -89,6 +89,7 @@ public static partial class Scenes
     static GameObject HedgehogPrefab()
     {
         GameObject h = Prefab("Hedgehog");
+        h.tag = "EnemyTag";
         Roots.Add(h);
         h.AddComponent<Rigidbody2D>().gravityScale = 5;
         Box(h, 0.8f, 0.8f);

@@ -108,7 +108,7 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// An enemy as its prefab held it: brain T on the root with its Rigidbody2D, AudioSource,
+    /// An enemy as its prefab held it: brain T on the root (tagged "EnemyTag") with its Rigidbody2D, AudioSource,
     /// LootSpawn, a trigger that sees the hero "sight" to each side and, for a walker, a solid box;
     /// the sprite root (child 0) holding "Anim" (Animator, SpriteRenderer) with "Body" (child 0: the
     /// hit box with body script B, tagged "EnemyAttack") and, if the brain swings, "ColliderAttack";
@@ -117,7 +117,7 @@ public static partial class Scenes
     /// </summary>
     static T Enemy<T, B>(string name, float x, float y, float sight, bool flies = false, string sprites = "Sprites") where T : MonoBehaviour where B : MonoBehaviour
     {
-        GameObject root = Root(name, x, y);
+        GameObject root = Root(name, x, y, "EnemyTag");
         Rigidbody2D rb = root.AddComponent<Rigidbody2D>();
         if (flies) rb.gravityScale = 0;
         else root.AddComponent<PolygonCollider2D>().points = new[] { new Vector2(-0.5f, -1), new Vector2(0.5f, -1), new Vector2(0.5f, 1), new Vector2(-0.5f, 1) };
