@@ -20,7 +20,8 @@ public static partial class Scenes
         Obj("DragArea", canvas).AddComponent<DragDetect>();
         if (level == "Level_A_002")
         {
-            Hedgehog(6, -0.5f);
+            EnemyLevel();
+            Enemy<Hedgehog, HedgehogBody>("Hedgehog", 6, 0, 0);
         }
         if (level == "Level_A_004")
         {
@@ -120,35 +121,5 @@ public static partial class Scenes
         UnityAction up = t.Up;
         t.Down = () => { held.Held = true; held.Press(); };
         t.Up = () => { held.Held = false; up(); };
-    }
-
-    /// <summary>A hedgehog standing on the ground with its hurtbox (HedgehogBody), life 2.</summary>
-    static GameObject Hedgehog(float x, float y)
-    {
-        GameObject h = Root("Hedgehog", x, y, null, 10);
-        Rigidbody2D body = h.AddComponent<Rigidbody2D>();
-        body.gravityScale = 0;
-        h.AddComponent<AudioSource>();
-        h.AddComponent<LootSpawn>();
-        GameObject sprites = Obj("Sprites", h);
-        sprites.AddComponent<SpriteRenderer>();
-        Animator anim = sprites.AddComponent<Animator>();
-        GameObject hurt = Obj("Body", sprites, 0, 0, "EnemyAttack", 10);
-        Box(hurt, 1, 1, true);
-        GameObject attack = Obj("ColliderAttack", sprites, -1, 0, "EnemyAttack", 10);
-        Box(attack, 1, 1, true);
-        Obj("FloorCheck", h, -0.6f, -0.7f);
-        Obj("FloorCheck2", h, 0.6f, -0.7f);
-        Obj("LifePoint", h, 0, 1);
-        Hedgehog he = h.AddComponent<Hedgehog>();
-        he.Anim = anim;
-        he.Body = body;
-        he.Burst = Prefab("Burst");
-        he.SoundHit = new AudioClip[6];
-        for (int i = 0; i < 6; i++) he.SoundHit[i] = new AudioClip();
-        hurt.AddComponent<HedgehogBody>().He = he;
-        GameObject coin = Prefab("GoldCoin", typeof(Rigidbody2D));
-        Resources.Register("GoldCoin", coin);
-        return h;
     }
 }

@@ -22,7 +22,9 @@ public static partial class Scenes
 
         if (level == "Level_A_006")
         {
-            PickupHedgehog(8, 4, 14);
+            EnemyLevel();
+            Enemy<Hedgehog, HedgehogBody>("Hedgehog", 8, 0, 1.5f).Velocity = 2;
+            Fence(9, 5.5f);
         }
         if (level == "Level_A_008")
         {
@@ -50,7 +52,9 @@ public static partial class Scenes
             cp.Totems = new[] { totem };
             cp.Person = hostage.gameObject;
             // Past the checkpoint, a hedgehog to die by.
-            PickupHedgehog(32, 27, 36);
+            EnemyLevel();
+            Enemy<Hedgehog, HedgehogBody>("Hedgehog", 32, 0, 1.5f).Velocity = 2;
+            Fence(31.5f, 5);
         }
     }
 
@@ -79,40 +83,6 @@ public static partial class Scenes
         c.Brilhos = new GameObject[0];
         if (!c.IsOrb) p.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionX;
         return p;
-    }
-
-    /// <summary>
-    /// A hedgehog that walks, lunges at the hero and drops loot when killed. It turns back at two
-    /// marks on the EnemyWall layer, which the hero passes.
-    /// </summary>
-    static Hedgehog PickupHedgehog(float x, float left, float right)
-    {
-        Box(Root("EnemyWall", left, 0, null, EnemyWall), 0.2f, 2, true);
-        Box(Root("EnemyWall", right, 0, null, EnemyWall), 0.2f, 2, true);
-        GameObject h = Root("Hedgehog", x, -0.5f, null, 10);
-        Rigidbody2D body = h.AddComponent<Rigidbody2D>();
-        h.AddComponent<AudioSource>();
-        h.AddComponent<LootSpawn>();
-        Box(h, 1, 1);
-        Box(h, 3, 2, true);
-        GameObject sprites = Obj("Sprites", h);
-        Obj("LifePoint", h, 0, 1.5f);
-        sprites.AddComponent<SpriteRenderer>();
-        Animator anim = sprites.AddComponent<Animator>();
-        Box(Obj("ColliderAttack", sprites, -0.8f, 0, "EnemyAttack"), 1, 1, true);
-        GameObject hurt = Obj("Body", sprites, 0, 0, "EnemyAttack");
-        Box(hurt, 1, 1, true);
-        Hedgehog he = h.AddComponent<Hedgehog>();
-        hurt.AddComponent<HedgehogBody>().He = he;
-        he.Anim = anim;
-        he.Body = body;
-        he.Velocity = 2;
-        he.FloorCheck = Obj("FloorCheck", h, -0.8f, 0).transform;
-        he.FloorCheck2 = Obj("FloorCheck2", h, 0.8f, 0).transform;
-        he.Burst = PickupPrefab("Burst");
-        he.SoundHit = new AudioClip[6];
-        for (int i = 0; i < 6; i++) he.SoundHit[i] = new AudioClip();
-        return he;
     }
 
     /// <summary>A chest; the attack button near it opens it. Bau reads the PlayerPrefsManager on its own object.</summary>

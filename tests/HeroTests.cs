@@ -124,7 +124,7 @@ public class HeroTests
         Play.Do("key RIGHT 34");
         Assert.Equal(2, hero.Life);
         Assert.True(Play.On<ManagerUI>("Canvas").Hearts[1].activeSelf && !Play.On<ManagerUI>("Canvas").Hearts[2].activeSelf);
-        Play.Do("wait 8");
+        Play.Do("wait 4");
         Assert.Equal(0, sprite.color.a);
         Play.Do("wait 60");
         Assert.Equal(2, hero.Life);
