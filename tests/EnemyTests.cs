@@ -24,7 +24,7 @@ public class EnemyTests
     [InlineData("Level_A_007_Projeteis", "Spitter")]
     public void EnemyHurtsTheHeroAndDiesToTheClub(string level, string enemies)
     {
-        Go(level);
+        Play.Level(level);
         string[] names = enemies.Split(',');
         (float hurt, bool bar) = Fight(names);
         string last = names[names.Length - 1];
@@ -40,7 +40,7 @@ public class EnemyTests
     public void MagesShotsHomeInOnTheHeroOrHoldHim()
     {
         // Level_B_007: the mage's homing ball curves onto the standing hero, hurts him and bursts.
-        Player hero = Go("Level_B_007");
+        Player hero = Play.Level("Level_B_007");
         Play.Do("key RIGHT 25", "wait 60");
         GameObject ball = GameObject.Find("PersecutorBall(Clone)");
         Assert.NotNull(ball);
@@ -51,7 +51,7 @@ public class EnemyTests
         Assert.NotNull(GameObject.Find("BurstAcidBall(Clone)"));
 
         // Level_A_007_Projeteis, past the spitter: the mage's paralyzing shot holds the hero a second.
-        hero = Go("Level_A_007_Projeteis");
+        hero = Play.Level("Level_A_007_Projeteis");
         Fight("Spitter");
         Play.Do("wait 150", "key RIGHT 40");
         for (int f = 0; f < 300 && !hero.Talking; f += 5) Play.Do("wait 5");
@@ -68,7 +68,7 @@ public class EnemyTests
     public void IceFreezesAnOrcUntilItThawsAndFireballsKillIt()
     {
         // The hero owns the spells and has mana (as a saved game would give him).
-        Player hero = Go("Level_B_001");
+        Player hero = Play.Level("Level_B_001");
         Play.On<SaveLoad>("Canvas").TempSpell = 1;
         hero.ManaIndex = 3;
         Play.Do("key RIGHT 30", "key SPELL", "key SHOOT", "wait 10");
@@ -83,14 +83,6 @@ public class EnemyTests
         Play.Do("key SPELL", "key SHOOT", "wait 20", "key SHOOT", "wait 30");
         Assert.Null(GameObject.Find("BlueOrc"));
         Assert.Equal(1, Play.On<ManagerUI>("Canvas").NKilledMonster);
-    }
-
-    public static Player Go(string level)
-    {
-        Play.NewGame();
-        SceneManager.LoadSceneNow(level);
-        Play.Do("wait 5");
-        return Play.Hero;
     }
 
     /// <summary>

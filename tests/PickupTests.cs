@@ -9,14 +9,6 @@ using Stats = Steamworks.SteamUserStats;
 /// </summary>
 public class PickupTests
 {
-    static Player Level(string name)
-    {
-        Play.NewGame();
-        SceneManager.LoadSceneNow(name);
-        Play.Do("wait 5");
-        return Play.Hero;
-    }
-
     static ManagerUI UI { get { return Play.On<ManagerUI>("Canvas"); } }
 
     /// <summary>The slot as saved on disk.</summary>
@@ -52,7 +44,7 @@ public class PickupTests
     [Fact]
     public void KilledHedgehogCountsTheKillAndDropsACoinThatIsShownAndSavedWorthMoreWithCoinDrop()
     {
-        Level("Level_A_006");
+        Play.Level("Level_A_006");
         int kills = Achievements.Kills;
         KillHedgehogAndTakeItsCoin();
         Assert.Equal(1, UI.NKilledMonster);
@@ -72,7 +64,7 @@ public class PickupTests
     [Fact]
     public void OrbsFlyToTheHeroAndRefillEachBarUpToItsLimit()
     {
-        Player hero = Level("Level_A_006");
+        Player hero = Play.Level("Level_A_006");
         SaveLoad sl = Play.On<SaveLoad>("Canvas");
         sl.TempMana = 0;
         sl.TempGolden = 0;
@@ -94,7 +86,7 @@ public class PickupTests
     [Fact]
     public void KeyOpensTheLockedDoorAndItsCountHidesAtZero()
     {
-        Player hero = Level("Level_A_009_ChavesEPortas");
+        Player hero = Play.Level("Level_A_009_ChavesEPortas");
         Play.Do("key RIGHT 32");
         Assert.Equal(1, hero.KeysNumber);
         Assert.True(UI.Keys.activeSelf);
@@ -109,7 +101,7 @@ public class PickupTests
     [Fact]
     public void ChestsGiveRelicWeaponAndSpellAreSavedAndStayOpen()
     {
-        Player hero = Level("Level_A_008");
+        Player hero = Play.Level("Level_A_008");
         Play.Do("key RIGHT 35", "key ATTAK");
         Assert.Contains("open PannelRelic", Program.Status());
         Assert.Contains("Green Medal", Play.On<RelicsManager>("Canvas").RelicText.text);
@@ -131,7 +123,7 @@ public class PickupTests
     [Fact]
     public void HitTotemBreaksOnceAndCountsOneSpecialItem()
     {
-        Level("Level_A_009_ChavesEPortas");
+        Play.Level("Level_A_009_ChavesEPortas");
         Play.Do(ToTotem, "key ATTAK", "wait 20", "key ATTAK", "wait 20");
         Assert.True(GameObject.Find("EvilSymbol").GetComponent<EvilSymbol>().Destroyed);
         Assert.Equal(1, UI.NTotems);
@@ -140,7 +132,7 @@ public class PickupTests
     [Fact]
     public void FreedHostageTalksIsCountedRunsOutThroughItsDoorAndIsSaved()
     {
-        Player hero = Level("Level_A_009_ChavesEPortas");
+        Player hero = Play.Level("Level_A_009_ChavesEPortas");
         int hostages = Achievements.Hostages;
         Play.Do(ToTotem, "key RIGHT 30");
         Assert.True(GameObject.Find("BallonHelp(Clone)").GetComponentInChildren<SpriteRenderer>().enabled);
@@ -165,7 +157,7 @@ public class PickupTests
     [Fact]
     public void DeathAfterTheCheckpointRestartsThereWithWhatWasDoneAndRestartClearsIt()
     {
-        Player hero = Level("Level_A_009_ChavesEPortas");
+        Player hero = Play.Level("Level_A_009_ChavesEPortas");
         Play.Do(ToTotem, "key ATTAK", "wait 20");
         Play.Do(FreeHostage);
         Play.Do("wait 90", "key RIGHT 45", "wait 30");

@@ -34,6 +34,15 @@ public static class Play
         return Hero;
     }
 
+    /// <summary>A new game, then straight into the named level.</summary>
+    public static Player Level(string name)
+    {
+        NewGame();
+        UnityEngine.SceneManagement.SceneManager.LoadSceneNow(name);
+        Do("wait 5");
+        return Hero;
+    }
+
     public static Player Hero
     {
         get { GameObject p = GameObject.Find("Player"); return p ? p.GetComponent<Player>() : null; }

@@ -5,14 +5,6 @@ using Xunit;
 
 public class TrapTests
 {
-    static Player Enter(string level)
-    {
-        Play.NewGame();
-        SceneManager.LoadSceneNow(level);
-        Play.Do("wait 5");
-        return Play.Hero;
-    }
-
     /// <summary>Walks to x and waits there (at most the frames given) until the hero has lost a life.</summary>
     static void HurtAt(float x, int frames, float lifeAfter)
     {
@@ -28,7 +20,7 @@ public class TrapTests
     [Fact]
     public void CrusherFallingSpikeAndSpikedBarEachTakeALife()
     {
-        Enter("Level_C_008_Presser");
+        Play.Level("Level_C_008_Presser");
         HurtAt(8, 120, 2);
         Assert.True(GameObject.Find("Presser/Press").transform.position.y < 2);
         HurtAt(16, 150, 1);
@@ -39,7 +31,7 @@ public class TrapTests
     [Fact]
     public void AxeFireDroppingAndFlameThrowingStatuesEachTakeALife()
     {
-        Enter("Level_A_010");
+        Play.Level("Level_A_010");
         HurtAt(10, 300, 2);
         HurtAt(18, 300, 1);
         GameObject fire = GameObject.Find("GroundFlame(Clone)");
@@ -50,7 +42,7 @@ public class TrapTests
     [Fact]
     public void AcidAndFireBallsTakeALifeAndBurst()
     {
-        Enter("Level_C_001");
+        Play.Level("Level_C_001");
         HurtAt(20, 300, 2);
         Assert.NotNull(GameObject.Find("BurstAcidBall(Clone)"));
         HurtAt(26, 300, 1);
@@ -66,7 +58,7 @@ public class TrapTests
     [Fact]
     public void OnlyTheAxeBreaksARockWithABurstAndASound()
     {
-        Enter("Level_B_004_FallPlatforms");
+        Play.Level("Level_B_004_FallPlatforms");
         // World B: the axe was won from the first boss.
         Play.On<SaveLoad>("Canvas").TempWeapon = 1;
         WalkTo(2.6f);
@@ -84,7 +76,7 @@ public class TrapTests
     [Fact]
     public void StonesRollFromTheSpawnerHurtCarryTheHeroAndGoAtTheDestroyer()
     {
-        Enter("Level_B_006_VariasCavernas");
+        Play.Level("Level_B_006_VariasCavernas");
         WalkTo(6);
         Assert.Contains("message \"Walk on stone!\"", Program.Status());
         Assert.True(Play.Hero.Talking);
@@ -114,7 +106,7 @@ public class TrapTests
     [Fact]
     public void ACaveDoorFadesMovesTheHeroAndSwapsTheBackgroundsAndBack()
     {
-        Enter("Level_A_003_PrimeiraCaverna");
+        Play.Level("Level_A_003_PrimeiraCaverna");
         ManagerUI ui = Play.On<ManagerUI>("Canvas");
         GameObject mountains = GameObject.Find("Mountains"), wall = GameObject.Find("CaveWall");
         SpriteRenderer back = GameObject.Find("Main Camera").transform.GetChild(0).GetComponent<SpriteRenderer>();
@@ -141,7 +133,7 @@ public class TrapTests
     [Fact]
     public void AFortressCaveHidesTheCameraBackgroundAndCloudsUntilTheWayOut()
     {
-        Enter("Level_C_001");
+        Play.Level("Level_C_001");
         Transform camera = GameObject.Find("Main CameraFortress").transform;
         WalkTo(4);
         Play.Do("key ATTAK", "wait 60");
@@ -157,7 +149,7 @@ public class TrapTests
     [Fact]
     public void TheCameraFollowsStopsAtItsLimitsShakesOnAHitPlaysTheMusicAndTheWaterMoves()
     {
-        Enter("Level_C_001");
+        Play.Level("Level_C_001");
         GameObject camera = GameObject.Find("Main CameraFortress");
         CameraPos pos = camera.GetComponent<CameraPos>();
         Assert.True(pos.ASource.isPlaying);
