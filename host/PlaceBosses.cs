@@ -17,46 +17,12 @@ public static partial class Scenes
         if (level == "Level_C_004_Saws") BossesOne.Armor();
     }
 
-    // The helpers of this file, apart so that their names meet no other part's.
+    // The helpers of this file, apart so that their names meet no other part's. Each arena runs
+    // from x = 8 to 36: the entrance door at 8 closes once the hero reaches the trigger at 12, the
+    // boss opens the exit door at 36. The doors' colliders are on Ground (tagged so): the giant
+    // beetle's nose looks for Ground to turn at, and the shots break on the Ground tag.
     static class BossesOne
     {
-        /// <summary>
-        /// The arena from x = 8 to 36: an open door at 8 that closes once the hero reaches the trigger
-        /// at 12, the exit door at 36 that the boss opens, and the sleeping boss group. Answers the
-        /// exit door and the group to hold the boss.
-        /// </summary>
-        static MetalDoor Arena(out GameObject group, float floorY = -1)
-        {
-            MetalDoor entrance = Door("EntranceDoor", 8, floorY, true);
-            MetalDoor exit = Door("MetalDoor", 36, floorY, false);
-            group = Root("Boss");
-            group.SetActive(false);
-            GameObject zone = Root("ActivatorProximity", 12, floorY + 3);
-            Box(zone, 2, 6, true);
-            ActivatorProximity a = zone.AddComponent<ActivatorProximity>();
-            a.CloseDoor = true;
-            a.ObjectToActive = new[] { entrance.gameObject };
-            a.ActiveLifeBoss = true;
-            a.ActiveMonsters = true;
-            a.MonstersGroup = group;
-            a.PositionSetCamera = Obj("CameraPoint", zone, 10, 2).transform;
-            return exit;
-        }
-
-        /// <summary>A metal door: "Door" slides up to open, "Collider" (5.16 high) shrinks with it.</summary>
-        static MetalDoor Door(string name, float x, float floorY, bool open)
-        {
-            GameObject d = Root(name, x, floorY);
-            MetalDoor door = d.AddComponent<MetalDoor>();
-            door.Door = Obj("Door", d, 0, open ? 5.16f : 0);
-            Obj("LeverDoor", d).AddComponent<SpriteRenderer>();
-            GameObject col = Obj("Collider", d, 0, 0, "Ground", Ground);
-            Box(col, 1, 1).offset = new Vector2(0, 0.5f);
-            col.transform.localScale = new Vector3(1, open ? 0 : 5.16f, 1);
-            door.Opened = open;
-            return door;
-        }
-
         /// <summary>An enemy shot: a trigger with the EnemyAttack tag that AcidBall flies.</summary>
         static GameObject Shot(string name, float gravity, bool setVelocity)
         {
@@ -71,8 +37,10 @@ public static partial class Scenes
         /// <summary>EvilGolen: saws from two arm shooters, kicked shots from the head, the laser.</summary>
         public static void Golem()
         {
-            GameObject group;
-            MetalDoor exit = Arena(out group);
+            MetalDoor entrance = Door(8, -1, true, Ground, name: "EntranceDoor");
+            MetalDoor exit = Door(36, -1, false, Ground);
+            GameObject group = Group("Boss");
+            Arena(11, 2, -1, 22, group, entrance);
             GameObject g = Obj("EvilGolen", group, 30, 1);
             GameObject sprites = Obj("Sprites", g);
             sprites.AddComponent<SpriteRenderer>();
@@ -123,8 +91,10 @@ public static partial class Scenes
         /// </summary>
         public static void Snake()
         {
-            GameObject group;
-            MetalDoor exit = Arena(out group);
+            MetalDoor entrance = Door(8, -1, true, Ground, name: "EntranceDoor");
+            MetalDoor exit = Door(36, -1, false, Ground);
+            GameObject group = Group("Boss");
+            Arena(11, 2, -1, 22, group, entrance);
             GameObject s = Obj("EvilSnake", group, 30, 0);
             EvilSnake snake = s.AddComponent<EvilSnake>();
             snake.ASource = s.AddComponent<AudioSource>();
@@ -192,8 +162,10 @@ public static partial class Scenes
             GameObject wall = Root("Wall", -12, y + 4, null, EnemyWall);
             Box(wall, 1, 10);
             RegisterCoin();
-            GameObject group;
-            MetalDoor exit = Arena(out group, y);
+            MetalDoor entrance = Door(8, y, true, Ground, name: "EntranceDoor");
+            MetalDoor exit = Door(36, y, false, Ground);
+            GameObject group = Group("Boss");
+            Arena(11, 2, y, 22, group, entrance);
 
             GameObject ultra = Template("GiantBeetleUltra", typeof(Rigidbody2D), typeof(AudioSource));
             ultra.GetComponent<Rigidbody2D>().gravityScale = 5;
@@ -271,8 +243,10 @@ public static partial class Scenes
         public static void Goat()
         {
             RegisterCoin();
-            GameObject group;
-            MetalDoor exit = Arena(out group);
+            MetalDoor entrance = Door(8, -1, true, Ground, name: "EntranceDoor");
+            MetalDoor exit = Door(36, -1, false, Ground);
+            GameObject group = Group("Boss");
+            Arena(11, 2, -1, 22, group, entrance);
             GameObject g = Obj("GoatHead", group, 28, 0.5f);
             Rigidbody2D rb = g.AddComponent<Rigidbody2D>();
             rb.gravityScale = 5;
@@ -317,8 +291,10 @@ public static partial class Scenes
         public static void Armor()
         {
             RegisterCoin();
-            GameObject group;
-            MetalDoor exit = Arena(out group);
+            MetalDoor entrance = Door(8, -1, true, Ground, name: "EntranceDoor");
+            MetalDoor exit = Door(36, -1, false, Ground);
+            GameObject group = Group("Boss");
+            Arena(11, 2, -1, 22, group, entrance);
             GameObject h = Obj("HugeArmor", group, 30, 1);
             Rigidbody2D rb = h.AddComponent<Rigidbody2D>();
             rb.gravityScale = 10;

@@ -19,50 +19,6 @@ public static partial class Scenes
         if (level == "FinalCinematic") EndingLogo();
     }
 
-    /// <summary>A metal door standing on the ground at x: its "Door" slides up to open, its "Collider" shrinks.</summary>
-    static MetalDoor Door(float x, bool open, float y = -1)
-    {
-        GameObject d = Root("MetalDoor", x, y);
-        MetalDoor m = d.AddComponent<MetalDoor>();
-        m.Door = Obj("Door", d, 0, open ? 5.2f : 0);
-        m.Door.AddComponent<SpriteRenderer>();
-        GameObject c = Obj("Collider", d, 0, -0.2f, null, EnemyWall);
-        c.transform.localScale = new Vector3(1, open ? 0.01f : 5.2f, 1);
-        Box(c, 1, 1).offset = new Vector2(0, 0.5f);
-        Obj("LeverDoor", d).AddComponent<SpriteRenderer>();
-        m.Opened = open;
-        return m;
-    }
-
-    /// <summary>An arena's trigger from x to x + w: closes the doors, fixes the camera at its centre, shows the boss bar, wakes the group.</summary>
-    static ActivatorProximity Arena(float x, float w, GameObject group, params MetalDoor[] doors)
-    {
-        return Arena(x, 1, w, group, doors);
-    }
-
-    static ActivatorProximity Arena(float x, float y, float w, GameObject group, params MetalDoor[] doors)
-    {
-        GameObject a = Root("ActivatorProximity", x + w / 2, y);
-        Box(a, w, 4, true);
-        ActivatorProximity ap = a.AddComponent<ActivatorProximity>();
-        ap.CloseDoor = doors.Length > 0;
-        ap.ObjectToActive = new GameObject[doors.Length];
-        for (int i = 0; i < doors.Length; i++) ap.ObjectToActive[i] = doors[i].gameObject;
-        ap.ActiveLifeBoss = true;
-        ap.MonstersGroup = group;
-        ap.ActiveMonsters = group != null;
-        ap.PositionSetCamera = Obj("PositionSetCamera", a, 0, 3).transform;
-        return ap;
-    }
-
-    /// <summary>An inactive group under the scene that an arena wakes.</summary>
-    static GameObject Group(string name)
-    {
-        GameObject g = Root(name);
-        g.SetActive(false);
-        return g;
-    }
-
     static GameObject Effect(string name)
     {
         GameObject e = Prefab(name);
@@ -121,9 +77,9 @@ public static partial class Scenes
     static void BattleCounter()
     {
         GoldCoin();
-        MetalDoor entry = Door(5, true);
-        MetalDoor exit = Door(31, false);
-        Arena(6, 3, null, entry).ActiveLifeBoss = false;
+        MetalDoor entry = Door(5, -1, true);
+        MetalDoor exit = Door(31, -1, false);
+        Arena(6, 3, -1, 7.5f, null, entry).ActiveLifeBoss = false;
         GameObject room = Root("KillCounter", 18, 1);
         Box(room, 20, 4, true);
         KillCounter k = room.AddComponent<KillCounter>();
@@ -195,10 +151,10 @@ public static partial class Scenes
     /// </summary>
     static void FinalBossArena()
     {
-        MetalDoor entry = Door(5, true);
-        MetalDoor exit = Door(35, true);
+        MetalDoor entry = Door(5, -1, true);
+        MetalDoor exit = Door(35, -1, true);
         GameObject group = Group("MonstersGroup");
-        Arena(16, 4, group, entry, exit);
+        Arena(16, 4, -1, 18, group, entry, exit);
         Root("Center", 20, 5);
         FinalBossUltra(group, 24);
     }
@@ -274,10 +230,10 @@ public static partial class Scenes
     /// </summary>
     static void WarriorArena()
     {
-        MetalDoor entry = Door(5, true);
-        MetalDoor exit = Door(35, true);
+        MetalDoor entry = Door(5, -1, true);
+        MetalDoor exit = Door(35, -1, true);
         GameObject group = Group("MonstersGroup");
-        Arena(16, 4, group, entry, exit);
+        Arena(16, 4, -1, 18, group, entry, exit);
         Root("Center", 20, 5);
         GameObject ultra = FinalBossUltra(null, 0);
         ultra.SetActive(false);
@@ -331,10 +287,10 @@ public static partial class Scenes
     /// </summary>
     static void DemonsArena()
     {
-        MetalDoor entry = Door(5, true);
-        MetalDoor exit = Door(35, false);
+        MetalDoor entry = Door(5, -1, true);
+        MetalDoor exit = Door(35, -1, false);
         GameObject mini = Group("MiniBoss");
-        Arena(10, 4, mini, entry);
+        Arena(10, 4, -1, 12, mini, entry);
         GameObject points = Obj("WayPoints", mini, 21, 0.5f);
         for (int i = 0; i < 4; i++) Obj("WayPoint" + i, points, -6 + 4 * i, 0);
         Root("LifeHolder").AddComponent<LifeHolderTDemon>().DoorToOpen = exit;
@@ -402,10 +358,10 @@ public static partial class Scenes
             Box(w, 1, 10);
             w.AddComponent<Walls>();
         }
-        MetalDoor entry = Door(76, true, floor);
-        MetalDoor exit = Door(116, false, floor);
+        MetalDoor entry = Door(76, floor, true);
+        MetalDoor exit = Door(116, floor, false);
         GameObject group = Group("MonstersGroup");
-        Arena(82, floor + 2, 4, group, entry);
+        Arena(82, 4, floor, 84, group, entry);
 
         GameObject witch = Obj("Witcher", group, 100, floor + 2.5f);
         witch.AddComponent<Rigidbody2D>().gravityScale = 0;

@@ -45,10 +45,13 @@ public static partial class Scenes
             GameObject door = PickupClosedDoor(8, 1, cp);
             Key held = PickupKey(11, 2, cp);
             EvilSymbol totem = PickupTotem(14, cp);
-            GameObject metal = PickupMetalDoor(22, 2, cp);
-            Prisioner hostage = PickupHostage(19, metal);
+            // The hostage's door has no box: it must block nothing when it shuts behind her.
+            MetalDoor metal = Door(22, 0, false, solid: false);
+            metal.IDDoor = 2;
+            metal.CP = new[] { cp, null };
+            Prisioner hostage = PickupHostage(19, metal.gameObject);
             cp.Keys = new[] { key, held };
-            cp.Doors = new[] { door, metal };
+            cp.Doors = new[] { door, metal.gameObject };
             cp.Totems = new[] { totem };
             cp.Person = hostage.gameObject;
             // Past the checkpoint, a hedgehog to die by.
@@ -147,19 +150,6 @@ public static partial class Scenes
         es.IDRelativeCheckPoint = 1;
         body.AddComponent<BodyEvilSymbol>().ES = es;
         return es;
-    }
-
-    /// <summary>The metal door a hostage runs out through: "Door" slides up, "Collider" shrinks.</summary>
-    static GameObject PickupMetalDoor(float x, int id, CheckPoint cp)
-    {
-        GameObject m = Root("MetalDoor", x, 0);
-        Obj("Door", m);
-        Obj("Collider", m);
-        Obj("LeverDoor", m).AddComponent<SpriteRenderer>();
-        MetalDoor door = m.AddComponent<MetalDoor>();
-        door.IDDoor = id;
-        door.CP = new[] { cp, null };
-        return m;
     }
 
     /// <summary>

@@ -215,6 +215,54 @@ public static partial class Scenes
         return w;
     }
 
+    /// <summary>
+    /// A metal door standing at (x, y): "Door" slides up to open (to 5.16, where MetalDoor stops) and
+    /// "Collider" shrinks with it. The collider is on the given layer (Ground, tagged so, where the
+    /// boss looks for ground ahead to turn); solid false leaves it without a box, for a door that
+    /// must not block the way when it shuts again.
+    /// </summary>
+    static MetalDoor Door(float x, float y, bool open, int layer = EnemyWall, bool solid = true, string name = "MetalDoor")
+    {
+        GameObject d = Root(name, x, y);
+        MetalDoor door = d.AddComponent<MetalDoor>();
+        door.Door = Obj("Door", d, 0, open ? 5.16f : 0);
+        door.Door.AddComponent<SpriteRenderer>();
+        Obj("LeverDoor", d).AddComponent<SpriteRenderer>();
+        GameObject col = Obj("Collider", d, 0, 0, layer == Ground ? "Ground" : null, layer);
+        if (solid) Box(col, 1, 1).offset = new Vector2(0, 0.5f);
+        col.transform.localScale = new Vector3(1, open ? 0 : 5.16f, 1);
+        door.Opened = open;
+        return door;
+    }
+
+    /// <summary>
+    /// A boss arena's trigger from x to x + w, 6 high on the floor at floorY: the hero in it closes
+    /// the doors (the last one listed decides when closing is done), fixes the camera at
+    /// (cameraX, floorY + 5), shows the boss bar and wakes the group.
+    /// </summary>
+    static ActivatorProximity Arena(float x, float w, float floorY, float cameraX, GameObject group, params MetalDoor[] doors)
+    {
+        GameObject a = Root("ActivatorProximity", x + w / 2, floorY + 3);
+        Box(a, w, 6, true);
+        ActivatorProximity ap = a.AddComponent<ActivatorProximity>();
+        ap.CloseDoor = doors.Length > 0;
+        ap.ObjectToActive = new GameObject[doors.Length];
+        for (int i = 0; i < doors.Length; i++) ap.ObjectToActive[i] = doors[i].gameObject;
+        ap.ActiveLifeBoss = true;
+        ap.MonstersGroup = group;
+        ap.ActiveMonsters = group != null;
+        ap.PositionSetCamera = Obj("PositionSetCamera", a, cameraX - (x + w / 2), 2).transform;
+        return ap;
+    }
+
+    /// <summary>An inactive group under the scene that an arena wakes.</summary>
+    static GameObject Group(string name)
+    {
+        GameObject g = Root(name);
+        g.SetActive(false);
+        return g;
+    }
+
     public static GameObject Coin(float x, float y)
     {
         GameObject c = Root("Coin", x, y);
