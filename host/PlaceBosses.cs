@@ -34,13 +34,25 @@ public static partial class Scenes
             return s;
         }
 
+        /// <summary>
+        /// The arena from x = 8 to 36 on the floor at floorY: the entrance door closes once the hero
+        /// reaches the trigger at 12, the exit door at 36 is the boss's to open. Answers the exit door
+        /// and the sleeping group to hold the boss.
+        /// </summary>
+        static MetalDoor BossArena(out GameObject group, float floorY = -1)
+        {
+            MetalDoor entrance = Door(8, floorY, true, Ground, name: "EntranceDoor");
+            MetalDoor exit = Door(36, floorY, false, Ground);
+            group = Group("Boss");
+            Arena(11, 2, floorY, 22, group, entrance);
+            return exit;
+        }
+
         /// <summary>EvilGolen: saws from two arm shooters, kicked shots from the head, the laser.</summary>
         public static void Golem()
         {
-            MetalDoor entrance = Door(8, -1, true, Ground, name: "EntranceDoor");
-            MetalDoor exit = Door(36, -1, false, Ground);
-            GameObject group = Group("Boss");
-            Arena(11, 2, -1, 22, group, entrance);
+            GameObject group;
+            MetalDoor exit = BossArena(out group);
             GameObject g = Obj("EvilGolen", group, 30, 1);
             GameObject sprites = Obj("Sprites", g);
             sprites.AddComponent<SpriteRenderer>();
@@ -91,10 +103,8 @@ public static partial class Scenes
         /// </summary>
         public static void Snake()
         {
-            MetalDoor entrance = Door(8, -1, true, Ground, name: "EntranceDoor");
-            MetalDoor exit = Door(36, -1, false, Ground);
-            GameObject group = Group("Boss");
-            Arena(11, 2, -1, 22, group, entrance);
+            GameObject group;
+            MetalDoor exit = BossArena(out group);
             GameObject s = Obj("EvilSnake", group, 30, 0);
             EvilSnake snake = s.AddComponent<EvilSnake>();
             snake.ASource = s.AddComponent<AudioSource>();
@@ -162,10 +172,8 @@ public static partial class Scenes
             GameObject wall = Root("Wall", -12, y + 4, null, EnemyWall);
             Box(wall, 1, 10);
             RegisterCoin();
-            MetalDoor entrance = Door(8, y, true, Ground, name: "EntranceDoor");
-            MetalDoor exit = Door(36, y, false, Ground);
-            GameObject group = Group("Boss");
-            Arena(11, 2, y, 22, group, entrance);
+            GameObject group;
+            MetalDoor exit = BossArena(out group, y);
 
             GameObject ultra = Template("GiantBeetleUltra", typeof(Rigidbody2D), typeof(AudioSource));
             ultra.GetComponent<Rigidbody2D>().gravityScale = 5;
@@ -243,10 +251,8 @@ public static partial class Scenes
         public static void Goat()
         {
             RegisterCoin();
-            MetalDoor entrance = Door(8, -1, true, Ground, name: "EntranceDoor");
-            MetalDoor exit = Door(36, -1, false, Ground);
-            GameObject group = Group("Boss");
-            Arena(11, 2, -1, 22, group, entrance);
+            GameObject group;
+            MetalDoor exit = BossArena(out group);
             GameObject g = Obj("GoatHead", group, 28, 0.5f);
             Rigidbody2D rb = g.AddComponent<Rigidbody2D>();
             rb.gravityScale = 5;
@@ -291,10 +297,8 @@ public static partial class Scenes
         public static void Armor()
         {
             RegisterCoin();
-            MetalDoor entrance = Door(8, -1, true, Ground, name: "EntranceDoor");
-            MetalDoor exit = Door(36, -1, false, Ground);
-            GameObject group = Group("Boss");
-            Arena(11, 2, -1, 22, group, entrance);
+            GameObject group;
+            MetalDoor exit = BossArena(out group);
             GameObject h = Obj("HugeArmor", group, 30, 1);
             Rigidbody2D rb = h.AddComponent<Rigidbody2D>();
             rb.gravityScale = 10;
