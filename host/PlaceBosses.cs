@@ -140,14 +140,6 @@ public static partial class Scenes
             for (int i = 0; i < 3; i++) snake.FireGrounds[i] = Emitter("FireGround", group, 14 + 2 * i, -0.5f, 90);
             snake.DoorToOpen = exit;
         }
-        /// <summary>A template that Fill completes like the scene's objects.</summary>
-        static GameObject Template(string name, params System.Type[] components)
-        {
-            GameObject t = Prefab(name, components);
-            Roots.Add(t);
-            return t;
-        }
-
         static GameObject Sprites(GameObject parent)
         {
             GameObject s = Obj("Sprites", parent);

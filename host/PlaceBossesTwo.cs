@@ -19,13 +19,6 @@ public static partial class Scenes
         if (level == "FinalCinematic") EndingLogo();
     }
 
-    static GameObject Effect(string name)
-    {
-        GameObject e = Prefab(name);
-        Roots.Add(e);
-        return e;
-    }
-
     // A script's hit sounds: as many clips as it picks among.
     static AudioClip[] Clips(int n)
     {
@@ -36,17 +29,15 @@ public static partial class Scenes
 
     static void GoldCoin()
     {
-        GameObject coin = Prefab("GoldCoin", typeof(Rigidbody2D));
-        Roots.Add(coin);
+        GameObject coin = Template("GoldCoin", typeof(Rigidbody2D));
         Resources.Register("GoldCoin", coin);
     }
 
     /// <summary>A hedgehog that sits where it appears (Velocity 0); two hits kill it.</summary>
     static GameObject HedgehogPrefab()
     {
-        GameObject h = Prefab("Hedgehog");
+        GameObject h = Template("Hedgehog");
         h.tag = "EnemyTag";
-        Roots.Add(h);
         h.AddComponent<Rigidbody2D>().gravityScale = 5;
         Box(h, 0.8f, 0.8f);
         Box(h, 3, 2, true);
@@ -65,7 +56,7 @@ public static partial class Scenes
         Obj("LifePoint", h, 0, 1);
         he.FloorCheck = Obj("FloorCheck", h, -0.6f, 0).transform;
         he.FloorCheck2 = Obj("FloorCheck2", h, 0.6f, 0).transform;
-        he.Burst = Effect("Burst");
+        he.Burst = Template("Burst");
         he.SoundHit = Clips(6);
         return h;
     }
@@ -92,7 +83,7 @@ public static partial class Scenes
         k.SpawnPoints = new Transform[3];
         for (int i = 0; i < 3; i++) k.SpawnPoints[i] = Obj("SpawnPoint" + i, room, -8 + 8 * i, -0.5f).transform;
         k.Monsters = new[] { HedgehogPrefab() };
-        GameObject spawner = Effect("MonsterSpawner");
+        GameObject spawner = Template("MonsterSpawner");
         spawner.AddComponent<AudioSource>();
         spawner.AddComponent<MonsterSpawner>();
         Box(spawner, 1, 1, true);
@@ -129,7 +120,7 @@ public static partial class Scenes
     /// <summary>A barrier circle: pieces on a ring that fly at the hero, the whole circle gone after 2 s (4 s big).</summary>
     static GameObject BarrierCircle(string name, bool big)
     {
-        GameObject c = Effect(name);
+        GameObject c = Template(name);
         for (int i = 0; i < 4; i++)
         {
             float a = i * Mathf.PI / 2;
@@ -140,7 +131,7 @@ public static partial class Scenes
             BarrierElement b = piece.AddComponent<BarrierElement>();
             b.IsBig = big;
             b.IsDestructible = true;
-            b.Burst = Effect("Burst");
+            b.Burst = Template("Burst");
         }
         return c;
     }
@@ -193,11 +184,11 @@ public static partial class Scenes
         emiter.FlameEmiterToSides[0].GetComponent<FlameEmiterFBoss>().ToLeft = true;
         emiter.FlameEmiterToSides[1].GetComponent<FlameEmiterFBoss>().ToRight = true;
         f.FlameEmiter = emiter.gameObject;
-        f.Burst = Effect("Burst");
+        f.Burst = Template("Burst");
         f.BarrerCircle = BarrierCircle("BarrerCircle", false);
         f.BigBarrerCircle = BarrierCircle("BigBarrerCircle", true);
-        f.SkullsCircle = Effect("SkullsCircle");
-        f.MagicBall = Effect("MagicBall");
+        f.SkullsCircle = Template("SkullsCircle");
+        f.MagicBall = Template("MagicBall");
         f.TransformationEffect = Transformation();
         return boss;
     }
@@ -205,7 +196,7 @@ public static partial class Scenes
     /// <summary>The cover that blinks, widens and swaps a boss for its next form (NewForm[0]).</summary>
     static GameObject Transformation(params GameObject[] newForm)
     {
-        GameObject t = Effect("TransformationEffect");
+        GameObject t = Template("TransformationEffect");
         t.transform.localScale = new Vector3(3, 1, 1);
         t.AddComponent<SpriteRenderer>();
         t.AddComponent<TransformationEffect>().NewForm = newForm;
@@ -215,7 +206,7 @@ public static partial class Scenes
     /// <summary>A boss's magic ball (AcidBall): flies along its x scale, hurts the hero.</summary>
     static GameObject MagicBall(string name)
     {
-        GameObject b = Effect(name);
+        GameObject b = Template(name);
         b.tag = "EnemyAttack";
         b.AddComponent<Rigidbody2D>().gravityScale = 0;
         Box(b, 0.6f, 0.6f, true);
@@ -258,7 +249,7 @@ public static partial class Scenes
         Box(w.ColliderAttack, 2, 2, true);
         w.FloorCheck = Obj("FloorCheck", boss, -1.6f, 0).transform;
         w.FloorCheck2 = Obj("FloorCheck2", boss, 1.6f, 0).transform;
-        w.Burst = Effect("Burst");
+        w.Burst = Template("Burst");
         w.MagicBall = MagicBall("MagicBall");
         w.TransformationEffect = Transformation(ultra);
     }
@@ -298,14 +289,14 @@ public static partial class Scenes
         GameObject cajado = Demon("TriDemonCajado", mini, 18);
         TriDemonCajado ca = cajado.AddComponent<TriDemonCajado>();
         cajado.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDCA = ca;
-        ca.Burst = Effect("Burst");
+        ca.Burst = Template("Burst");
         ca.CommonBullet = MagicBall("CommonBullet");
 
         GameObject cetro = Demon("TriDemonCetro", mini, 22);
         TriDemonCetro ce = cetro.AddComponent<TriDemonCetro>();
         cetro.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDC = ce;
-        ce.Burst = Effect("Burst");
-        GameObject paraliser = Effect("ParaliserBullet");
+        ce.Burst = Template("Burst");
+        GameObject paraliser = Template("ParaliserBullet");
         paraliser.tag = "EnemyAttack";
         paraliser.AddComponent<Rigidbody2D>().gravityScale = 0;
         paraliser.AddComponent<CircleCollider2D>().isTrigger = true;
@@ -314,7 +305,7 @@ public static partial class Scenes
         Obj("FlameB", center);
         paraliser.AddComponent<ParalyzingBullet>();
         ce.ParaliserBullet = paraliser;
-        GameObject persecutor = Effect("PersecutorBall");
+        GameObject persecutor = Template("PersecutorBall");
         persecutor.tag = "EnemyAttack";
         persecutor.AddComponent<Rigidbody2D>().gravityScale = 0;
         Box(persecutor, 0.6f, 0.6f, true);
@@ -332,7 +323,7 @@ public static partial class Scenes
         GameObject foice = Demon("TriDemonFoice", mini, 26);
         TriDemonFoice fo = foice.AddComponent<TriDemonFoice>();
         foice.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDF = fo;
-        fo.Burst = Effect("Burst");
+        fo.Burst = Template("Burst");
         GameObject scythe = Obj("AttackCollider", foice.transform.Find("Sprite").gameObject, 0, 0, "EnemyAttack");
         Box(scythe, 2, 2, true);
         GameObject sensor = Obj("TDemonFoiceSensor", foice);
@@ -387,7 +378,7 @@ public static partial class Scenes
         wi.Bullet = MagicBall("WitcherBullet");
         wi.Locations = new Transform[10];
         for (int i = 0; i < 10; i++) wi.Locations[i] = Obj("Location" + i, group, 82 + 3 * i, floor + 2.3f).transform;
-        wi.TeleportEffect = Effect("TeleportEffect");
+        wi.TeleportEffect = Template("TeleportEffect");
         wi.TeleportEffect.AddComponent<AudioSource>();
         wi.DoorToOpen = exit;
         wi.SoundHit = Clips(4);
@@ -398,7 +389,7 @@ public static partial class Scenes
     /// <summary>The witch's second form (a template): hops at the hero, summons monsters, streams flame, calls lightning.</summary>
     static GameObject WitcherUltra()
     {
-        GameObject u = Effect("WitcherUltra");
+        GameObject u = Template("WitcherUltra");
         u.AddComponent<Rigidbody2D>().gravityScale = 1;
         u.AddComponent<AudioSource>();
         GameObject sprites = Obj("Sprites", u);
@@ -419,9 +410,9 @@ public static partial class Scenes
         WitcherUltra wu = u.AddComponent<WitcherUltra>();
         hit.AddComponent<BodyWitcherUltra>().WU = wu;
         wu.Bullet = MagicBall("WitcherBullet");
-        GameObject lightning = Effect("Lightning");
+        GameObject lightning = Template("Lightning");
         GameObject warning = Obj("Sprites", lightning);
-        GameObject boom = Effect("EvilBoom");
+        GameObject boom = Template("EvilBoom");
         GameObject strike = Obj("Strike", boom, 0, 3, "EnemyAttack");
         Box(strike, 1.5f, 8, true);
         strike.AddComponent<Animator>();
@@ -431,13 +422,13 @@ public static partial class Scenes
         el.Sprites = warning;
         wu.LightningObj = lightning;
         wu.Mon = new[] { HedgehogPrefab() };
-        GameObject spawner = Effect("MonsterSpawner");
+        GameObject spawner = Template("MonsterSpawner");
         spawner.AddComponent<AudioSource>();
         spawner.AddComponent<MonsterSpawner>().Monster = new GameObject[1];
         Box(spawner, 1, 1, true);
         wu.Spawner = spawner;
-        wu.TeleportEffect = Effect("TeleportEffect");
-        wu.DeathBurst = Effect("DeathBurst");
+        wu.TeleportEffect = Template("TeleportEffect");
+        wu.DeathBurst = Template("DeathBurst");
         wu.SoundHit = Clips(4);
         return u;
     }

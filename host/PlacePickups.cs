@@ -15,10 +15,10 @@ public static partial class Scenes
         Resources.Register("LifeOrb", PickupLoot("LifeOrb", true, false, false));
         Resources.Register("ManaOrb", PickupLoot("ManaOrb", false, true, false));
         Resources.Register("GoldenOrb", PickupLoot("GoldenOrb", false, false, true));
-        GameObject effect = PickupPrefab("GetCoinEffect", typeof(AudioSource), typeof(SpriteRenderer), typeof(GetCoinEffect));
+        GameObject effect = Template("GetCoinEffect", typeof(AudioSource), typeof(SpriteRenderer), typeof(GetCoinEffect));
         effect.GetComponent<GetCoinEffect>().Sound = new AudioClip[] { new AudioClip() };
         Resources.Register("GetCoinEffect", effect);
-        Resources.Register("burst", PickupPrefab("burst"));
+        Resources.Register("burst", Template("burst"));
 
         if (level == "Level_A_006")
         {
@@ -61,21 +61,13 @@ public static partial class Scenes
         }
     }
 
-    /// <summary>An inactive template, kept as a root of the scene so it goes with it.</summary>
-    static GameObject PickupPrefab(string name, params System.Type[] components)
-    {
-        GameObject p = Prefab(name, components);
-        Roots.Add(p);
-        return p;
-    }
-
     /// <summary>
     /// A coin or an orb: a small solid circle lands it on the ground, the trigger box is what the
     /// hero touches (an orb turns it off when it flies to him). A coin pops straight up.
     /// </summary>
     static GameObject PickupLoot(string name, bool life, bool mana, bool golden)
     {
-        GameObject p = PickupPrefab(name, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
+        GameObject p = Template(name, typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource));
         Box(p, 0.6f, 0.6f, true);
         p.AddComponent<CircleCollider2D>().radius = 0.15f;
         Coin c = p.AddComponent<Coin>();
@@ -108,7 +100,7 @@ public static partial class Scenes
         Box(c, 1, 3, true);
         CheckPoint cp = c.AddComponent<CheckPoint>();
         cp.ID = 1;
-        cp.GreenFlame = PickupPrefab("GreenFlame", typeof(CheckPoint));
+        cp.GreenFlame = Template("GreenFlame", typeof(CheckPoint));
         return cp;
     }
 
@@ -119,7 +111,7 @@ public static partial class Scenes
         Key key = k.AddComponent<Key>();
         key.ID = id;
         key.CP = cp;
-        key.burst = PickupPrefab("KeyBurst");
+        key.burst = Template("KeyBurst");
         return key;
     }
 
@@ -168,10 +160,10 @@ public static partial class Scenes
         p.IDTalk = 4;
         p.Door = door;
         p.Free = new Sprite();
-        p.BallonHelpPrefab = PickupPrefab("BallonHelp", typeof(BallonAnim));
+        p.BallonHelpPrefab = Template("BallonHelp", typeof(BallonAnim));
         Box(p.BallonHelpPrefab, 4, 3, true);
         Obj("Ballon", p.BallonHelpPrefab).AddComponent<SpriteRenderer>();
-        p.BallonPrefab = PickupPrefab("BallonTalk", typeof(CharTalkA), typeof(BallonTalk));
+        p.BallonPrefab = Template("BallonTalk", typeof(CharTalkA), typeof(BallonTalk));
         Text<TextMeshPro>("Text", Obj("Frame", p.BallonPrefab));
         GameObject prompts = Obj("Prompts", p.BallonPrefab);
         foreach (string n in new[] { "PadPrompt", "KeyPrompt", "TouchPrompt" }) Obj(n, prompts);

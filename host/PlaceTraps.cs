@@ -22,8 +22,7 @@ public static partial class Scenes
         if (level == "Level_A_010")
         {
             Axe(10);
-            GameObject fire = Prefab("GroundFlame", typeof(Rigidbody2D), typeof(GroundFlame));
-            Roots.Add(fire);
+            GameObject fire = Template("GroundFlame", typeof(Rigidbody2D), typeof(GroundFlame));
             fire.GetComponent<Rigidbody2D>().gravityScale = 0;
             Box(fire, 1, 1, true);
             for (int i = 0; i < 2; i++)
@@ -39,12 +38,10 @@ public static partial class Scenes
         {
             Statue(20, 6, Ball("AcidBall", false), true);
             Statue(26, 6, Ball("FireBallEnemy", true), true);
-            GameObject burst = Prefab("BurstAcidBall", typeof(SpriteRenderer), typeof(AudioSource), typeof(BurstAcidBall));
+            GameObject burst = Template("BurstAcidBall", typeof(SpriteRenderer), typeof(AudioSource), typeof(BurstAcidBall));
             burst.GetComponent<BurstAcidBall>().ASource = burst.GetComponent<AudioSource>();
-            Roots.Add(burst);
             Resources.Register("BurstAcidBall", burst);
-            GameObject fireBurst = Prefab("BurstEnemyFire", typeof(Burst));
-            Roots.Add(fireBurst);
+            GameObject fireBurst = Template("BurstEnemyFire", typeof(Burst));
             Resources.Register("BurstEnemyFire", fireBurst);
             GameObject zone = Root("CameraAjuster", 10, 1);
             Box(zone, 2, 4, true);
@@ -60,8 +57,7 @@ public static partial class Scenes
             // The rock's box is the part that blows hit; it does not bar the way.
             GameObject rock = Root("BreakableRock", 4, 0.5f);
             Box(rock, 2, 3, true);
-            GameObject burst = Prefab("Burst", typeof(Burst));
-            Roots.Add(burst);
+            GameObject burst = Template("Burst", typeof(Burst));
             rock.AddComponent<BreakableRock>().Burst = burst;
         }
         if (level == "Level_B_006_VariasCavernas") RollingStones();
@@ -146,8 +142,7 @@ public static partial class Scenes
 
     static GameObject Ball(string name, bool fire)
     {
-        GameObject b = Prefab(name, typeof(Rigidbody2D), typeof(AcidBall));
-        Roots.Add(b);
+        GameObject b = Template(name, typeof(Rigidbody2D), typeof(AcidBall));
         b.tag = "EnemyAttack";
         b.GetComponent<Rigidbody2D>().gravityScale = 0;
         b.GetComponent<AcidBall>().Fire = fire;
@@ -191,8 +186,7 @@ public static partial class Scenes
     /// </summary>
     static void RollingStones()
     {
-        GameObject stone = Prefab("RollingStone", typeof(Rigidbody2D));
-        Roots.Add(stone);
+        GameObject stone = Template("RollingStone", typeof(Rigidbody2D));
         stone.layer = Ground;
         stone.GetComponent<Rigidbody2D>().isKinematic = true;
         Box(stone, 2, 2);

@@ -61,6 +61,14 @@ public static partial class Scenes
         return go;
     }
 
+    /// <summary>An inactive template that Instantiate copies, kept as a root so it goes with its scene.</summary>
+    static GameObject Template(string name, params Type[] components)
+    {
+        GameObject t = Prefab(name, components);
+        Roots.Add(t);
+        return t;
+    }
+
     static void Menu()
     {
         Root("VersionManager").AddComponent<VersionManager>();
