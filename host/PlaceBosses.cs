@@ -163,7 +163,6 @@ public static partial class Scenes
             Floor(-12, y, 72);
             GameObject wall = Root("Wall", -12, y + 4, null, EnemyWall);
             Box(wall, 1, 10);
-            RegisterCoin();
             GameObject group;
             MetalDoor exit = BossArena(out group, y);
 
@@ -228,13 +227,6 @@ public static partial class Scenes
             return c;
         }
 
-        static void RegisterCoin()
-        {
-            GameObject coin = Template("GoldCoin", typeof(Rigidbody2D), typeof(SpriteRenderer), typeof(AudioSource), typeof(Coin));
-            Box(coin, 0.6f, 0.6f, true);
-            Resources.Register("GoldCoin", coin);
-        }
-
         /// <summary>
         /// GoatHead at x = 28 in Level_B_010: it throws rocks, sends rolling columns and closes spike
         /// columns on the hero, jumps away when hit or approached, and at death drops coins (LootSpawn)
@@ -242,7 +234,6 @@ public static partial class Scenes
         /// </summary>
         public static void Goat()
         {
-            RegisterCoin();
             GameObject group;
             MetalDoor exit = BossArena(out group);
             GameObject g = Obj("GoatHead", group, 28, 0.5f);
@@ -288,7 +279,6 @@ public static partial class Scenes
         /// </summary>
         public static void Armor()
         {
-            RegisterCoin();
             GameObject group;
             MetalDoor exit = BossArena(out group);
             GameObject h = Obj("HugeArmor", group, 30, 1);

@@ -27,12 +27,6 @@ public static partial class Scenes
         return clips;
     }
 
-    static void GoldCoin()
-    {
-        GameObject coin = Template("GoldCoin", typeof(Rigidbody2D));
-        Resources.Register("GoldCoin", coin);
-    }
-
     /// <summary>A hedgehog that sits where it appears (Velocity 0); two hits kill it.</summary>
     static GameObject HedgehogPrefab()
     {
@@ -67,7 +61,6 @@ public static partial class Scenes
     /// </summary>
     static void BattleCounter()
     {
-        GoldCoin();
         MetalDoor entry = Door(5, -1, true);
         MetalDoor exit = Door(31, -1, false);
         Arena(6, 3, -1, 7.5f, null, entry).ActiveLifeBoss = false;

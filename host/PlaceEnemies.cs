@@ -81,30 +81,10 @@ public static partial class Scenes
         }
     }
 
-    /// <summary>
-    /// What every enemy level needs: the burst the enemies leave; where none is registered, a plain
-    /// gold coin for their loot and the burst their shots leave (Resources "BurstAcidBall"); and the
-    /// hero's ice burst as the body scripts meet it (tag "IceBurst", a trigger) if it has no box yet.
-    /// </summary>
+    /// <summary>What every enemy level needs: the burst the enemies leave when they die.</summary>
     static void EnemyLevel()
     {
-        GameObject ice = GameObject.Find("Player").transform.Find("IceBurst").gameObject;
-        if (!ice.GetComponent<Collider2D>())
-        {
-            ice.tag = "IceBurst";
-            Box(ice, 3, 3, true);
-        }
         EnemyBurst = Prefab("Burst", typeof(Burst));
-        GameObject coin = Resources.Load("GoldCoin") as GameObject;
-        if (!coin || !coin.GetComponent<Rigidbody2D>()) Resources.Register("GoldCoin", Prefab("GoldCoin", typeof(Rigidbody2D)));
-        GameObject burst = Resources.Load("BurstAcidBall") as GameObject;
-        if (!burst || !burst.GetComponent<BurstAcidBall>())
-        {
-            burst = Prefab("BurstAcidBall", typeof(SpriteRenderer), typeof(AudioSource), typeof(BurstAcidBall));
-            burst.GetComponent<BurstAcidBall>().ASource = burst.GetComponent<AudioSource>();
-            burst.GetComponent<BurstAcidBall>().SoundExplosion = new AudioClip { name = "SoundExplosion" };
-            Resources.Register("BurstAcidBall", burst);
-        }
     }
 
     /// <summary>

@@ -38,9 +38,6 @@ public static partial class Scenes
         {
             Statue(20, 6, Ball("AcidBall", false), true);
             Statue(26, 6, Ball("FireBallEnemy", true), true);
-            GameObject burst = Template("BurstAcidBall", typeof(SpriteRenderer), typeof(AudioSource), typeof(BurstAcidBall));
-            burst.GetComponent<BurstAcidBall>().ASource = burst.GetComponent<AudioSource>();
-            Resources.Register("BurstAcidBall", burst);
             GameObject fireBurst = Template("BurstEnemyFire", typeof(Burst));
             Resources.Register("BurstEnemyFire", fireBurst);
             GameObject zone = Root("CameraAjuster", 10, 1);

@@ -194,6 +194,10 @@ public static partial class Scenes
         Floor(-12, -1, 72);
         Wall(-12);
         Hero(0, 0.5f);
+        // The burst an enemy's shot leaves where it hits the hero (PlayerBody loads it).
+        GameObject burst = Template("BurstAcidBall", typeof(SpriteRenderer), typeof(AudioSource), typeof(BurstAcidBall));
+        burst.GetComponent<BurstAcidBall>().ASource = burst.GetComponent<AudioSource>();
+        Resources.Register("BurstAcidBall", burst);
         GameObject goal = Root("GoPlate", 40, 0.5f);
         goal.AddComponent<GoPlate>();
         Box(goal, 1, 3, true);
