@@ -161,8 +161,7 @@ public static partial class Scenes
             GameObject.Find("Player").transform.position = new Vector3(0, y + 1.5f, 0);
             GameObject.Find("GoPlate").transform.position = new Vector3(40, y + 1.5f, 0);
             Floor(-12, y, 72);
-            GameObject wall = Root("Wall", -12, y + 4, null, EnemyWall);
-            Box(wall, 1, 10);
+            Wall(-12, y);
             GameObject group;
             MetalDoor exit = BossArena(out group, y);
 
@@ -262,6 +261,7 @@ public static partial class Scenes
             goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", 0, false) };
             goat.MD = exit;
         }
+
         /// <summary>A saw of the arena that runs between two way points, starting on the first.</summary>
         static Saw ArenaSaw(GameObject group, float x0, float x1, float y)
         {

@@ -336,12 +336,7 @@ public static partial class Scenes
         const float floor = -97.84f;
         Roots.Find(r => r.name == "GoPlate").transform.position = new Vector3(121, floor + 1.5f, 0);
         Floor(62, floor, 64);
-        foreach (float x in new[] { 63f, 118f })
-        {
-            GameObject w = Root("Walls", x, floor + 5, null, EnemyWall);
-            Box(w, 1, 10);
-            w.AddComponent<Walls>();
-        }
+        foreach (float x in new[] { 63f, 118f }) Wall(x, floor + 1).AddComponent<Walls>();
         MetalDoor entry = Door(76, floor, true);
         MetalDoor exit = Door(116, floor, false);
         GameObject group = Group("MonstersGroup");

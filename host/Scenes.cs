@@ -219,10 +219,10 @@ public static partial class Scenes
         return g;
     }
 
-    /// <summary>A wall that stops the hero and turns the enemies back.</summary>
-    public static GameObject Wall(float x)
+    /// <summary>A wall standing on the floor at floorY that stops the hero and turns the enemies back.</summary>
+    public static GameObject Wall(float x, float floorY = -1)
     {
-        GameObject w = Root("Wall", x, 3, null, EnemyWall);
+        GameObject w = Root("Wall", x, floorY + 4, null, EnemyWall);
         Box(w, 1, 10);
         return w;
     }
@@ -273,17 +273,6 @@ public static partial class Scenes
         GameObject g = Root(name);
         g.SetActive(false);
         return g;
-    }
-
-    public static GameObject Coin(float x, float y)
-    {
-        GameObject c = Root("Coin", x, y);
-        c.AddComponent<Rigidbody2D>().gravityScale = 0;
-        c.AddComponent<SpriteRenderer>();
-        c.AddComponent<AudioSource>();
-        c.AddComponent<Coin>();
-        Box(c, 0.6f, 0.6f, true);
-        return c;
     }
 
     /// <summary>The hero with the children that Player, PlayerBody and PlayerSoundManager look up.</summary>
