@@ -1,10 +1,9 @@
 using UnityEngine;
-using UnityEngine.Events;
 using static Build;
 
 /// <summary>
 /// The hero's jobs: what his templates and children need on every level (arrow, ice burst, shock
-/// bolts, oxygen sensor, bubbles, held arrow buttons, swipe area, the PC cursor's InputDummy), and
+/// bolts, oxygen sensor, bubbles, swipe area, the PC cursor's InputDummy), and
 /// the places to try them: a hedgehog on Level_A_002, water and spikes on Level_A_004, a swinging
 /// platform on Level_A_005_SeguirPlataforma, a rock wall for arrows on Level_B_002_Vertical.
 /// </summary>
@@ -12,10 +11,7 @@ public static partial class Scenes
 {
     static partial void PlaceHeroJobs(string level)
     {
-        CompleteHero(GameObject.Find("Player"));
         GameObject canvas = GameObject.Find("Canvas");
-        HoldDown(Build.FindDeep(canvas.transform, "LeftArrow").GetComponent<Touch>());
-        HoldDown(Build.FindDeep(canvas.transform, "RightArrow").GetComponent<Touch>());
         Root("InputDummy").AddComponent<InputDummy>();
         Obj("DragArea", canvas).AddComponent<DragDetect>();
         if (level == "Level_A_002")
@@ -97,29 +93,5 @@ public static partial class Scenes
             Box(b, 0.2f, 0.2f, true);
             emiter.Bubbles[i] = b.transform;
         }
-    }
-
-    /// <summary>
-    /// An arrow button held down keeps calling its press, as PlayerBtns calls it each frame the
-    /// key is held: Player clears TouchLeft and TouchRight in each Update that has no axis.
-    /// </summary>
-    public class HeldTouch : MonoBehaviour
-    {
-        public UnityAction Press;
-        public bool Held;
-
-        void LateUpdate()
-        {
-            if (Held) Press();
-        }
-    }
-
-    static void HoldDown(Touch t)
-    {
-        HeldTouch held = t.gameObject.AddComponent<HeldTouch>();
-        held.Press = t.Down;
-        UnityAction up = t.Up;
-        t.Down = () => { held.Held = true; held.Press(); };
-        t.Up = () => { held.Held = false; up(); };
     }
 }

@@ -127,9 +127,9 @@ public static class Program
         GameObject go = FindActive(name);
         if (!go || !go.GetComponent<Button>() || !go.GetComponent<Button>().interactable) return false;
         Scenes.Touch touch = go.GetComponent<Scenes.Touch>();
-        if (touch) touch.Down.Invoke(); else go.GetComponent<Button>().onClick.Invoke();
+        if (touch) { touch.Held = true; touch.Down.Invoke(); } else go.GetComponent<Button>().onClick.Invoke();
         EngineLoop.Frames(frames);
-        if (touch) { touch.Up.Invoke(); EngineLoop.Frame(); }
+        if (touch) { touch.Held = false; touch.Up.Invoke(); EngineLoop.Frame(); }
         return true;
     }
 

@@ -15,11 +15,22 @@ public static partial class Scenes
 {
     public const int Ground = 8, PlayerLayer = 9, EnemyWall = 11;
 
-    /// <summary>An on-screen button that the scripts serve by press and release.</summary>
+    /// <summary>
+    /// An on-screen button that the scripts serve by press and release. An arrow button (Repeat)
+    /// keeps calling its press while held, as PlayerBtns calls it each frame a key is held: Player
+    /// clears TouchLeft and TouchRight in each Update that has no axis.
+    /// </summary>
     public class Touch : MonoBehaviour
     {
         public UnityAction Down;
         public UnityAction Up;
+        public bool Repeat;
+        public bool Held;
+
+        void LateUpdate()
+        {
+            if (Held && Repeat) Down();
+        }
     }
 
     // What the levels hold beside the common parts, one file a group of jobs; README says which
@@ -318,8 +329,8 @@ public static partial class Scenes
         player.Boom = Prefab("Boom");
         player.Brilho = Prefab("Brilho");
         player.Splash = Prefab("Splash");
-        player.GetComponent<PlayerBody>();
         hurt.GetComponent<PlayerBody>().P = player;
+        CompleteHero(p);
         return p;
     }
 
@@ -365,8 +376,8 @@ public static partial class Scenes
         ui.LevelCompletePanel = Obj("LevelComplete", canvas);
         Btn("BtnNext", ui.LevelCompletePanel, null).onClick.AddListener(ui.LevelCompletePanel.AddComponent<BtnGoNext>().GoNext);
 
-        Hold("LeftArrow", canvas, btns.LeftArrowDown, btns.LeftArrowUP);
-        Hold("RightArrow", canvas, btns.RightArrowDown, btns.RightArrowUP);
+        Hold("LeftArrow", canvas, btns.LeftArrowDown, btns.LeftArrowUP, true);
+        Hold("RightArrow", canvas, btns.RightArrowDown, btns.RightArrowUP, true);
         Hold("JumpBtn", canvas, btns.Jump, btns.JumpRelease);
         Hold("AttackBtn", canvas, btns.Attack, btns.AttackRelease);
         Hold("ShootBtn", canvas, btns.ShootFireBall, btns.SpellRelease);
@@ -406,11 +417,12 @@ public static partial class Scenes
         return row;
     }
 
-    static void Hold(string name, GameObject parent, UnityAction down, UnityAction up)
+    static void Hold(string name, GameObject parent, UnityAction down, UnityAction up, bool repeat = false)
     {
         Button b = Btn(name, parent, down);
         Touch t = b.gameObject.AddComponent<Touch>();
         t.Down = down;
         t.Up = up;
+        t.Repeat = repeat;
     }
 }
