@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using XInputDotNetPure;
@@ -14,6 +16,9 @@ using XInputDotNetPure;
 /// </summary>
 public static class Program
 {
+    [DllImport("user32.dll")] static extern bool GetCursorPos(out Input.POINT point);
+    [DllImport("user32.dll")] static extern int StandIn_ClickCount();
+
     public static void Main(string[] args)
     {
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);
@@ -72,11 +77,17 @@ public static class Program
             case "pad":
                 GamePad.SetState(Pad(w[1]));
                 EngineLoop.Frames(n);
+                // The buttons are let go a frame before the stick, as a thumb leaves A before the stick springs back.
+                GamePad.SetState(Pad(string.Join("+", w[1].ToUpper().Split('+').Where(b => b.StartsWith("STICK")))));
+                EngineLoop.Frame();
                 GamePad.SetState(Pad(""));
                 EngineLoop.Frame();
                 break;
             case "tap":
                 if (!Tap(w[1], n)) return "no button " + w[1] + " on screen";
+                break;
+            case "swipe":
+                if (!Swipe(w[1].ToUpper())) return "no swipe area on screen";
                 break;
             case "set":
                 GameObject slider = FindActive(w[1]);
@@ -90,7 +101,7 @@ public static class Program
             case "status":
                 break;
             default:
-                return "commands: key NAME [frames] | hold NAME | release NAME | pad BUTTON [frames] | tap BUTTON [frames] | set SLIDER VALUE | wait FRAMES | status | quit";
+                return "commands: key NAME [frames] | hold NAME | release NAME | pad BUTTON[+BUTTON...] [frames] | tap BUTTON [frames] | swipe UP|DOWN|LEFT|RIGHT | set SLIDER VALUE | wait FRAMES | status | quit";
         }
         // A scene that has just loaded gets its first frame, so its scripts have started.
         if (SceneManager.GetActiveScene().name != scene) EngineLoop.Frame();
@@ -107,15 +118,16 @@ public static class Program
         return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
     }
 
-    /// <summary>A pad state with one button, d-pad direction or full stick held (empty: none).</summary>
-    public static GamePadState Pad(string button)
+    /// <summary>A pad state with the buttons, d-pad directions and full stick directions joined by "+" held (empty: none).</summary>
+    public static GamePadState Pad(string buttons)
     {
-        Func<string, ButtonState> s = b => b == button.ToUpper() ? ButtonState.Pressed : ButtonState.Released;
+        string[] held = buttons.ToUpper().Split('+');
+        Func<string, ButtonState> s = b => held.Contains(b) ? ButtonState.Pressed : ButtonState.Released;
         return new GamePadState(
             new GamePadButtons(s("A"), s("B"), s("X"), s("Y"), s("LB"), s("RB"), s("START"), s("BACK"), s("LS"), s("RS")),
             new GamePadDPad(s("DPADUP"), s("DPADDOWN"), s("DPADLEFT"), s("DPADRIGHT")),
             new GamePadTriggers(s("LT") == ButtonState.Pressed ? 1 : 0, s("RT") == ButtonState.Pressed ? 1 : 0),
-            new GamePadThumbSticks(new GamePadThumbSticks.StickValue(button.ToUpper() == "STICKRIGHT" ? 1 : button.ToUpper() == "STICKLEFT" ? -1 : 0, 0), new GamePadThumbSticks.StickValue(0, 0)));
+            new GamePadThumbSticks(new GamePadThumbSticks.StickValue(held.Contains("STICKRIGHT") ? 1 : held.Contains("STICKLEFT") ? -1 : 0, held.Contains("STICKUP") ? 1 : held.Contains("STICKDOWN") ? -1 : 0), new GamePadThumbSticks.StickValue(0, 0)));
     }
 
     /// <summary>
@@ -125,11 +137,30 @@ public static class Program
     public static bool Tap(string name, int frames)
     {
         GameObject go = FindActive(name);
-        if (!go || !go.GetComponent<Button>() || !go.GetComponent<Button>().interactable) return false;
+        if (!go || !go.GetComponent<Button>() || !go.GetComponent<Button>().enabled || !go.GetComponent<Button>().interactable) return false;
         Scenes.Touch touch = go.GetComponent<Scenes.Touch>();
         if (touch) { touch.Held = true; touch.Down.Invoke(); } else go.GetComponent<Button>().onClick.Invoke();
         EngineLoop.Frames(frames);
         if (touch) { touch.Held = false; touch.Up.Invoke(); EngineLoop.Frame(); }
+        return true;
+    }
+
+    /// <summary>
+    /// A finger dragged 150 px across the level's swipe area from the middle of the screen: it
+    /// begins, drags, stays a frame and is lifted.
+    /// </summary>
+    static bool Swipe(string direction)
+    {
+        GameObject area = FindActive("DragArea");
+        if (!area || !new[] { "UP", "DOWN", "LEFT", "RIGHT" }.Contains(direction)) return false;
+        EventTrigger drag = area.GetComponent<EventTrigger>();
+        Vector2 from = new Vector2(400, 300);
+        Vector2 to = from + new Vector2(direction == "RIGHT" ? 150 : direction == "LEFT" ? -150 : 0, direction == "UP" ? 150 : direction == "DOWN" ? -150 : 0);
+        drag.OnBeginDrag(new PointerEventData { position = from });
+        drag.OnDrag(new PointerEventData { position = to });
+        EngineLoop.Frame();
+        drag.OnEndDrag(new PointerEventData { position = to });
+        EngineLoop.Frame();
         return true;
     }
 
@@ -174,6 +205,9 @@ public static class Program
             if (msg && msg.gameObject.activeInHierarchy && msg.childCount > 0 && msg.GetChild(0).GetComponent<TMP_Text>()) s.Add("message \"" + msg.GetChild(0).GetComponent<TMP_Text>().text + "\"");
         }
         if (Time.timeScale == 0) s.Add("PAUSED");
+        // The PC cursor that the game pad drives (src/Input.cs), once it has been moved or clicked.
+        GetCursorPos(out Input.POINT cursor);
+        if (cursor.X != 0 || cursor.Y != 0 || StandIn_ClickCount() > 0) s.Add("cursor (" + cursor.X + ", " + cursor.Y + ") clicks " + StandIn_ClickCount());
         return string.Join(" | ", s);
     }
 }

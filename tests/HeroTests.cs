@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -181,9 +180,8 @@ public class HeroTests
         Assert.True(X > 3);
         GetCursorPos(out Input.POINT moved);
         Assert.True(moved.X >= start.X + 300);
-        Play.Do("pad A 10");
+        Assert.Contains("cursor (" + moved.X + ", " + moved.Y + ") clicks " + (clicks + 1), Play.Do("pad A 10"));
         Assert.True(Y > 3);
-        Assert.Equal(clicks + 1, StandIn_ClickCount());
         Play.Do("wait 60", "pad X 2");
         Assert.True(hero.transform.Find("Idle/ColliderAttack").gameObject.activeSelf);
     }
@@ -219,12 +217,9 @@ public class HeroTests
         Assert.Equal(8, sky.gameObject.layer);
         Play.Do("key LEFT 12", "key JUMP 14", "key RIGHT 12", "wait 60");
         Assert.Equal(5.25f, Y, 1);
-        DragDetect swipe = Play.On<DragDetect>("DragArea");
-        swipe.OnBeginDrag(new PointerEventData { position = new Vector2(400, 300) });
-        swipe.OnDrag(new PointerEventData { position = new Vector2(400, 150) });
-        Play.Do("wait 1");
-        swipe.OnEndDrag(new PointerEventData { position = new Vector2(400, 150) });
-        Play.Do("wait 60");
+        Play.Do("swipe DOWN", "wait 60");
+        Assert.Equal(0, Y, 1);
+        Play.Do("key LEFT 12", "key JUMP 14", "key RIGHT 12", "wait 60", "pad STICKDOWN+A 5", "wait 60");
         Assert.Equal(0, Y, 1);
         SceneManager.LoadSceneNow("Level_A_005_SeguirPlataforma");
         Play.Do("wait 1", "key RIGHT 42", "key JUMP 12", "key RIGHT 14", "wait 40");

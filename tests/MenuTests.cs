@@ -169,6 +169,7 @@ public class MenuTests
         Play.Do("tap BtnBackCards");
         Assert.False(cards.ArrayCards[0].GetComponent<Button>().enabled);
         Assert.True(cards.ArrayCards[0].GetComponent<Card>().Symbol.activeSelf);
+        Assert.Equal("no button Card1 on screen", Play.Do("tap Card1"));
     }
 
     [Fact]
