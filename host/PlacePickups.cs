@@ -49,11 +49,10 @@ public static partial class Scenes
             MetalDoor metal = Door(22, 0, false, solid: false);
             metal.IDDoor = 2;
             metal.CP = new[] { cp, null };
-            Prisioner hostage = PickupHostage(19, metal.gameObject);
+            PickupHostage(19, metal.gameObject);
             cp.Keys = new[] { key, held };
             cp.Doors = new[] { door, metal.gameObject };
             cp.Totems = new[] { totem };
-            cp.Person = hostage.gameObject;
             // Past the checkpoint, a hedgehog to die by.
             EnemyLevel();
             Enemy<Hedgehog, HedgehogBody>("Hedgehog", 32, 0, 1.5f).Velocity = 2;

@@ -320,7 +320,6 @@ public static partial class Scenes
         Player player = p.AddComponent<Player>();
         player.Body = body;
         player.Anim = anim;
-        player.Life = 3;
         player.BlinkN = 4;
         player.FireBall = Prefab("FireBall", typeof(Rigidbody2D), typeof(FireBall));
         player.FireBall.tag = "FireBall";

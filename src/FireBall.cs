@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class FireBall : MonoBehaviour
 {
-    public GameObject Explosion;
-
     void Start()
     {
         // The hero's sprite (Player.Anim) is flipped with localScale.x, so its sign is the
@@ -33,17 +31,13 @@ public class FireBall : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaves the impact effect for half a second and removes the ball; its collider is switched
-    /// off at once so it hits nothing else before it is gone.
+    /// Removes the ball (the body it hits makes its own burst); its collider is switched off at
+    /// once so it hits nothing else before it is gone.
     /// </summary>
     public void DestroyEffect()
     {
         GetComponent<Collider2D>().enabled = false;
         GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 0f);
-        if (Explosion)
-        {
-            Destroy(Instantiate(Explosion, transform.position, transform.rotation), 0.5f);
-        }
         Destroy(gameObject);
     }
 }

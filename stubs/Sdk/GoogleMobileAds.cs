@@ -25,12 +25,9 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        /// <summary>Stand-in only: true once an ad was loaded into the banner.</summary>
-        public bool Loaded { get; private set; }
-
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
 
-        public void LoadAd(AdRequest request) { Loaded = true; }
+        public void LoadAd(AdRequest request) { }
     }
 
     public class InterstitialAd
@@ -55,8 +52,6 @@ namespace GoogleMobileAds.Api
 
     public class Reward : EventArgs
     {
-        public string Type { get; set; }
-        public double Amount { get; set; }
     }
 
     public class RewardBasedVideoAd
@@ -93,7 +88,7 @@ namespace GoogleMobileAds.Api
             loaded = false;
             Played++;
             if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
-            if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "Reward", Amount = 1 });
+            if (OnAdRewarded != null) OnAdRewarded(this, new Reward());
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Cursor and CursorMode: the values set on the system cursor.
+// Stand-in for UnityEngine.Cursor and CursorMode: the cursor's visibility; a cursor image is not drawn.
 namespace UnityEngine
 {
     public enum CursorMode { Auto, ForceSoftware }
@@ -7,12 +7,8 @@ namespace UnityEngine
     {
         public static bool visible = true;
 
-        /// <summary>Stand-in only: the texture last given to SetCursor.</summary>
-        public static Texture2D Texture;
-
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
         {
-            Texture = texture;
         }
     }
 }

@@ -31,8 +31,6 @@ namespace UnityEngine
             { "Fire1", KeyCode.LeftControl }, { "Fire2", KeyCode.LeftAlt }, { "Fire3", KeyCode.LeftShift }
         };
 
-        /// <summary>Stand-in only: the names of the plugged game pads (empty: none).</summary>
-        public static string[] JoystickNames = new string[0];
 
         /// <summary>Stand-in only: holds or releases a key; the change shows as down/up in the next frame.</summary>
         public static void SetKey(KeyCode key, bool isHeld)
@@ -49,7 +47,8 @@ namespace UnityEngine
         public static bool GetButtonDown(string name) { KeyCode k; return buttons.TryGetValue(name, out k) && GetKeyDown(k); }
         public static bool GetButtonUp(string name) { KeyCode k; return buttons.TryGetValue(name, out k) && GetKeyUp(k); }
 
-        public static string[] GetJoystickNames() { return (string[])JoystickNames.Clone(); }
+        // No game pad is plugged in by name: the pad is read through XInput.
+        public static string[] GetJoystickNames() { return new string[0]; }
 
         // End of a frame: the presses and releases of this frame become plain held/unheld state.
         internal static void EndFrame()
