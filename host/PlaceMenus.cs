@@ -4,14 +4,15 @@ using UnityEngine.UI;
 using static Build;
 
 /// <summary>
-/// The menus' jobs: in Level_A_001 the fireball tutorial zone and the new-weapon hint;
-/// in the Menu the upgrade cards and the rating panel.
+/// The menus' jobs: in Level_A_002 the fireball tutorial zone, in Level_A_001 the new-weapon
+/// hint; in the Menu the upgrade cards and the rating panel.
 /// </summary>
 public static partial class Scenes
 {
     static partial void PlaceMenus(string level)
     {
-        if (level == "Level_A_001")
+        // The fireball zone gives the spell, so it follows Level_A_001, whose goal gives it with its mana.
+        if (level == "Level_A_002")
         {
             // The hints of the tutorial zones, one branch a layout (TriggerTutorial finds them by path).
             GameObject hints = Root("Tutorials");
@@ -24,6 +25,9 @@ public static partial class Scenes
             GameObject zone = Root("TriggerTutorial", 18, 0.5f);
             Box(zone, 2, 2, true);
             zone.AddComponent<TriggerTutorial>().NTut = 4;
+        }
+        if (level == "Level_A_001")
+        {
             GameObject weapon = Root("TutorialNewWeapon", 24, 0.5f);
             Box(weapon, 2, 2, true);
             GameObject canvas = Obj("CanvasNewWeapon", weapon);

@@ -194,8 +194,10 @@ public class MenuTests
     [Fact]
     public void TutorialZonesShowTheirHintAndRefillManaForPractice()
     {
-        Player hero = Play.NewGame();
-        Play.Do("key RIGHT 108");
+        // Level_A_002, past the hedgehog: the hero is set down in the fireball zone.
+        Player hero = Play.Level("Level_A_002");
+        hero.transform.position = new Vector3(18, 0, 0);
+        Play.Do("wait 5");
         GameObject hint = GameObject.Find("Tutorials/PC/Fireball");
         Assert.True(hint && hint.activeInHierarchy);
         // No pad is plugged in: the keyboard picture of the fireball key.
@@ -203,8 +205,10 @@ public class MenuTests
         Assert.Equal(3, hero.ManaIndex);
         Assert.True(Play.On<ManagerUI>("Canvas").ManaPoints[2].activeSelf);
         Assert.Equal(0, Saved().TempSpell);
-        Play.Do("key RIGHT 36");
+        Play.Do("key RIGHT 30");
         Assert.False(hint.activeInHierarchy);
+        SceneManager.LoadSceneNow("Level_A_001");
+        Play.Do("wait 2", "key RIGHT 144");
         Assert.True(Shown("TutorialNewWeapon/CanvasNewWeapon/ChangeWeapon"));
         Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon/UseAxe"));
         Play.Do("key RIGHT 30");

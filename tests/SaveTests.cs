@@ -95,7 +95,9 @@ public class SaveTests
         Play.NewGame();
         Play.Do("key RIGHT 250", "wait 30");
         Assert.Contains("open LevelComplete", Program.Status());
-        Assert.Equal(0, Play.On<SaveLoad>("Canvas").TempSpell);
+        SaveLoad saved = new GameObject().AddComponent<SaveLoad>();
+        saved.LoadFile(0);
+        Assert.Equal(new[] { 0, 0 }, new[] { saved.TempMana, saved.TempSpell });
         Play.Do("tap BtnNext", "wait 90");
         Assert.Equal("Level_A_002", SceneManager.GetActiveScene().name);
         SceneManager.LoadSceneNow("Menu");
