@@ -4,37 +4,56 @@ using UnityEngine.UI;
 using static Build;
 
 /// <summary>
-/// The menus' jobs: in Level_A_002 the fireball tutorial zone, in Level_A_001 the new-weapon
-/// hint; in the Menu the upgrade cards and the rating panel.
+/// The menus' jobs: a tutorial zone in each of world A's first six levels (README says which), the
+/// new-weapon hint before Level_B_004_FallPlatforms' breakable rock; in the Menu the upgrade cards
+/// and the rating panel.
 /// </summary>
 public static partial class Scenes
 {
     static partial void PlaceMenus(string level)
     {
+        // One zone a level: each TriggerTutorial's Start hides every hint, so a second one finds none.
+        // The golden zone gives the golden form before loot can first drop a golden orb (Level_A_006).
+        if (level == "Level_A_001") Tutorial("Jump", 0, 6, 0.5f);
         // The fireball zone gives the spell, so it follows Level_A_001, whose goal gives it with its mana.
-        if (level == "Level_A_002")
+        if (level == "Level_A_002") Tutorial("Fireball", 4, 18, 0.5f);
+        if (level == "Level_A_003_PrimeiraCaverna") Tutorial("Attack", 2, 4, 0.5f);
+        if (level == "Level_A_004") Tutorial("DoubleJump", 1, 23, 0.5f);
+        if (level == "Level_A_005_SeguirPlataforma") Tutorial("Golden", 5, 20, 0.5f);
+        if (level == "Level_A_006")
         {
-            // The hints of the tutorial zones, one branch a layout (TriggerTutorial finds them by path).
-            GameObject hints = Root("Tutorials");
-            foreach (string layout in new[] { "PC", "Mobile" })
-            {
-                GameObject hint = Obj("Fireball", Obj(layout, hints));
-                Obj("Image", hint).AddComponent<Image>();
-                Obj("ImageB", hint).AddComponent<Image>();
-            }
-            GameObject zone = Root("TriggerTutorial", 18, 0.5f);
-            Box(zone, 2, 2, true);
-            zone.AddComponent<TriggerTutorial>().NTut = 4;
+            // Made before the hints, so that Find("SlideDown") meets this one and not a hint.
+            Root("PCSlideDown", 30, 7);
+            Root("SlideDown", 30, 7);
+            Tutorial("SlideDown", 3, 30, 5.25f);
         }
-        if (level == "Level_A_001")
+        if (level == "Level_B_004_FallPlatforms")
         {
-            GameObject weapon = Root("TutorialNewWeapon", 24, 0.5f);
+            GameObject weapon = Root("TutorialNewWeapon", 1.5f, 0.5f);
             Box(weapon, 2, 2, true);
             GameObject canvas = Obj("CanvasNewWeapon", weapon);
             Obj("ChangeWeapon", canvas);
             Obj("UseAxe", canvas);
             weapon.AddComponent<TutorialNewWeapon>();
         }
+    }
+
+    /// <summary>
+    /// A tutorial zone (TriggerTutorial NTut n) at (x, y), as wide as the sky platform, and its hint.
+    /// </summary>
+    static void Tutorial(string name, int n, float x, float y)
+    {
+        // The hint, one branch a layout (TriggerTutorial finds it by path).
+        GameObject hints = Root("Tutorials");
+        foreach (string layout in new[] { "PC", "Mobile" })
+        {
+            GameObject hint = Obj(name, Obj(layout, hints));
+            Obj("Image", hint).AddComponent<Image>();
+            Obj("ImageB", hint).AddComponent<Image>();
+        }
+        GameObject zone = Root("TriggerTutorial", x, y);
+        Box(zone, 4, 2, true);
+        zone.AddComponent<TriggerTutorial>().NTut = n;
     }
 
     /// <summary>

@@ -194,24 +194,39 @@ public class MenuTests
     [Fact]
     public void TutorialZonesShowTheirHintAndRefillManaForPractice()
     {
-        // Level_A_002, past the hedgehog: the hero is set down in the fireball zone.
-        Player hero = Play.Level("Level_A_002");
-        hero.transform.position = new Vector3(18, 0, 0);
-        Play.Do("wait 5");
-        GameObject hint = GameObject.Find("Tutorials/PC/Fireball");
-        Assert.True(hint && hint.activeInHierarchy);
-        // No pad is plugged in: the keyboard picture of the fireball key.
-        Assert.Equal("ImageFireBallBtn1", hint.transform.Find("Image").GetComponent<Image>().sprite.name);
-        Assert.Equal(3, hero.ManaIndex);
-        Assert.True(Play.On<ManagerUI>("Canvas").ManaPoints[2].activeSelf);
-        Assert.Equal(0, Saved().TempSpell);
-        Play.Do("key RIGHT 30");
-        Assert.False(hint.activeInHierarchy);
-        SceneManager.LoadSceneNow("Level_A_001");
-        Play.Do("wait 2", "key RIGHT 144");
+        // One zone in each of world A's first six levels; the hero is set down in it.
+        string[] hints = { "Jump", "Fireball", "Attack", "DoubleJump", "Golden", "SlideDown" };
+        float[] x = { 6, 18, 4, 23, 20, 30 };
+        Play.NewGame();
+        for (int i = 0; i < hints.Length; i++)
+        {
+            SceneManager.LoadSceneNow(new IndexLevels().GetLe(i));
+            Play.Do("wait 2");
+            GameObject hint = GameObject.Find("Tutorials/PC").transform.Find(hints[i]).gameObject;
+            Assert.False(hint.activeSelf);
+            Play.Hero.transform.position = new Vector3(x[i], i == 5 ? 5.25f : 0, 0);
+            Play.Do("wait 5");
+            Assert.True(hint.activeSelf && (i < 5 || Shown("PCSlideDown")));
+            if (i == 1)
+            {
+                // No pad is plugged in: the keyboard picture of the fireball key.
+                Assert.Equal("ImageFireBallBtn1", hint.transform.Find("Image").GetComponent<Image>().sprite.name);
+                Assert.Equal(3, Play.Hero.ManaIndex);
+                Assert.True(Play.On<ManagerUI>("Canvas").ManaPoints[2].activeSelf);
+                Assert.Equal(0, Saved().TempSpell);
+            }
+            Play.Hero.transform.position = new Vector3(-4, 0, 0);
+            Play.Do("wait 5");
+            Assert.False(hint.activeSelf);
+        }
+        // The golden zone gave the golden form and a charge, which the next level keeps.
+        Assert.Equal(1, Play.Hero.Golden);
+        Assert.Equal(0, Saved().TempGolden);
+        SceneManager.LoadSceneNow("Level_B_004_FallPlatforms");
+        Play.Do("wait 2", "key RIGHT 10");
         Assert.True(Shown("TutorialNewWeapon/CanvasNewWeapon/ChangeWeapon"));
         Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon/UseAxe"));
-        Play.Do("key RIGHT 30");
+        Play.Do("key LEFT 30");
         Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon"));
     }
 
