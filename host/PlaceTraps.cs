@@ -51,9 +51,11 @@ public static partial class Scenes
         }
         if (level == "Level_B_004_FallPlatforms")
         {
-            // The rock's box is the part that blows hit; it does not bar the way.
+            // The rock's first box is the part that blows hit; the second, solid and higher than a
+            // double jump, bars the way until the rock breaks.
             GameObject rock = Root("BreakableRock", 4, 0.5f);
             Box(rock, 2, 3, true);
+            Box(rock, 2, 20).offset = new Vector2(0, 8.5f);
             GameObject burst = Template("Burst", typeof(Burst));
             rock.AddComponent<BreakableRock>().Burst = burst;
         }

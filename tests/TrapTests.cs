@@ -61,9 +61,10 @@ public class TrapTests
         Play.Level("Level_B_004_FallPlatforms");
         // World B: the axe was won from the first boss.
         Play.On<SaveLoad>("Canvas").TempWeapon = 1;
-        WalkTo(2.6f);
-        Play.Do("key ATTAK", "wait 30");
+        WalkTo(6);
+        Play.Do("key ATTAK", "wait 30", "key JUMP 12", "key JUMP 12", "key RIGHT 60", "wait 60");
         Assert.NotNull(GameObject.Find("BreakableRock"));
+        Assert.True(Play.Hero.transform.position.x < 3);
         Play.Do("key WEAPON", "wait 5", "key ATTAK", "wait 20");
         Assert.Equal(1, Play.Hero.AttackID);
         Assert.Null(GameObject.Find("BreakableRock"));
@@ -71,6 +72,8 @@ public class TrapTests
         AudioSource sound = GameObject.Find("New Game Object").GetComponent<AudioSource>();
         Assert.NotNull(sound.LastOneShot);
         Assert.Equal(PlayerPrefs.GetFloat("SFXVolume"), sound.volume);
+        WalkTo(6);
+        Assert.True(Play.Hero.transform.position.x >= 6);
     }
 
     [Fact]
