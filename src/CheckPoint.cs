@@ -60,6 +60,8 @@ public class CheckPoint : MonoBehaviour
             if (Doors[i].GetComponent<ClosedDoor>() && IsSaved("CheckPointDoors", Doors[i].GetComponent<ClosedDoor>().IDDoor))
             {
                 Doors[i].GetComponent<ClosedDoor>().OpenDoor();
+                // Disabled, its Start does not lock it again, and walking back spends no key.
+                Doors[i].GetComponent<ClosedDoor>().enabled = false;
             }
             if (Doors[i].GetComponent<MetalDoor>() && IsSaved("CheckPointDoors", Doors[i].GetComponent<MetalDoor>().IDDoor))
             {

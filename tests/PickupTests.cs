@@ -177,6 +177,9 @@ public class PickupTests
         Assert.Equal(1, UI.NTotems);
         Assert.True(UI.PersonRescued);
         Assert.False(GameObject.Find("Prisioner"));
+        // Back through the reopened door, the kept key stays.
+        Play.Do("key LEFT 120");
+        Assert.Equal(1, hero.KeysNumber);
         Play.Do("tap BtnPause", "tap BtnRestart", "wait 80");
         hero = Play.Hero;
         Assert.Equal(0, hero.transform.position.x, 0);
