@@ -87,6 +87,9 @@ public class ManagerUI : MonoBehaviour
         if (TimeChangeWeapon != 0)
         {
             TimeChangeWeapon = BlinkIcon(WeaponIcons, AtualWeapon, true, TimeChangeWeapon);
+            // Start drew the arrows before Player.Start gave the hero his ten; a weapon taken
+            // draws them again.
+            ConfigureNArrow(P.NArrow);
         }
         if (TimeChangeSpell != 0)
         {

@@ -105,6 +105,7 @@ public class HeroTests
         Play.Do("tap WeaponBtn", "wait 60");
         Assert.Equal(2, hero.AttackID);
         Assert.True(ui.WeaponIcons[2].activeSelf && ui.NArrowText.gameObject.activeSelf);
+        Assert.Equal("10", ui.NArrowText.text);
         Play.Do("key WEAPON", "wait 60");
         Assert.Equal(0, hero.AttackID);
         Assert.False(ui.NArrowText.gameObject.activeSelf);
