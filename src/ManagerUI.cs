@@ -254,5 +254,7 @@ public class ManagerUI : MonoBehaviour
         // The view's next button (BtnGoNext) loads "LoadingScene", which opens NextLevel.
         GameObject.Find("LoadingObject").GetComponent<LoadingObject>().NextLevel = Next;
         LevelCompletePanel.SetActive(true);
+        // While the view is up the on-screen pause is not offered, as the keyboard's is not.
+        transform.Find("BtnPause").gameObject.SetActive(false);
     }
 }

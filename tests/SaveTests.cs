@@ -95,6 +95,7 @@ public class SaveTests
         Play.NewGame();
         Play.Do("key RIGHT 250", "wait 30");
         Assert.Contains("open LevelComplete", Program.Status());
+        Assert.Equal("no button BtnPause on screen", Play.Do("tap BtnPause"));
         Assert.Equal(0, Play.On<SaveLoad>("Canvas").TempSpell);
         Play.Do("tap BtnNext", "wait 90");
         Assert.Equal("Level_A_002", SceneManager.GetActiveScene().name);
