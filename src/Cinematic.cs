@@ -145,7 +145,8 @@ public class Cinematic : MonoBehaviour
                         Revelar();
                     }
                 }
-                if (FadeState == 1)
+                // The frame the last slide ends, i is past the texts, and there is none to darken.
+                if (FadeState == 1 && i < Slides.Length)
                 {
                     Escurecer();
                 }

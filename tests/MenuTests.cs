@@ -132,6 +132,7 @@ public class MenuTests
     public void CinematicSlidesFollowTheirTimersSkipNeedsTwoPressesAndTheEndOpensTheMenu()
     {
         Play.Start();
+        System.IO.StringWriter errors = Play.Errors();
         SceneManager.LoadSceneNow("FinalCinematic");
         Cinematic c = Play.On<Cinematic>("CanvasCinematic/Final");
         Play.Do("wait 110");
@@ -143,6 +144,7 @@ public class MenuTests
         Play.Do("tap BtnSkip");
         Assert.True(c.SkipMessage.activeSelf);
         Assert.StartsWith("scene Menu", Play.Do("wait 750"));
+        Assert.DoesNotContain("Exception", errors.ToString());
 
         SceneManager.LoadSceneNow("FinalCinematic");
         Assert.StartsWith("scene Level_A_001", Play.Do("tap BtnSkip", "tap BtnSkip", "wait 2"));

@@ -15,7 +15,17 @@ public static class Play
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);
         Data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Steamworks.SteamUserStats.Reset();
+        // Standard error again, should the last test have caught it (Errors).
+        Console.SetError(new StreamWriter(Console.OpenStandardError()) { AutoFlush = true });
         Program.Start(Data);
+    }
+
+    /// <summary>Catches standard error from here on, where the engine reports a script's exception.</summary>
+    public static StringWriter Errors()
+    {
+        StringWriter errors = new StringWriter();
+        Console.SetError(errors);
+        return errors;
     }
 
     /// <summary>Runs each command as typed; answers the last status line.</summary>
