@@ -117,8 +117,8 @@ public class KillCounter : MonoBehaviour
     }
 
     /// <summary>
-    /// N must not exceed Flames.Length. The flames turn blue only once the kill target has been
-    /// reached.
+    /// N passes Flames.Length when a monster that appeared before the last kill dies after it; then
+    /// every flame is lit. The flames turn blue only once the kill target has been reached.
     /// </summary>
     public void ConfigureFlame(int N)// trocar as fogueiras para azul ou verde
     {
@@ -126,7 +126,7 @@ public class KillCounter : MonoBehaviour
         {
             Flames[i].SetActive(false);
         }
-        for (int i = 0; i < N; i++)
+        for (int i = 0; i < N && i < Flames.Length; i++)
         {
             Flames[i].SetActive(true);
             if (KilledMonsters >= MaxKillMonsters)

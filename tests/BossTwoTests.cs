@@ -75,6 +75,7 @@ public class BossTwoTests
     public void BattleCounterSpawnsMonstersCountsKillsInFlamesAndOpensTheDoors()
     {
         Enter("Level_C_006_BattleCounter");
+        System.IO.StringWriter errors = Play.Errors();
         Play.Do("key RIGHT 60", "wait 200");
         KillCounter k = Play.On<KillCounter>("KillCounter");
         Assert.NotNull(GameObject.Find("Hedgehog(Clone)"));
@@ -87,6 +88,7 @@ public class BossTwoTests
         Fight(() => GameObject.Find("Hedgehog(Clone)"), () => !GameObject.Find("Hedgehog(Clone)"), 100);
         Play.Do("key RIGHT 200");
         Assert.Contains("open LevelComplete", Program.Status());
+        Assert.DoesNotContain("Exception", errors.ToString());
     }
 
     [Fact]
