@@ -3,8 +3,9 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Sits on the "LoadingObject" of each level and of the menu. A script that sets NextLevel and
-/// then loads "LoadingScene" takes it along; there it waits one second, opens NextLevel and is
-/// destroyed, so the new scene's own LoadingObject is the only one.
+/// then loads "LoadingScene" takes it along; there it shows the interstitial a goal or the hero's
+/// death requested, waits one second, opens NextLevel and is destroyed, so the new scene's own
+/// LoadingObject is the only one.
 /// </summary>
 public class LoadingObject : MonoBehaviour
 {
@@ -29,6 +30,13 @@ public class LoadingObject : MonoBehaviour
     {
         if (SceneManager.GetActiveScene().name == "LoadingScene" && Next != null)
         {
+            // The request is cleared as the ad is shown, so it is shown once.
+            GameObject Ads = GameObject.Find("AdsObj");
+            if (Ads && Ads.GetComponent<AdmobScript>().IntRequested)
+            {
+                Ads.GetComponent<AdmobScript>().IntRequested = false;
+                Ads.GetComponent<AdmobScript>().showInterstitialAd();
+            }
             TimeLoading += Time.deltaTime;
             if (TimeLoading > 1)
             {

@@ -77,7 +77,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void MenuShopVideoGivesCoinsOnceAndTheGoalRequestsAnInterstitial()
+    public void MenuShopVideoGivesCoinsOnceAndTheGoalsInterstitialShowsInTheLoadingScene()
     {
         RewardBasedVideoAd.Reset();
         Play.Start();
@@ -95,6 +95,8 @@ public class MenuTests
         Play.Do("key RIGHT 260");
         Assert.True(Play.On<ManagerUI>("Canvas").LevelCompleted);
         Assert.True(Play.On<AdmobScript>("AdsObj").Interstitial.IsLoaded());
+        Play.Do("tap BtnNext", "wait 2");
+        Assert.True(Play.On<AdmobScript>("AdsObj").Interstitial.Shown && !Play.On<AdmobScript>("AdsObj").IntRequested);
     }
 
     [Fact]
