@@ -87,6 +87,9 @@ public class ManagerUI : MonoBehaviour
         if (TimeChangeWeapon != 0)
         {
             TimeChangeWeapon = BlinkIcon(WeaponIcons, AtualWeapon, true, TimeChangeWeapon);
+            // Start drew the arrows before Player.Start gave the hero his ten; a weapon taken
+            // draws them again.
+            ConfigureNArrow(P.NArrow);
         }
         if (TimeChangeSpell != 0)
         {
@@ -251,5 +254,7 @@ public class ManagerUI : MonoBehaviour
         // The view's next button (BtnGoNext) loads "LoadingScene", which opens NextLevel.
         GameObject.Find("LoadingObject").GetComponent<LoadingObject>().NextLevel = Next;
         LevelCompletePanel.SetActive(true);
+        // While the view is up the on-screen pause is not offered, as the keyboard's is not.
+        transform.Find("BtnPause").gameObject.SetActive(false);
     }
 }

@@ -77,7 +77,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void MenuShopVideoGivesCoinsOnceAndTheGoalRequestsAnInterstitial()
+    public void MenuShopVideoGivesCoinsOnceAndTheGoalsInterstitialShowsInTheLoadingScene()
     {
         RewardBasedVideoAd.Reset();
         Play.Start();
@@ -95,6 +95,8 @@ public class MenuTests
         Play.Do("key RIGHT 260");
         Assert.True(Play.On<ManagerUI>("Canvas").LevelCompleted);
         Assert.True(Play.On<AdmobScript>("AdsObj").Interstitial.IsLoaded());
+        Play.Do("tap BtnNext", "wait 2");
+        Assert.True(Play.On<AdmobScript>("AdsObj").Interstitial.Shown && !Play.On<AdmobScript>("AdsObj").IntRequested);
     }
 
     [Fact]
@@ -132,6 +134,7 @@ public class MenuTests
     public void CinematicSlidesFollowTheirTimersSkipNeedsTwoPressesAndTheEndOpensTheMenu()
     {
         Play.Start();
+        System.IO.StringWriter errors = Play.Errors();
         SceneManager.LoadSceneNow("FinalCinematic");
         Cinematic c = Play.On<Cinematic>("CanvasCinematic/Final");
         Play.Do("wait 110");
@@ -143,6 +146,7 @@ public class MenuTests
         Play.Do("tap BtnSkip");
         Assert.True(c.SkipMessage.activeSelf);
         Assert.StartsWith("scene Menu", Play.Do("wait 750"));
+        Assert.DoesNotContain("Exception", errors.ToString());
 
         SceneManager.LoadSceneNow("FinalCinematic");
         Assert.StartsWith("scene Level_A_001", Play.Do("tap BtnSkip", "tap BtnSkip", "wait 2"));

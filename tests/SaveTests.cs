@@ -98,6 +98,7 @@ public class SaveTests
         SaveLoad saved = new GameObject().AddComponent<SaveLoad>();
         saved.LoadFile(0);
         Assert.Equal(new[] { 0, 0 }, new[] { saved.TempMana, saved.TempSpell });
+        Assert.Equal("no button BtnPause on screen", Play.Do("tap BtnPause"));
         Play.Do("tap BtnNext", "wait 90");
         Assert.Equal("Level_A_002", SceneManager.GetActiveScene().name);
         SceneManager.LoadSceneNow("Menu");
