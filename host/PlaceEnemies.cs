@@ -58,6 +58,10 @@ public static partial class Scenes
             EnemyLevel();
             AirMonster air = Enemy<AirMonster, BodyAirMonster>("AirMonster", 10, 3, 4, true);
             Box(Obj("GroundChecker", air.transform.GetChild(0).gameObject, 0, -1.2f), 1, 0.5f, true).gameObject.AddComponent<GroundChecker>();
+            // It sees down to the ground, where its dive comes down, and probes down to its fence.
+            air.GetComponent<BoxCollider2D>().size = new Vector2(8, 8);
+            air.transform.Find("FloorCheck").localPosition = new Vector3(-1.2f, -3.5f, 0);
+            air.transform.Find("FloorCheck2").localPosition = new Vector3(1.2f, -3.5f, 0);
             Fence(10, 5);
             PlaceCrow(28, 3);
         }

@@ -26,6 +26,12 @@ public class EnemyTests
     {
         Play.Level(level);
         string[] names = enemies.Split(',');
+        if (enemies == "AirMonster")
+        {
+            // Left alone, the air monster keeps between its walls at x 5 and 15.
+            Play.Do("wait 900");
+            Assert.InRange(GameObject.Find("AirMonster").transform.position.x, 5, 15);
+        }
         (float hurt, bool bar) = Fight(names);
         string last = names[names.Length - 1];
         Assert.Null(GameObject.Find(last));
@@ -113,7 +119,7 @@ public class EnemyTests
             if (shot && hero.Life == life) Play.Do("key JUMP 6");
             else if (d.x > 1.2f) Play.Do("key RIGHT 3");
             else if (d.x < -1.2f) Play.Do("key LEFT 3");
-            else if (hero.Life == life && f < 900) Play.Do("wait 3");
+            else if (hero.Life == life) Play.Do("wait 3");
             else if (d.y > 1.5f) Play.Do("key JUMP 2", "key ATTAK");
             else Play.Do("key ATTAK 1", "wait 2");
             shown |= bar.Monster && bar.Bar.transform.localScale.x < 1;
