@@ -93,9 +93,9 @@ public class EnemyTests
 
     /// <summary>
     /// Clubs each of the first enemies out of the way, then goes at the last one: walks up to it,
-    /// stands (jumping into a shot that comes near) until it has hurt the hero, then clubs it,
-    /// jumping at it when it flies above, until it is gone. Answers the life the last one took and
-    /// whether the enemy bar showed it hit.
+    /// stands (jumping into a shot that comes near) until it has hurt the hero, then clubs it from
+    /// up to 2 away, jumping at it when it flies above, until it is gone. Answers the life the last
+    /// one took and whether the enemy bar showed it hit.
     /// </summary>
     public static (float hurt, bool bar) Fight(params string[] names)
     {
@@ -110,20 +110,24 @@ public class EnemyTests
         LifeEnemy bar = Play.On<LifeEnemy>("BarEnemy");
         float life = hero.Life;
         bool shown = false;
+        float top = 0;
         for (int f = 0; f < 1800 && GameObject.Find(name); f += 4)
         {
             Vector3 d = GameObject.Find(name).transform.position - hero.transform.position;
+            top = System.Math.Max(top, GameObject.Find(name).transform.position.y);
             bool shot = false;
             foreach (GameObject s in GameObject.FindGameObjectsWithTag("EnemyAttack"))
                 shot |= s.name.EndsWith("(Clone)") && s.transform.position.y > hero.transform.position.y + 1 && System.Math.Abs(s.transform.position.x - hero.transform.position.x) < 2.5f;
             if (shot && hero.Life == life) Play.Do("key JUMP 6");
-            else if (d.x > 1.2f) Play.Do("key RIGHT 3");
-            else if (d.x < -1.2f) Play.Do("key LEFT 3");
+            else if (d.x > (hero.Life == life ? 1.2f : 2)) Play.Do("key RIGHT 3");
+            else if (d.x < (hero.Life == life ? -1.2f : -2)) Play.Do("key LEFT 3");
             else if (hero.Life == life) Play.Do("wait 3");
             else if (d.y > 1.5f) Play.Do("key JUMP 2", "key ATTAK");
             else Play.Do("key ATTAK 1", "wait 2");
             shown |= bar.Monster && bar.Bar.transform.localScale.x < 1;
         }
+        // The strong monster leaps at the hero it sees.
+        Assert.True(name != "StrongMonster" || top > 2, name + " never leapt");
         return (life - hero.Life, shown);
     }
 }

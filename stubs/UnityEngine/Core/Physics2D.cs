@@ -319,7 +319,7 @@ namespace UnityEngine
             Transform t = rb.transform;
             var before = new Box[own.Count];
             for (int k = 0; k < own.Count; k++) before[k] = cols[own[k]].WorldBox();
-            Vector3 p = t.position;
+            Vector3 start = t.position, p = start;
             if (axis == 0) p.x += delta; else p.y += delta;
             t.position = p;
             float shift = 0f;
@@ -355,7 +355,8 @@ namespace UnityEngine
             }
             if (!hit) return false;
             if (axis == 0) p.x += shift; else p.y += shift;
-            t.position = p;
+            // Pushed back to where it was (resting on the face): it keeps its exact position, as in Unity.
+            t.position = System.Math.Abs(delta + shift) < Skin ? start : p;
             return true;
         }
     }
