@@ -4,8 +4,8 @@ using static Build;
 
 /// <summary>
 /// Bosses, part two: the arenas (ActivatorProximity), the battle counter (Level_C_006_BattleCounter),
-/// the final boss (Level_C_Boss), the warrior boss (Level_C_007), the witch (Level_B_Boss) and the
-/// three demons (Level_C_009), and the ending's logo in "FinalCinematic".
+/// the warrior boss and his second form, the final boss (Level_C_Boss), the witch (Level_B_Boss) and
+/// the three demons (Level_C_009), and the ending's logo in "FinalCinematic".
 /// </summary>
 public static partial class Scenes
 {
@@ -13,7 +13,6 @@ public static partial class Scenes
     {
         if (level == "Level_C_006_BattleCounter") BattleCounter();
         if (level == "Level_C_Boss") WarriorArena();
-        if (level == "Level_C_010") FinalBossArena();
         if (level == "Level_C_009") DemonsArena();
         if (level == "Level_B_Boss") WitchArena();
         if (level == "FinalCinematic") EndingLogo();
@@ -127,20 +126,6 @@ public static partial class Scenes
             b.Burst = Template("Burst");
         }
         return c;
-    }
-
-    /// <summary>
-    /// Level_C_010: the arena between doors at x = 5 and 35; entering at x = 16 closes them and wakes
-    /// FinalBossUltra at x = 24.
-    /// </summary>
-    static void FinalBossArena()
-    {
-        MetalDoor entry = Door(5, -1, true);
-        MetalDoor exit = Door(35, -1, true);
-        GameObject group = Group("MonstersGroup");
-        Arena(16, 4, -1, 18, group, entry, exit);
-        Root("Center", 20, 5);
-        FinalBossUltra(group, 24);
     }
 
     /// <summary>

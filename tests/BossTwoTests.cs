@@ -57,13 +57,13 @@ public class BossTwoTests
     [Fact]
     public void ArenaClosesTheDoorsFixesTheCameraShowsTheBarAndWakesTheBoss()
     {
-        Enter("Level_C_010");
+        Enter("Level_C_Boss");
         ManagerUI ui = Play.On<ManagerUI>("Canvas");
         Assert.False(ui.LifeBoss.activeSelf);
-        Assert.Null(GameObject.Find("FinalBossUltra"));
+        Assert.Null(GameObject.Find("WarriorBoss"));
         Play.Do("key RIGHT 100", "wait 30");
         Assert.True(ui.LifeBoss.activeSelf);
-        Assert.NotNull(GameObject.Find("FinalBossUltra"));
+        Assert.NotNull(GameObject.Find("WarriorBoss"));
         Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
         Assert.True(cam.GetComponent<CameraPos>().FixedCamera);
         Assert.Equal(new Vector3(18, 4, 0), cam.position);
@@ -92,13 +92,18 @@ public class BossTwoTests
     [Fact]
     public void FinalBossLasersTheHeroDiesToHisClubAndTheEndingReturnsToTheMenu()
     {
-        Player hero = Enter("Level_C_010");
+        // The final boss is the warrior's second form: the hero, with the upgrades, beats the warrior first.
+        Player hero = Enter("Level_C_Boss", true);
         Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
         Play.Do("key RIGHT 100");
-        Fight(() => GameObject.Find("FinalBossUltra"), () => bar.localScale.x < 0.5f, 100);
-        Assert.NotNull(GameObject.Find("FinalBossUltra"));
-        Assert.True(hero.Life < 3);
-        Fight(() => GameObject.Find("FinalBossUltra"), () => SceneManager.GetActiveScene().name != "Level_C_010", 200);
+        WarriorBoss boss = Play.On<WarriorBoss>("WarriorBoss");
+        Fight(() => boss.gameObject, () => boss.Death, 200);
+        Play.Do("wait 200");
+        float life = hero.Life;
+        Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => bar.localScale.x < 0.5f, 100);
+        Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
+        Assert.True(hero.Life < life);
+        Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => SceneManager.GetActiveScene().name != "Level_C_Boss", 200);
         Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
         Play.Do("wait 600");
         Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
