@@ -242,7 +242,8 @@ public static partial class Scenes
     /// A metal door standing at (x, y): "Door" slides up to open (to 5.16, where MetalDoor stops) and
     /// "Collider" shrinks with it. The collider is on the given layer (Ground, tagged so, where the
     /// boss looks for ground ahead to turn); solid false leaves it without a box, for a door that
-    /// must not block the way when it shuts again.
+    /// must not block the way when it shuts again. A solid door's "Lintel" walls it up from 5.16 to
+    /// 25.16, higher than the hero's double jump rises, so that a shut door can't be jumped over.
     /// </summary>
     static MetalDoor Door(float x, float y, bool open, int layer = EnemyWall, bool solid = true, string name = "MetalDoor")
     {
@@ -253,6 +254,7 @@ public static partial class Scenes
         Obj("LeverDoor", d).AddComponent<SpriteRenderer>();
         GameObject col = Obj("Collider", d, 0, 0, layer == Ground ? "Ground" : null, layer);
         if (solid) Box(col, 1, 1).offset = new Vector2(0, 0.5f);
+        if (solid) Box(Obj("Lintel", d, 0, 5.16f), 1, 20).offset = new Vector2(0, 10);
         col.transform.localScale = new Vector3(1, open ? 0 : 5.16f, 1);
         door.Opened = open;
         return door;

@@ -67,7 +67,8 @@ public class BossTwoTests
         Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
         Assert.True(cam.GetComponent<CameraPos>().FixedCamera);
         Assert.Equal(new Vector3(18, 4, 0), cam.position);
-        Play.Do("key LEFT 90");
+        // Neither the walk nor a double jump takes the hero over the shut door.
+        Play.Do("key LEFT 90", "hold LEFT", "key JUMP 12", "wait 8", "key JUMP 12", "wait 60", "release LEFT");
         Assert.True(Play.Hero.transform.position.x > 5.5f);
     }
 
