@@ -314,14 +314,15 @@ public static partial class Scenes
     /// WitcherUltra's fixed heights put it; the hero walks off the ground's end at x = 60 and
     /// falls in. Entering at x = 82 closes the doors at 76 and 116 and wakes the Witcher, who
     /// teleports between ten Locations (x = 82 to 109) and shoots; beaten at half life, her
-    /// transformation brings WitcherUltra, whose death opens the exit door. The goal is past it.
+    /// transformation brings WitcherUltra, whose death opens the exit door. The goal at 121 is past
+    /// it, before the pit's right wall; the pit's "Walls" at 63 and 125 turn her rain flight.
     /// </summary>
     static void WitchArena()
     {
         const float floor = -97.84f;
         Roots.Find(r => r.name == "GoPlate").transform.position = new Vector3(121, floor + 1.5f, 0);
         Floor(62, floor, 64);
-        foreach (float x in new[] { 63f, 118f }) Wall(x, floor + 1).AddComponent<Walls>();
+        foreach (float x in new[] { 63f, 125f }) Wall(x, floor + 1).AddComponent<Walls>().name = "Walls";
         MetalDoor entry = Door(76, floor, true);
         MetalDoor exit = Door(116, floor, false);
         GameObject group = Group("MonstersGroup");

@@ -171,6 +171,17 @@ public class BossTwoTests
         Witcher witch = Play.On<Witcher>("Witcher");
         Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
         float start = hero.Life, least = start;
+        // From the entrance door the hero watches her first rain flight turn at the pit's walls
+        // (x = 63 and 125): it keeps to the pit, 62 to 126.
+        bool rained = false, inPit = true;
+        Play.Do("key LEFT 40");
+        for (int i = 0; i < 200 && !(rained && !witch.RainShoot); i++)
+        {
+            Play.Do("wait 5");
+            rained |= witch.RainShoot;
+            inPit &= Math.Abs(witch.transform.position.x - 94) < 32;
+        }
+        Assert.True(rained && inPit);
         Fight(() => witch.gameObject, () => { least = Math.Min(least, hero.Life); return witch.Death; }, 200);
         Assert.True(least < start);
         Assert.Equal(0.5f, bar.localScale.x, 2);
@@ -240,5 +251,10 @@ public class BossTwoTests
         }
         Assert.Null(GameObject.Find("WitcherUltra(Clone)"));
         Assert.True(door.Opened, Program.Status());
+        // The open exit leads to the goal, once the hedgehogs she summoned are out of the way.
+        Play.Do("wait 30");
+        Fight(() => GameObject.Find("Hedgehog(Clone)"), () => !GameObject.Find("Hedgehog(Clone)"), 100);
+        Play.Do("key RIGHT 300");
+        Assert.Contains("open LevelComplete", Program.Status());
     }
 }
