@@ -57,17 +57,18 @@ public class BossTwoTests
     [Fact]
     public void ArenaClosesTheDoorsFixesTheCameraShowsTheBarAndWakesTheBoss()
     {
-        Enter("Level_C_010");
+        Enter("Level_C_Boss");
         ManagerUI ui = Play.On<ManagerUI>("Canvas");
         Assert.False(ui.LifeBoss.activeSelf);
-        Assert.Null(GameObject.Find("FinalBossUltra"));
+        Assert.Null(GameObject.Find("WarriorBoss"));
         Play.Do("key RIGHT 100", "wait 30");
         Assert.True(ui.LifeBoss.activeSelf);
-        Assert.NotNull(GameObject.Find("FinalBossUltra"));
+        Assert.NotNull(GameObject.Find("WarriorBoss"));
         Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
         Assert.True(cam.GetComponent<CameraPos>().FixedCamera);
         Assert.Equal(new Vector3(18, 4, 0), cam.position);
-        Play.Do("key LEFT 90");
+        // Neither the walk nor a double jump takes the hero over the shut door.
+        Play.Do("key LEFT 90", "hold LEFT", "key JUMP 12", "wait 8", "key JUMP 12", "wait 60", "release LEFT");
         Assert.True(Play.Hero.transform.position.x > 5.5f);
     }
 
@@ -94,13 +95,18 @@ public class BossTwoTests
     [Fact]
     public void FinalBossLasersTheHeroDiesToHisClubAndTheEndingReturnsToTheMenu()
     {
-        Player hero = Enter("Level_C_010");
+        // The final boss is the warrior's second form: the hero, with the upgrades, beats the warrior first.
+        Player hero = Enter("Level_C_Boss", true);
         Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
         Play.Do("key RIGHT 100");
-        Fight(() => GameObject.Find("FinalBossUltra"), () => bar.localScale.x < 0.5f, 100);
-        Assert.NotNull(GameObject.Find("FinalBossUltra"));
-        Assert.True(hero.Life < 3);
-        Fight(() => GameObject.Find("FinalBossUltra"), () => SceneManager.GetActiveScene().name != "Level_C_010", 200);
+        WarriorBoss boss = Play.On<WarriorBoss>("WarriorBoss");
+        Fight(() => boss.gameObject, () => boss.Death, 200);
+        Play.Do("wait 200");
+        float life = hero.Life;
+        Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => bar.localScale.x < 0.5f, 100);
+        Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
+        Assert.True(hero.Life < life);
+        Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => SceneManager.GetActiveScene().name != "Level_C_Boss", 200);
         Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
         Play.Do("wait 600");
         Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
@@ -167,6 +173,17 @@ public class BossTwoTests
         Witcher witch = Play.On<Witcher>("Witcher");
         Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
         float start = hero.Life, least = start;
+        // From the entrance door the hero watches her first rain flight turn at the pit's walls
+        // (x = 63 and 125): it keeps to the pit, 62 to 126.
+        bool rained = false, inPit = true;
+        Play.Do("key LEFT 40");
+        for (int i = 0; i < 200 && !(rained && !witch.RainShoot); i++)
+        {
+            Play.Do("wait 5");
+            rained |= witch.RainShoot;
+            inPit &= Math.Abs(witch.transform.position.x - 94) < 32;
+        }
+        Assert.True(rained && inPit);
         Fight(() => witch.gameObject, () => { least = Math.Min(least, hero.Life); return witch.Death; }, 200);
         Assert.True(least < start);
         Assert.Equal(0.5f, bar.localScale.x, 2);
@@ -236,5 +253,10 @@ public class BossTwoTests
         }
         Assert.Null(GameObject.Find("WitcherUltra(Clone)"));
         Assert.True(door.Opened, Program.Status());
+        // The open exit leads to the goal, once the hedgehogs she summoned are out of the way.
+        Play.Do("wait 30");
+        Fight(() => GameObject.Find("Hedgehog(Clone)"), () => !GameObject.Find("Hedgehog(Clone)"), 100);
+        Play.Do("key RIGHT 300");
+        Assert.Contains("open LevelComplete", Program.Status());
     }
 }
