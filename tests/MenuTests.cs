@@ -7,13 +7,6 @@ using Xunit;
 
 public class MenuTests
 {
-    static SaveLoad Saved()
-    {
-        SaveLoad s = new SaveLoad();
-        s.LoadFile(0);
-        return s;
-    }
-
     static bool Shown(string name)
     {
         GameObject go = GameObject.Find(name);
@@ -55,7 +48,7 @@ public class MenuTests
         Assert.Contains("open PannelMercant", Play.Do("key LEFT 25", "key ATTAK", "wait 70"));
         Play.Do("tap UpgradeLifeLimit", "tap ItemsBTN");
         Assert.Equal(1, hero.Life);
-        Assert.Equal(50, Saved().TempCoin);
+        Assert.Equal(50, Play.Saved().TempCoin);
         Assert.Equal("no button BuyOneLife on screen", Play.Do("tap BuyOneLife"));
 
         sl.TempCoin = 20000;
@@ -69,7 +62,7 @@ public class MenuTests
         ManagerUI ui = Play.On<ManagerUI>("Canvas");
         Assert.True(ui.Hearts[3].activeSelf && ui.ManaPoints[3].activeSelf && ui.GoldenCharges[1].activeSelf);
         Assert.Equal("5650", ui.CoinsText.text);
-        SaveLoad saved = Saved();
+        SaveLoad saved = Play.Saved();
         Assert.Equal(5650, saved.TempCoin);
         Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1 }, new[] { saved.TempLife, saved.TempMana, saved.TempGolden, saved.TempGoldenTLimit, saved.TempCoinDrop, saved.TempInvTime, saved.TempItemDrop });
         Assert.DoesNotContain("PannelMercant", Play.Do("tap BtnClose"));
@@ -85,7 +78,7 @@ public class MenuTests
         Play.Do("tap CoinsBTN", "tap BtnWatchVideo");
         Assert.Contains("coins 600", Play.Do("wait 2"));
         Assert.Equal(1, RewardBasedVideoAd.Instance.Played);
-        SaveLoad saved = Saved();
+        SaveLoad saved = Play.Saved();
         Assert.Equal(600, saved.TempCoin);
         Assert.True((System.DateTime.Now - saved.TempDateLastReward).TotalMinutes < 1);
         Assert.Equal("no button BtnWatchVideo on screen", Play.Do("tap BtnWatchVideo"));
@@ -117,7 +110,7 @@ public class MenuTests
         store.BuyPackRemoveAds();
         store.BuyPackLifeManaGolden();
         Assert.Contains("coins 742400", Play.Do("wait 1"));
-        SaveLoad saved = Saved();
+        SaveLoad saved = Play.Saved();
         Assert.Equal(742400, saved.TempCoin);
         Assert.True(saved.TempReAds);
         Assert.Equal(new[] { 1, 1, 1 }, new[] { saved.TempLife, saved.TempMana, saved.TempGolden });
@@ -218,7 +211,7 @@ public class MenuTests
                 Assert.Equal("ImageFireBallBtn1", hint.transform.Find("Image").GetComponent<Image>().sprite.name);
                 Assert.Equal(3, Play.Hero.ManaIndex);
                 Assert.True(Play.On<ManagerUI>("Canvas").ManaPoints[2].activeSelf);
-                Assert.Equal(0, Saved().TempSpell);
+                Assert.Equal(0, Play.Saved().TempSpell);
             }
             Play.Hero.transform.position = new Vector3(-4, 0, 0);
             Play.Do("wait 5");
@@ -226,7 +219,7 @@ public class MenuTests
         }
         // The golden zone gave the golden form and a charge, which the next level keeps.
         Assert.Equal(1, Play.Hero.Golden);
-        Assert.Equal(0, Saved().TempGolden);
+        Assert.Equal(0, Play.Saved().TempGolden);
         SceneManager.LoadSceneNow("Level_B_004_FallPlatforms");
         Play.Do("wait 2", "key RIGHT 10");
         Assert.True(Shown("TutorialNewWeapon/CanvasNewWeapon/ChangeWeapon"));

@@ -11,14 +11,6 @@ public class PickupTests
 {
     static ManagerUI UI { get { return Play.On<ManagerUI>("Canvas"); } }
 
-    /// <summary>The slot as saved on disk.</summary>
-    static SaveLoad Saved()
-    {
-        SaveLoad sl = Play.On<SaveLoad>("Canvas");
-        sl.LoadFile(0);
-        return sl;
-    }
-
     static bool Opened(string chest)
     {
         return GameObject.Find(chest).GetComponent<SpriteRenderer>().sprite == GameObject.Find(chest).GetComponent<Bau>().BauAberto;
@@ -50,7 +42,7 @@ public class PickupTests
         Assert.Equal(1, UI.NKilledMonster);
         Assert.Equal(kills + 1, Stats.Stats["KILLS"]);
         Assert.Equal("404", UI.CoinsText.text);
-        SaveLoad sl = Saved();
+        SaveLoad sl = Play.Saved();
         Assert.Equal(404, sl.TempCoin);
         // The CoinDrop upgrade, as the shop saves it: a coin is worth 6.
         sl.TempCoinDrop = 1;
@@ -105,13 +97,13 @@ public class PickupTests
         Play.Do("key RIGHT 35", "key ATTAK");
         Assert.Contains("open PannelRelic", Program.Status());
         Assert.Contains("Green Medal", Play.On<RelicsManager>("Canvas").RelicText.text);
-        Assert.Equal(1, Saved().TempPartsGreenMedal[0]);
+        Assert.Equal(1, Play.Saved().TempPartsGreenMedal[0]);
         Assert.DoesNotContain("PannelRelic", Play.Do("key ATTAK"));
         Assert.Contains("message \"You got a new weapon!\"", Play.Do("key RIGHT 35", "key ATTAK"));
         Assert.Equal(1, hero.AttackID);
         Assert.Contains("message \"You got a new spell!\"", Play.Do("wait 200", "key RIGHT 35", "key ATTAK"));
         Assert.Equal(3, hero.ManaIndex);
-        SaveLoad sl = Saved();
+        SaveLoad sl = Play.Saved();
         Assert.Equal(1, sl.TempWeapon);
         Assert.Equal(0, sl.TempSpell);
         SceneManager.LoadSceneNow("Level_A_008");

@@ -44,13 +44,30 @@ public static class Play
         return Hero;
     }
 
-    /// <summary>A new game, then straight into the named level.</summary>
-    public static Player Level(string name)
+    /// <summary>
+    /// A new game, its slot's save changed as asked (as a player's could be) and written, then
+    /// straight into the named level.
+    /// </summary>
+    public static Player Level(string name, Action<SaveLoad> save = null)
     {
         NewGame();
+        if (save != null)
+        {
+            SaveLoad slot = On<SaveLoad>("Canvas");
+            save(slot);
+            slot.SaveFile(On<PlayerPrefsManager>("Canvas").SlotInUse);
+        }
         UnityEngine.SceneManagement.SceneManager.LoadSceneNow(name);
         Do("wait 5");
         return Hero;
+    }
+
+    /// <summary>Slot 0 as saved on disk.</summary>
+    public static SaveLoad Saved()
+    {
+        SaveLoad s = new SaveLoad();
+        s.LoadFile(0);
+        return s;
     }
 
     public static Player Hero
