@@ -8,22 +8,6 @@ public class HeroTests
     [DllImport("user32.dll")] static extern int StandIn_ClickCount();
     [DllImport("user32.dll")] static extern bool GetCursorPos(out Input.POINT p);
 
-    /// <summary>A new game whose slot owns weapons and spells up to the ids given, then the level.</summary>
-    static Player Owning(string level, int weapon, int spell, int golden = -1, int goldenTime = 0)
-    {
-        Play.NewGame();
-        SaveLoad sl = Play.On<SaveLoad>("Canvas");
-        sl.TempWeapon = weapon;
-        sl.TempSpell = spell;
-        sl.TempMana = 0;
-        sl.TempGolden = golden;
-        sl.TempGoldenTLimit = goldenTime;
-        sl.SaveFile(Play.On<PlayerPrefsManager>("Canvas").SlotInUse);
-        SceneManager.LoadSceneNow(level);
-        Play.Do("wait 5");
-        return Play.Hero;
-    }
-
     static float X { get { return Play.Hero.transform.position.x; } }
     static float Y { get { return Play.Hero.transform.position.y; } }
 
@@ -54,7 +38,7 @@ public class HeroTests
     [Fact]
     public void ClubThenAxeHitTheHedgehogUntilItDies()
     {
-        Player hero = Owning("Level_A_002", 1, -1);
+        Player hero = Play.Level("Level_A_002", s => s.TempWeapon = 1);
         HedgehogBody hedgehog = GameObject.Find("Hedgehog").GetComponentInChildren<HedgehogBody>();
         Play.Do("key RIGHT 25", "key ATTAK", "wait 30");
         Assert.Equal(1, hedgehog.Life);
@@ -71,7 +55,7 @@ public class HeroTests
     [Fact]
     public void FireballIceAndShockSpendManaAndHitTheHedgehog()
     {
-        Player hero = Owning("Level_A_002", 0, 2);
+        Player hero = Play.Level("Level_A_002", s => s.TempSpell = 2);
         ManagerUI ui = Play.On<ManagerUI>("Canvas");
         Hedgehog hedgehog = GameObject.Find("Hedgehog").GetComponent<Hedgehog>();
         Play.Do("key RIGHT 25", "key SHOOT");
@@ -96,7 +80,7 @@ public class HeroTests
     [Fact]
     public void KeysAndButtonsCycleOwnedWeaponsAndSpellsWithTheHudIcons()
     {
-        Player hero = Owning("Level_A_001", 2, 1);
+        Player hero = Play.Level("Level_A_001", s => { s.TempWeapon = 2; s.TempSpell = 1; });
         ManagerUI ui = Play.On<ManagerUI>("Canvas");
         Play.Do("key WEAPON", "wait 60");
         Assert.Equal(1, hero.AttackID);
@@ -119,7 +103,7 @@ public class HeroTests
     [Fact]
     public void EnemyTouchTakesALifeWithBlinkThenDeathReloadsTheLevel()
     {
-        Player hero = Owning("Level_A_002", 0, -1);
+        Player hero = Play.Level("Level_A_002");
         SpriteRenderer sprite = hero.Anim.GetComponent<SpriteRenderer>();
         Play.Do("key RIGHT 34");
         Assert.Equal(2, hero.Life);
@@ -142,7 +126,7 @@ public class HeroTests
     [Fact]
     public void GoldenChargeTransformsForTheUpgradedTimeThenBack()
     {
-        Player hero = Owning("Level_A_001", 0, -1, 0, 1);
+        Player hero = Play.Level("Level_A_001", s => { s.TempGolden = 0; s.TempGoldenTLimit = 1; });
         ManagerUI ui = Play.On<ManagerUI>("Canvas");
         Assert.True(ui.GoldenCharges[0].activeSelf);
         Play.Do("key GOLDEN", "wait 10");
@@ -161,7 +145,7 @@ public class HeroTests
     [Fact]
     public void BowShotSpendsAnArrowThatSticksInRockAsAPlatform()
     {
-        Player hero = Owning("Level_B_002_Vertical", 2, -1);
+        Player hero = Play.Level("Level_B_002_Vertical", s => s.TempWeapon = 2);
         Play.Do("key WEAPON", "key WEAPON", "key RIGHT 45", "key ATTAK", "wait 20");
         Assert.Equal(9, hero.NArrow);
         Assert.Equal("9", Play.On<ManagerUI>("Canvas").NArrowText.text);
@@ -190,7 +174,7 @@ public class HeroTests
     [Fact]
     public void InWaterOxygenFallsRefillsAtTheSurfaceAndRunningOutHurts()
     {
-        Player hero = Owning("Level_A_004", 0, -1);
+        Player hero = Play.Level("Level_A_004");
         Play.Do("key RIGHT 60", "wait 60");
         Assert.True(hero.InWater && hero.BE.gameObject.activeSelf && hero.transform.Find("Oxigen").gameObject.activeSelf);
         Assert.True(hero.Oxigen < 0.95f);
