@@ -1,42 +1,29 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class BossTests
 {
-    // From the Menu straight to the boss level (with the save changed as a player's could be);
-    // the hero walks into the arena's trigger.
-    static Player Enter(string level, System.Action<SaveLoad> save = null)
-    {
-        Play.Start();
-        if (save != null)
-        {
-            SaveLoad slot = Play.On<SaveLoad>("MenuCanvas");
-            save(slot);
-            slot.SaveFile(0);
-        }
-        SceneManager.LoadSceneNow(level);
-        Play.Do("wait 5", "key RIGHT 90");
-        return Play.Hero;
-    }
-
     // Walks up to the boss's hit box, faces it and swings (or casts a fireball from afar while
-    // the hero has mana), until the boss is gone or n turns.
+    // the hero has mana), until the boss is gone or n turns; once hurt, he jumps over a rock
+    // (the goat's) lying by him before it flies.
     static void Fight(Object boss, Transform target, int n, System.Func<bool> done = null)
     {
+        float life = Play.Hero.Life;
         for (int i = 0; i < n && boss && (done == null || !done()); i++)
         {
             Assert.False(Play.Hero.IsDead, "the hero died: " + Program.Status());
             float dx = target.position.x - Play.Hero.transform.position.x;
             string walk = dx > 0 ? "key RIGHT " : "key LEFT ";
-            if (System.Math.Abs(dx) > 2.5f && Play.Hero.ManaIndex > 0) Play.Do(walk + 2, "key SHOOT 2", "wait 20");
+            GameObject rock = GameObject.Find("RockProjectile(Clone)");
+            if (rock && Play.Hero.Life < life && System.Math.Abs(rock.transform.position.x - Play.Hero.transform.position.x) < 2) Play.Do("key JUMP 6");
+            else if (System.Math.Abs(dx) > 2.5f && Play.Hero.ManaIndex > 0) Play.Do(walk + 2, "key SHOOT 2", "wait 20");
             else if (System.Math.Abs(dx) > 2.5f) Play.Do(walk + 6);
             else Play.Do(walk + 2, "key ATTAK 2", "wait 10");
         }
     }
 
     // A save with the life and invincibility upgrades, to outlast a whole attack cycle.
-    static void Upgraded(SaveLoad s)
+    internal static void Upgraded(SaveLoad s)
     {
         s.TempLife = 1;
         s.TempInvTime = 1;
@@ -47,7 +34,8 @@ public class BossTests
     [Fact]
     public void EvilGolenFiresAtTheHeroAndItsDeathOpensTheMetalDoor()
     {
-        Player hero = Enter("Level_C_002_Elevator", Upgraded);
+        Player hero = Play.Level("Level_C_002_Elevator", Upgraded);
+        Play.Do("key RIGHT 90");
         MetalDoor entrance = Play.On<MetalDoor>("EntranceDoor");
         Assert.True(UI.LifeBoss.activeSelf);
         Assert.True(Play.On<CameraPos>("Main CameraFortress").FixedCamera);
@@ -68,9 +56,9 @@ public class BossTests
     [Fact]
     public void EvilSnakeRainsLasersTiresAndFlamesUntilItsHeadTakesTenHits()
     {
-        Player hero = Enter("Level_B_008_Labirinto", Upgraded);
+        Player hero = Play.Level("Level_B_008_Labirinto", Upgraded);
+        Play.Do("key RIGHT 90", "wait 2");
         EvilSnake snake = Play.On<EvilSnake>("Boss/EvilSnake");
-        Play.Do("wait 2");
         Assert.True(UI.Message.activeSelf && hero.Talking);
         Assert.Equal("Defeat the demon snake!", UI.Message.GetComponentInChildren<TMPro.TextMeshProUGUI>().text);
         Play.Do("wait 200", "key RIGHT 120");
@@ -96,9 +84,9 @@ public class BossTests
     [Fact]
     public void GiantBeetleBecomesTheUltraWhoseDeathDropsCoinsAndOpensTheDoor()
     {
-        Player hero = Enter("Level_A_Boss", s => { Upgraded(s); s.TempSpell = 0; s.TempMana = 1; });
+        Player hero = Play.Level("Level_A_Boss", s => { Upgraded(s); s.TempSpell = 0; s.TempMana = 1; });
+        Play.Do("key RIGHT 90", "wait 150");
         GiantBeetle beetle = Play.On<GiantBeetle>("Boss/GiantBeetle");
-        Play.Do("wait 150");
         Fight(beetle, beetle.transform, 100);
         Assert.False(beetle, Program.Status());
         GameObject ultra = GameObject.Find("GiantBeetleUltra(Clone)");
@@ -114,7 +102,8 @@ public class BossTests
     [Fact]
     public void GoatHeadThrowsRocksAndColumnsAndDropsCoinsAtDeath()
     {
-        Player hero = Enter("Level_B_010", s => { Upgraded(s); s.TempSpell = 0; s.TempMana = 1; });
+        Player hero = Play.Level("Level_B_010", s => { Upgraded(s); s.TempSpell = 0; s.TempMana = 1; });
+        Play.Do("key RIGHT 90");
         GoatHead goat = Play.On<GoatHead>("Boss/GoatHead");
         bool rock = false, colun = false, spikes = false;
         Fight(goat, goat.transform, 400, () =>
@@ -135,7 +124,8 @@ public class BossTests
     [Fact]
     public void HugeArmorIsHurtOnlyByArrowsToItsEyesAndItsSawsRunWhenEnabled()
     {
-        Player hero = Enter("Level_C_004_Saws", s => { Upgraded(s); s.TempWeapon = 2; });
+        Player hero = Play.Level("Level_C_004_Saws", s => { Upgraded(s); s.TempWeapon = 2; });
+        Play.Do("key RIGHT 90");
         HugeArmor armor = Play.On<HugeArmor>("Boss/HugeArmor");
         EyesHugeArmor eyes = armor.GetComponentInChildren<EyesHugeArmor>();
         Saw saw = GameObject.Find("Boss/Saw").GetComponent<Saw>();
