@@ -6,24 +6,14 @@ using Xunit;
 public class BossTwoTests
 {
     /// <summary>
-    /// A new game (saved, when asked, with the life and invincibility upgrades and the two golden
-    /// charges with the longer golden time, as a player who bought them), then straight to the level.
+    /// A save with the life and invincibility upgrades and the two golden charges with the longer
+    /// golden time, as a player who bought them.
     /// </summary>
-    static Player Enter(string level, bool upgraded = false)
+    static void Upgraded(SaveLoad s)
     {
-        Play.NewGame();
-        if (upgraded)
-        {
-            SaveLoad save = Play.On<SaveLoad>("Canvas");
-            save.TempLife = 1;
-            save.TempInvTime = 1;
-            save.TempGolden = 1;
-            save.TempGoldenTLimit = 1;
-            save.SaveFile(0);
-        }
-        SceneManager.LoadSceneNow(level);
-        Play.Do("wait 5");
-        return Play.Hero;
+        BossTests.Upgraded(s);
+        s.TempGolden = 1;
+        s.TempGoldenTLimit = 1;
     }
 
     /// <summary>
@@ -55,27 +45,9 @@ public class BossTwoTests
     }
 
     [Fact]
-    public void ArenaClosesTheDoorsFixesTheCameraShowsTheBarAndWakesTheBoss()
-    {
-        Enter("Level_C_Boss");
-        ManagerUI ui = Play.On<ManagerUI>("Canvas");
-        Assert.False(ui.LifeBoss.activeSelf);
-        Assert.Null(GameObject.Find("WarriorBoss"));
-        Play.Do("key RIGHT 100", "wait 30");
-        Assert.True(ui.LifeBoss.activeSelf);
-        Assert.NotNull(GameObject.Find("WarriorBoss"));
-        Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
-        Assert.True(cam.GetComponent<CameraPos>().FixedCamera);
-        Assert.Equal(new Vector3(18, 4, 0), cam.position);
-        // Neither the walk nor a double jump takes the hero over the shut door.
-        Play.Do("key LEFT 90", "hold LEFT", "key JUMP 12", "wait 8", "key JUMP 12", "wait 60", "release LEFT");
-        Assert.True(Play.Hero.transform.position.x > 5.5f);
-    }
-
-    [Fact]
     public void BattleCounterSpawnsMonstersCountsKillsInFlamesAndOpensTheDoors()
     {
-        Enter("Level_C_006_BattleCounter");
+        Play.Level("Level_C_006_BattleCounter");
         System.IO.StringWriter errors = Play.Errors();
         Play.Do("key RIGHT 60", "wait 200");
         KillCounter k = Play.On<KillCounter>("KillCounter");
@@ -96,10 +68,21 @@ public class BossTwoTests
     public void FinalBossLasersTheHeroDiesToHisClubAndTheEndingReturnsToTheMenu()
     {
         // The final boss is the warrior's second form: the hero, with the upgrades, beats the warrior first.
-        Player hero = Enter("Level_C_Boss", true);
-        Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
-        Play.Do("key RIGHT 100");
+        Player hero = Play.Level("Level_C_Boss", Upgraded);
+        ManagerUI ui = Play.On<ManagerUI>("Canvas");
+        Transform bar = ui.LifeBoss.transform.Find("RedBar");
+        Assert.False(ui.LifeBoss.activeSelf);
+        Assert.Null(GameObject.Find("WarriorBoss"));
+        // The arena closes its doors, fixes the camera, shows the bar and wakes the warrior.
+        Play.Do("key RIGHT 100", "wait 30");
+        Assert.True(ui.LifeBoss.activeSelf);
         WarriorBoss boss = Play.On<WarriorBoss>("WarriorBoss");
+        Transform cam = GameObject.FindGameObjectWithTag("MainCamera").transform;
+        Assert.True(cam.GetComponent<CameraPos>().FixedCamera);
+        Assert.Equal(new Vector3(18, 4, 0), cam.position);
+        // Neither the walk nor a double jump takes the hero over the shut door.
+        Play.Do("key LEFT 90", "hold LEFT", "key JUMP 12", "wait 8", "key JUMP 12", "wait 60", "release LEFT");
+        Assert.True(hero.transform.position.x > 5.5f);
         Fight(() => boss.gameObject, () => boss.Death, 200);
         Play.Do("wait 200");
         float life = hero.Life;
@@ -117,7 +100,7 @@ public class BossTwoTests
     [Fact]
     public void WarriorBossStrikesFallsToTheClubAtHalfLifeAndTransformsIntoTheFinalBoss()
     {
-        Player hero = Enter("Level_C_Boss");
+        Player hero = Play.Level("Level_C_Boss");
         Play.Do("key RIGHT 100");
         Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
         WarriorBoss boss = Play.On<WarriorBoss>("WarriorBoss");
@@ -145,7 +128,7 @@ public class BossTwoTests
     [Fact]
     public void TheThreeDemonsShareOneLifeOnTheBarAndStrikeTheHero()
     {
-        Player hero = Enter("Level_C_009", true);
+        Player hero = Play.Level("Level_C_009", Upgraded);
         Play.Do("key RIGHT 60");
         LifeHolderTDemon holder = Play.On<LifeHolderTDemon>("LifeHolder");
         Transform bar = Play.On<ManagerUI>("Canvas").LifeBoss.transform.Find("RedBar");
@@ -167,7 +150,7 @@ public class BossTwoTests
     [Fact]
     public void WitchShootsFallsAtHalfLifeAndWitcherUltraSummonsAndStreamsFlame()
     {
-        Player hero = Enter("Level_B_Boss", true);
+        Player hero = Play.Level("Level_B_Boss", Upgraded);
         Play.Do("key RIGHT 420", "wait 60", "key RIGHT 80");
         Assert.True(hero.transform.position.y < -90);
         Witcher witch = Play.On<Witcher>("Witcher");
