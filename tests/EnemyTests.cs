@@ -9,35 +9,25 @@ using Xunit;
 public class EnemyTests
 {
     [Theory]
-    [InlineData("Level_B_001", "BlueOrc")]
     [InlineData("Level_B_001", "BlueOrc,Hedgehog")]
-    [InlineData("Level_B_003", "Boar")]
     [InlineData("Level_B_003", "Boar,Lizard")]
     [InlineData("Level_B_005", "Bat")]
-    [InlineData("Level_B_007", "EvilMage")]
     [InlineData("Level_B_007", "EvilMage,HugeWarrior")]
-    [InlineData("Level_B_009", "AirMonster")]
     [InlineData("Level_B_009", "AirMonster,Crow")]
     [InlineData("Level_C_003", "GreenSkull")]
-    [InlineData("Level_C_005", "SpearMonster")]
     [InlineData("Level_C_005", "SpearMonster,StrongMonster")]
     [InlineData("Level_A_007_Projeteis", "Spitter")]
     public void EnemyHurtsTheHeroAndDiesToTheClub(string level, string enemies)
     {
         Play.Level(level);
         string[] names = enemies.Split(',');
-        if (enemies == "AirMonster")
+        if (names[0] == "AirMonster")
         {
             // Left alone, the air monster keeps between its walls at x 5 and 15.
             Play.Do("wait 900");
             Assert.InRange(GameObject.Find("AirMonster").transform.position.x, 5, 15);
         }
-        (float hurt, bool bar) = Fight(names);
-        string last = names[names.Length - 1];
-        Assert.Null(GameObject.Find(last));
-        Assert.True(hurt >= 1, last + " never hurt the hero");
-        // The crow dies at the first blow and has no bar.
-        Assert.Equal(last != "Crow", bar);
+        foreach (string name in names) Fight(name);
         Assert.Equal(names.Length, Play.On<ManagerUI>("Canvas").NKilledMonster);
         Assert.Equal(names.Length, Achievements.Kills);
     }
@@ -92,19 +82,11 @@ public class EnemyTests
     }
 
     /// <summary>
-    /// Clubs each of the first enemies out of the way, then goes at the last one: walks up to it,
-    /// stands (jumping into a shot that comes near) until it has hurt the hero, then clubs it from
-    /// up to 2 away, jumping at it when it flies above, until it is gone. Answers the life the last
-    /// one took and whether the enemy bar showed it hit.
+    /// Goes at the enemy: walks up to it, stands (jumping into a shot that comes near) until it has
+    /// hurt the hero, then clubs it from up to 2 away, jumping at it when it flies above, until it
+    /// is gone; the enemy bar must have shown its hits.
     /// </summary>
-    public static (float hurt, bool bar) Fight(params string[] names)
-    {
-        (float hurt, bool bar) r = (0, false);
-        foreach (string name in names) r = Club(name);
-        return r;
-    }
-
-    static (float hurt, bool bar) Club(string name)
+    static void Fight(string name)
     {
         Player hero = Play.Hero;
         LifeEnemy bar = Play.On<LifeEnemy>("BarEnemy");
@@ -126,8 +108,11 @@ public class EnemyTests
             else Play.Do("key ATTAK 1", "wait 2");
             shown |= bar.Monster && bar.Bar.transform.localScale.x < 1;
         }
+        Assert.Null(GameObject.Find(name));
+        Assert.True(life - hero.Life >= 1, name + " never hurt the hero");
+        // The crow dies at the first blow and has no bar.
+        Assert.Equal(name != "Crow", shown);
         // The strong monster leaps at the hero it sees.
         Assert.True(name != "StrongMonster" || top > 2, name + " never leapt");
-        return (life - hero.Life, shown);
     }
 }
