@@ -113,15 +113,6 @@ public class PickupTests
     }
 
     [Fact]
-    public void HitTotemBreaksOnceAndCountsOneSpecialItem()
-    {
-        Play.Level("Level_A_009_ChavesEPortas");
-        Play.Do(ToTotem, "key ATTAK", "wait 20", "key ATTAK", "wait 20");
-        Assert.True(GameObject.Find("EvilSymbol").GetComponent<EvilSymbol>().Destroyed);
-        Assert.Equal(1, UI.NTotems);
-    }
-
-    [Fact]
     public void FreedHostageTalksIsCountedRunsOutThroughItsDoorAndIsSaved()
     {
         Player hero = Play.Level("Level_A_009_ChavesEPortas");
@@ -150,7 +141,10 @@ public class PickupTests
     public void DeathAfterTheCheckpointRestartsThereWithWhatWasDoneAndRestartClearsIt()
     {
         Player hero = Play.Level("Level_A_009_ChavesEPortas");
-        Play.Do(ToTotem, "key ATTAK", "wait 20");
+        // The totem breaks once and counts one special item.
+        Play.Do(ToTotem, "key ATTAK", "wait 20", "key ATTAK", "wait 20");
+        Assert.True(GameObject.Find("EvilSymbol").GetComponent<EvilSymbol>().Destroyed);
+        Assert.Equal(1, UI.NTotems);
         Play.Do(FreeHostage);
         Play.Do("wait 90", "key RIGHT 45", "wait 30");
         Assert.Equal(1, PlayerPrefs.GetInt("CheckPoint"));
