@@ -41,10 +41,7 @@ public static partial class Scenes
         /// </summary>
         static MetalDoor BossArena(out GameObject group, float floorY = -1)
         {
-            MetalDoor entrance = Door(8, floorY, true, Ground, name: "EntranceDoor");
-            MetalDoor exit = Door(36, floorY, false, Ground);
-            group = Group("Boss");
-            Arena(11, 2, floorY, 22, group, entrance);
+            group = Arena(8, 36, 11, 2, 22, "Boss", out MetalDoor exit, floorY, false, Ground, "EntranceDoor").MonstersGroup;
             return exit;
         }
 

@@ -60,9 +60,7 @@ public static partial class Scenes
     /// </summary>
     static void BattleCounter()
     {
-        MetalDoor entry = Door(5, -1, true);
-        MetalDoor exit = Door(31, -1, false);
-        Arena(6, 3, -1, 7.5f, null, entry).ActiveLifeBoss = false;
+        ActivatorProximity arena = Arena(5, 31, 6, 3, 7.5f, null, out MetalDoor exit);
         GameObject room = Root("KillCounter", 18, 1);
         Box(room, 20, 4, true);
         KillCounter k = room.AddComponent<KillCounter>();
@@ -82,7 +80,7 @@ public static partial class Scenes
         k.MonsterSpawner = spawner;
         k.MaxKillMonsters = 3;
         k.OpenDoorOnFinish = true;
-        k.Door = new[] { entry.gameObject, exit.gameObject };
+        k.Door = new[] { arena.ObjectToActive[0], exit.gameObject };
     }
 
     /// <summary>One pooled flame of a FlameEmiterFBoss.</summary>
@@ -199,10 +197,7 @@ public static partial class Scenes
     /// </summary>
     static void WarriorArena()
     {
-        MetalDoor entry = Door(5, -1, true);
-        MetalDoor exit = Door(35, -1, true);
-        GameObject group = Group("MonstersGroup");
-        Arena(16, 4, -1, 18, group, entry, exit);
+        GameObject group = Arena(5, 35, 16, 4, 18, "MonstersGroup", out _, exitOpen: true).MonstersGroup;
         Root("Center", 20, 5);
         GameObject ultra = FinalBossUltra(null, 0);
         ultra.SetActive(false);
@@ -256,10 +251,7 @@ public static partial class Scenes
     /// </summary>
     static void DemonsArena()
     {
-        MetalDoor entry = Door(5, -1, true);
-        MetalDoor exit = Door(35, -1, false);
-        GameObject mini = Group("MiniBoss");
-        Arena(10, 4, -1, 12, mini, entry);
+        GameObject mini = Arena(5, 35, 10, 4, 12, "MiniBoss", out MetalDoor exit).MonstersGroup;
         GameObject points = Obj("WayPoints", mini, 21, 0.5f);
         for (int i = 0; i < 4; i++) Obj("WayPoint" + i, points, -6 + 4 * i, 0);
         Root("LifeHolder").AddComponent<LifeHolderTDemon>().DoorToOpen = exit;
@@ -323,10 +315,7 @@ public static partial class Scenes
         Roots.Find(r => r.name == "GoPlate").transform.position = new Vector3(121, floor + 1.5f, 0);
         Floor(62, floor, 64);
         foreach (float x in new[] { 63f, 125f }) Wall(x, floor + 1).AddComponent<Walls>().name = "Walls";
-        MetalDoor entry = Door(76, floor, true);
-        MetalDoor exit = Door(116, floor, false);
-        GameObject group = Group("MonstersGroup");
-        Arena(82, 4, floor, 84, group, entry);
+        GameObject group = Arena(76, 116, 82, 4, 84, "MonstersGroup", out MetalDoor exit, floor).MonstersGroup;
 
         GameObject witch = Obj("Witcher", group, 100, floor + 2.5f);
         witch.AddComponent<Rigidbody2D>().gravityScale = 0;

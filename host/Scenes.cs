@@ -261,31 +261,28 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// A boss arena's trigger from x to x + w, 6 high on the floor at floorY: the hero in it closes
-    /// the doors (the last one listed decides when closing is done), fixes the camera at
-    /// (cameraX, floorY + 5), shows the boss bar and wakes the group.
+    /// A boss arena's opening on the floor at floorY: the entry door at x0 (open, named entry), the exit
+    /// door at x1 (shut unless exitOpen), both on the given layer; the group, an inactive root of that
+    /// name (none if null); and a trigger from x to x + w, 6 high: the hero in it closes the open doors
+    /// (the last decides when closing is done), fixes the camera at (cameraX, floorY + 5) and, if there
+    /// is a group, shows the boss bar and wakes the group.
     /// </summary>
-    static ActivatorProximity Arena(float x, float w, float floorY, float cameraX, GameObject group, params MetalDoor[] doors)
+    static ActivatorProximity Arena(float x0, float x1, float x, float w, float cameraX, string group, out MetalDoor exit,
+        float floorY = -1, bool exitOpen = false, int layer = EnemyWall, string entry = "MetalDoor")
     {
+        MetalDoor door = Door(x0, floorY, true, layer, name: entry);
+        exit = Door(x1, floorY, exitOpen, layer);
+        GameObject g = group == null ? null : Root(group);
+        if (g) g.SetActive(false);
         GameObject a = Root("ActivatorProximity", x + w / 2, floorY + 3);
         Box(a, w, 6, true);
         ActivatorProximity ap = a.AddComponent<ActivatorProximity>();
-        ap.CloseDoor = doors.Length > 0;
-        ap.ObjectToActive = new GameObject[doors.Length];
-        for (int i = 0; i < doors.Length; i++) ap.ObjectToActive[i] = doors[i].gameObject;
-        ap.ActiveLifeBoss = true;
-        ap.MonstersGroup = group;
-        ap.ActiveMonsters = group != null;
+        ap.CloseDoor = true;
+        ap.ObjectToActive = exitOpen ? new[] { door.gameObject, exit.gameObject } : new[] { door.gameObject };
+        ap.ActiveLifeBoss = ap.ActiveMonsters = g != null;
+        ap.MonstersGroup = g;
         ap.PositionSetCamera = Obj("PositionSetCamera", a, cameraX - (x + w / 2), 2).transform;
         return ap;
-    }
-
-    /// <summary>An inactive group under the scene that an arena wakes.</summary>
-    static GameObject Group(string name)
-    {
-        GameObject g = Root(name);
-        g.SetActive(false);
-        return g;
     }
 
     /// <summary>The hero with the children that Player, PlayerBody and PlayerSoundManager look up.</summary>
