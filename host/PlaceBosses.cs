@@ -23,17 +23,6 @@ public static partial class Scenes
     // beetle's nose looks for Ground to turn at, and the shots break on the Ground tag.
     static class BossesOne
     {
-        /// <summary>An enemy shot: a trigger with the EnemyAttack tag that AcidBall flies.</summary>
-        static GameObject Shot(string name, float gravity, bool setVelocity)
-        {
-            GameObject s = Prefab(name, typeof(Rigidbody2D));
-            s.tag = "EnemyAttack";
-            s.GetComponent<Rigidbody2D>().gravityScale = gravity;
-            Box(s, 0.6f, 0.6f, true);
-            s.AddComponent<AcidBall>().NotSetVelocity = !setVelocity;
-            return s;
-        }
-
         /// <summary>
         /// The arena from x = 8 to 36 on the floor at floorY: the entrance door closes once the hero
         /// reaches the trigger at 12, the exit door at 36 is the boss's to open. Answers the exit door
@@ -62,8 +51,8 @@ public static partial class Scenes
             Box(body, 3, 5, true);
             body.AddComponent<BodyEvilGolen>();
             EvilGolen golem = g.AddComponent<EvilGolen>();
-            golem.Bullet = Shot("SawBullet", 0, true);
-            golem.KickingBullet = Shot("KickingBullet", 1, false);
+            golem.Bullet = Shot("SawBullet");
+            golem.KickingBullet = Shot("KickingBullet", gravity: 1, setVelocity: false);
             golem.LaserA = Obj("LaserA", g, -10, -1, "EnemyAttack");
             Box(golem.LaserA, 16, 1, true);
             Obj("Beam", golem.LaserA).AddComponent<Animator>();
@@ -204,7 +193,7 @@ public static partial class Scenes
             beetle.Anim = sprites.GetComponent<Animator>();
             beetle.Body = rb;
             body.AddComponent<BodyGiantBeetle>().GB = beetle;
-            beetle.VenomBall = Shot("VenomBall", 0, true);
+            beetle.VenomBall = Shot("VenomBall");
             beetle.TransformEffect = effect;
             beetle.DoorToOpen = exit.gameObject;
         }
@@ -255,7 +244,7 @@ public static partial class Scenes
                 goat.OriginalColuns[i] = Column("ColunRock");
                 goat.OriginalSpikeColuns[i] = Column("SpikeColun");
             }
-            goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", 0, false) };
+            goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", setVelocity: false) };
             goat.MD = exit;
         }
 

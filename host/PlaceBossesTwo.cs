@@ -179,17 +179,6 @@ public static partial class Scenes
         return t;
     }
 
-    /// <summary>A boss's magic ball (AcidBall): flies along its x scale, hurts the hero.</summary>
-    static GameObject MagicBall(string name)
-    {
-        GameObject b = Template(name);
-        b.tag = "EnemyAttack";
-        b.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Box(b, 0.6f, 0.6f, true);
-        b.AddComponent<AcidBall>();
-        return b;
-    }
-
     /// <summary>
     /// Level_C_Boss: the arena between doors at x = 5 and 35; entering at x = 16 closes them and
     /// wakes the WarriorBoss at x = 24 (melee, magic balls, volleys; 20 life, beaten at 10), whose
@@ -223,7 +212,7 @@ public static partial class Scenes
         w.FloorCheck = Obj("FloorCheck", boss, -1.6f, 0).transform;
         w.FloorCheck2 = Obj("FloorCheck2", boss, 1.6f, 0).transform;
         w.Burst = Template("Burst");
-        w.MagicBall = MagicBall("MagicBall");
+        w.MagicBall = Shot("MagicBall");
         w.TransformationEffect = Transformation(ultra);
     }
 
@@ -260,35 +249,14 @@ public static partial class Scenes
         TriDemonCajado ca = cajado.AddComponent<TriDemonCajado>();
         cajado.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDCA = ca;
         ca.Burst = Template("Burst");
-        ca.CommonBullet = MagicBall("CommonBullet");
+        ca.CommonBullet = Shot("CommonBullet");
 
         GameObject cetro = Demon("TriDemonCetro", mini, 22);
         TriDemonCetro ce = cetro.AddComponent<TriDemonCetro>();
         cetro.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDC = ce;
         ce.Burst = Template("Burst");
-        GameObject paraliser = Template("ParaliserBullet");
-        paraliser.tag = "EnemyAttack";
-        paraliser.AddComponent<Rigidbody2D>().gravityScale = 0;
-        paraliser.AddComponent<CircleCollider2D>().isTrigger = true;
-        GameObject center = Obj("Center", paraliser);
-        Obj("Flame", center);
-        Obj("FlameB", center);
-        paraliser.AddComponent<ParalyzingBullet>();
-        ce.ParaliserBullet = paraliser;
-        GameObject persecutor = Template("PersecutorBall");
-        persecutor.tag = "EnemyAttack";
-        persecutor.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Box(persecutor, 0.6f, 0.6f, true);
-        Obj("Ball", persecutor);
-        PersecutorBall pb = persecutor.AddComponent<PersecutorBall>();
-        pb.Velo = 6;
-        pb.Tails = new GameObject[9];
-        for (int i = 0; i < 9; i++)
-        {
-            pb.Tails[i] = Obj("Tail" + i, persecutor);
-            pb.Tails[i].AddComponent<Animator>();
-        }
-        ce.PersecutorBall = persecutor;
+        ce.ParaliserBullet = Capturing(Missile("ParaliserBullet", 0));
+        ce.PersecutorBall = HomingBall(6);
 
         GameObject foice = Demon("TriDemonFoice", mini, 26);
         TriDemonFoice fo = foice.AddComponent<TriDemonFoice>();
@@ -338,7 +306,7 @@ public static partial class Scenes
             wi.CircleShootPoint[i].localEulerAngles = new Vector3(0, 0, i * 45);
         }
         wi.ShootDownPoint = Obj("ShootDownPoint", witch, 0, -1).transform;
-        wi.Bullet = MagicBall("WitcherBullet");
+        wi.Bullet = Shot("WitcherBullet");
         wi.Locations = new Transform[10];
         for (int i = 0; i < 10; i++) wi.Locations[i] = Obj("Location" + i, group, 82 + 3 * i, floor + 2.3f).transform;
         wi.TeleportEffect = Template("TeleportEffect");
@@ -372,7 +340,7 @@ public static partial class Scenes
         Box(hit, 3, 12, true);
         WitcherUltra wu = u.AddComponent<WitcherUltra>();
         hit.AddComponent<BodyWitcherUltra>().WU = wu;
-        wu.Bullet = MagicBall("WitcherBullet");
+        wu.Bullet = Shot("WitcherBullet");
         GameObject lightning = Template("Lightning");
         GameObject warning = Obj("Sprites", lightning);
         GameObject boom = Template("EvilBoom");

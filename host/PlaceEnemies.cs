@@ -4,8 +4,8 @@ using UnityEngine;
 using static Build;
 
 /// <summary>
-/// The thirteen enemies and their shots, two to a level at most, each walker between its own
-/// pair of enemy walls so it stays in its stretch.
+/// The thirteen enemies, two to a level at most, each walker between its own pair of enemy walls so
+/// it stays in its stretch; the shots that enemies, traps and bosses fire.
 /// </summary>
 public static partial class Scenes
 {
@@ -18,10 +18,11 @@ public static partial class Scenes
             EnemyLevel();
             Spitter spitter = Enemy<Spitter, SpitterBody>("Spitter", 10, 0, 6);
             Obj("Shooter", spitter.transform.GetChild(0).gameObject, -1, 0.3f);
-            spitter.Bullet = Shot("AcidBall");
+            spitter.Bullet = Shot("AcidBall", 0.5f);
             Fence(10, 4);
             EvilMage mage = Mage(26);
-            mage.MagicBall = CapturingShot();
+            mage.MagicBall = Capturing(Shot("ParalyzingBullet", 0.5f));
+            mage.MagicBall.tag = "Untagged";
         }
         if (level == "Level_B_001")
         {
@@ -45,12 +46,12 @@ public static partial class Scenes
             EnemyLevel();
             Bat bat = Enemy<Bat, BatBody>("Bat", 12, 4, 0, true);
             Obj("Shooter", bat.transform.GetChild(0).gameObject, -1, 0);
-            bat.MagicBall = Shot("BatAcidBall");
+            bat.MagicBall = Shot("BatAcidBall", 0.5f);
         }
         if (level == "Level_B_007")
         {
             EnemyLevel();
-            Mage(8).MagicBall = HomingBall();
+            Mage(8).MagicBall = HomingBall(4);
             Enemy<HugeWarrior, BodyHuge>("HugeWarrior", 26, 0, 2);
         }
         if (level == "Level_B_009")
@@ -152,25 +153,36 @@ public static partial class Scenes
         return mage;
     }
 
-    /// <summary>A straight shot (AcidBall) that hurts the hero; its name tells PlayerBody to burst it.</summary>
-    static GameObject Shot(string name)
+    /// <summary>A shot's template: tagged EnemyAttack, on a body with the given gravity, with a trigger box (size; none if 0).</summary>
+    static GameObject Missile(string name, float size, float gravity = 0)
     {
-        GameObject shot = Prefab(name, typeof(Rigidbody2D), typeof(AcidBall));
-        shot.tag = "EnemyAttack";
-        shot.GetComponent<Rigidbody2D>().gravityScale = 0;
-        Box(shot, 0.5f, 0.5f, true);
+        GameObject m = Template(name);
+        m.tag = "EnemyAttack";
+        m.AddComponent<Rigidbody2D>().gravityScale = gravity;
+        if (size > 0) Box(m, size, size, true);
+        return m;
+    }
+
+    /// <summary>
+    /// A shot that hurts the hero, flown by AcidBall along its x scale (setVelocity false: by its
+    /// shooter), bursting in flames if fire; PlayerBody bursts those named AcidBall and BatAcidBall.
+    /// </summary>
+    static GameObject Shot(string name, float size = 0.6f, float gravity = 0, bool setVelocity = true, bool fire = false)
+    {
+        GameObject shot = Missile(name, size, gravity);
+        AcidBall a = shot.AddComponent<AcidBall>();
+        a.NotSetVelocity = !setVelocity;
+        a.Fire = fire;
         return shot;
     }
 
-    /// <summary>The homing ball with its "Ball" sprite and nine tail sprites.</summary>
-    static GameObject HomingBall()
+    /// <summary>The homing ball at speed velo, with its "Ball" sprite and nine tail sprites.</summary>
+    static GameObject HomingBall(float velo)
     {
-        GameObject ball = Prefab("PersecutorBall", typeof(PersecutorBall));
-        ball.tag = "EnemyAttack";
-        Box(ball, 0.6f, 0.6f, true);
+        GameObject ball = Missile("PersecutorBall", 0.6f);
         Obj("Ball", ball);
-        PersecutorBall p = ball.GetComponent<PersecutorBall>();
-        p.Velo = 4;
+        PersecutorBall p = ball.AddComponent<PersecutorBall>();
+        p.Velo = velo;
         p.Tails = new GameObject[9];
         for (int i = 0; i < 9; i++)
         {
@@ -180,11 +192,9 @@ public static partial class Scenes
         return ball;
     }
 
-    /// <summary>The capturing shot: a centre (child 0) that spins its two flames; AcidBall carries it straight on.</summary>
-    static GameObject CapturingShot()
+    /// <summary>Makes a shot capture the hero it meets (ParalyzingBullet): a trigger circle, a centre (child 0) that spins two flames.</summary>
+    static GameObject Capturing(GameObject shot)
     {
-        GameObject shot = Shot("ParalyzingBullet");
-        shot.tag = "Untagged";
         shot.AddComponent<ParalyzingBullet>();
         shot.AddComponent<CircleCollider2D>().isTrigger = true;
         GameObject center = Obj("Center", shot);

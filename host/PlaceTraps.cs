@@ -36,8 +36,8 @@ public static partial class Scenes
         }
         if (level == "Level_C_001")
         {
-            Statue(20, 6, Ball("AcidBall", false), true);
-            Statue(26, 6, Ball("FireBallEnemy", true), true);
+            Statue(20, 6, Shot("AcidBall"), true);
+            Statue(26, 6, Shot("FireBallEnemy", fire: true), true);
             GameObject fireBurst = Template("BurstEnemyFire", typeof(Burst));
             Resources.Register("BurstEnemyFire", fireBurst);
             GameObject zone = Root("CameraAjuster", 10, 1);
@@ -137,16 +137,6 @@ public static partial class Scenes
         statue.BulletType = acid ? 1 : 0;
         statue.FrequenceAttack = 2;
         return statue;
-    }
-
-    static GameObject Ball(string name, bool fire)
-    {
-        GameObject b = Template(name, typeof(Rigidbody2D), typeof(AcidBall));
-        b.tag = "EnemyAttack";
-        b.GetComponent<Rigidbody2D>().gravityScale = 0;
-        b.GetComponent<AcidBall>().Fire = fire;
-        Box(b, 0.6f, 0.6f, true);
-        return b;
     }
 
     /// <summary>A statue on the ground throwing flames to its left from a pool of flames.</summary>
