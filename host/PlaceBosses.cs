@@ -69,17 +69,7 @@ public static partial class Scenes
             start.transform.localRotation = Quaternion.Euler(0, 0, angle);
             Obj("ImpactEffect", e).AddComponent<Animator>();
             FlameEmission fe = e.AddComponent<FlameEmission>();
-            fe.Flame = new GameObject[6];
-            for (int i = 0; i < 6; i++)
-            {
-                GameObject f = Obj("Flame", e, 0, 0, "EnemyAttack");
-                f.AddComponent<Rigidbody2D>().gravityScale = 0;
-                f.AddComponent<Animator>();
-                Box(f, 0.6f, 0.6f, true);
-                f.AddComponent<Flame>();
-                f.SetActive(false);
-                fe.Flame[i] = f;
-            }
+            fe.Flame = Flames(e, 6);
             return fe;
         }
 

@@ -83,16 +83,20 @@ public static partial class Scenes
         k.Door = new[] { arena.ObjectToActive[0], exit.gameObject };
     }
 
-    /// <summary>One pooled flame of a FlameEmiterFBoss.</summary>
-    static GameObject FlameObj(string name, GameObject parent)
+    /// <summary>A flame emitter's pool: n inactive flames that hurt the hero, each a trigger box of the given size.</summary>
+    static GameObject[] Flames(GameObject emitter, int n, float size = 0.6f)
     {
-        GameObject f = Obj(name, parent, 0, 0, "EnemyAttack");
-        f.AddComponent<Animator>();
-        f.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Box(f, 0.6f, 0.6f, true);
-        f.AddComponent<Flame>();
-        f.SetActive(false);
-        return f;
+        GameObject[] pool = new GameObject[n];
+        for (int i = 0; i < n; i++)
+        {
+            GameObject f = pool[i] = Obj("Flame" + i, emitter, 0, 0, "EnemyAttack");
+            f.AddComponent<Animator>();
+            f.AddComponent<Rigidbody2D>().gravityScale = 0;
+            Box(f, size, size, true);
+            f.AddComponent<Flame>();
+            f.SetActive(false);
+        }
+        return pool;
     }
 
     static FlameEmiterFBoss FlameEmiter(string name, GameObject parent, int flames)
@@ -102,8 +106,7 @@ public static partial class Scenes
         e.AddComponent<AudioSource>();
         Obj("StartPoint", e).AddComponent<Animator>();
         Obj("ImpactEffect", e).AddComponent<Animator>();
-        fe.Flames = new GameObject[flames];
-        for (int i = 0; i < flames; i++) fe.Flames[i] = FlameObj("Flame" + i, e);
+        fe.Flames = Flames(e, flames);
         return fe;
     }
 
@@ -332,9 +335,7 @@ public static partial class Scenes
         start.AddComponent<SpriteRenderer>();
         start.AddComponent<Animator>();
         Obj("ImpactEffect", emission).AddComponent<Animator>();
-        FlameEmission fe = emission.AddComponent<FlameEmission>();
-        fe.Flame = new GameObject[6];
-        for (int i = 0; i < 6; i++) fe.Flame[i] = FlameObj("Flame" + i, emission);
+        emission.AddComponent<FlameEmission>().Flame = Flames(emission, 6);
         // The big witch hovers near y = -90.9: her body reaches down to the hero on the floor.
         GameObject hit = Obj("Body", sprites);
         Box(hit, 3, 12, true);

@@ -153,17 +153,7 @@ public static partial class Scenes
         FlameEmission emission = e.AddComponent<FlameEmission>();
         emission.ToLeft = true;
         emission.TimeLife = 0.5f;
-        emission.Flame = new GameObject[6];
-        for (int i = 0; i < 6; i++)
-        {
-            GameObject f = Obj("Flame", e, -1, 0, "EnemyAttack");
-            f.AddComponent<Animator>();
-            f.AddComponent<Rigidbody2D>().gravityScale = 0;
-            Box(f, 0.8f, 0.8f, true);
-            f.AddComponent<Flame>();
-            f.SetActive(false);
-            emission.Flame[i] = f;
-        }
+        emission.Flame = Flames(e, 6, 0.8f);
         StatueH statue = s.AddComponent<StatueH>();
         statue.Asource = s.AddComponent<AudioSource>();
         statue.IsFlameEmit = true;
