@@ -73,14 +73,23 @@ public static partial class Scenes
         k.SpawnPoints = new Transform[3];
         for (int i = 0; i < 3; i++) k.SpawnPoints[i] = Obj("SpawnPoint" + i, room, -8 + 8 * i, -0.5f).transform;
         k.Monsters = new[] { HedgehogPrefab() };
-        GameObject spawner = Template("MonsterSpawner");
-        spawner.AddComponent<AudioSource>();
-        spawner.AddComponent<MonsterSpawner>();
-        Box(spawner, 1, 1, true);
-        k.MonsterSpawner = spawner;
+        k.MonsterSpawner = Spawner();
         k.MaxKillMonsters = 3;
         k.OpenDoorOnFinish = true;
         k.Door = new[] { arena.ObjectToActive[0], exit.gameObject };
+    }
+
+    /// <summary>
+    /// The MonsterSpawner template: a marker that brings a monster. One empty slot, which WitcherUltra
+    /// fills on each copy; KillCounter gives each copy its own list.
+    /// </summary>
+    static GameObject Spawner()
+    {
+        GameObject spawner = Template("MonsterSpawner");
+        spawner.AddComponent<AudioSource>();
+        spawner.AddComponent<MonsterSpawner>().Monster = new GameObject[1];
+        Box(spawner, 1, 1, true);
+        return spawner;
     }
 
     /// <summary>A flame emitter's pool: n inactive flames that hurt the hero, each a trigger box of the given size.</summary>
@@ -354,11 +363,7 @@ public static partial class Scenes
         el.Sprites = warning;
         wu.LightningObj = lightning;
         wu.Mon = new[] { HedgehogPrefab() };
-        GameObject spawner = Template("MonsterSpawner");
-        spawner.AddComponent<AudioSource>();
-        spawner.AddComponent<MonsterSpawner>().Monster = new GameObject[1];
-        Box(spawner, 1, 1, true);
-        wu.Spawner = spawner;
+        wu.Spawner = Spawner();
         wu.TeleportEffect = Template("TeleportEffect");
         wu.DeathBurst = Template("DeathBurst");
         wu.SoundHit = Clips(4);
