@@ -126,9 +126,7 @@ public static partial class Scenes
             if (f.FieldType == typeof(T)) f.SetValue(hit, brain);
         Set(brain, "Body", rb);
         Set(brain, "Burst", EnemyBurst);
-        AudioClip[] clips = new AudioClip[6];
-        for (int i = 0; i < 6; i++) clips[i] = new AudioClip { name = "Hit" + i };
-        Set(brain, "SoundHit", clips);
+        Set(brain, "SoundHit", Clips(6));
         return brain;
     }
 
