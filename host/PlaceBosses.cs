@@ -23,11 +23,7 @@ public static partial class Scenes
     // beetle's nose looks for Ground to turn at, and the shots break on the Ground tag.
     static class BossesOne
     {
-        /// <summary>
-        /// The arena from x = 8 to 36 on the floor at floorY: the entrance door closes once the hero
-        /// reaches the trigger at 12, the exit door at 36 is the boss's to open. Answers the exit door
-        /// and the sleeping group to hold the boss.
-        /// </summary>
+        /// <summary>The arena (above) on the floor at floorY; answers the exit door and the sleeping group to hold the boss.</summary>
         static MetalDoor BossArena(out GameObject group, float floorY = -1)
         {
             group = Arena(8, 36, 11, 2, 22, "Boss", out MetalDoor exit, floorY, false, Ground, "EntranceDoor").MonstersGroup;
