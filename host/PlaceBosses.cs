@@ -23,28 +23,10 @@ public static partial class Scenes
     // beetle's nose looks for Ground to turn at, and the shots break on the Ground tag.
     static class BossesOne
     {
-        /// <summary>An enemy shot: a trigger with the EnemyAttack tag that AcidBall flies.</summary>
-        static GameObject Shot(string name, float gravity, bool setVelocity)
-        {
-            GameObject s = Prefab(name, typeof(Rigidbody2D));
-            s.tag = "EnemyAttack";
-            s.GetComponent<Rigidbody2D>().gravityScale = gravity;
-            Box(s, 0.6f, 0.6f, true);
-            s.AddComponent<AcidBall>().NotSetVelocity = !setVelocity;
-            return s;
-        }
-
-        /// <summary>
-        /// The arena from x = 8 to 36 on the floor at floorY: the entrance door closes once the hero
-        /// reaches the trigger at 12, the exit door at 36 is the boss's to open. Answers the exit door
-        /// and the sleeping group to hold the boss.
-        /// </summary>
+        /// <summary>The arena (above) on the floor at floorY; answers the exit door and the sleeping group to hold the boss.</summary>
         static MetalDoor BossArena(out GameObject group, float floorY = -1)
         {
-            MetalDoor entrance = Door(8, floorY, true, Ground, name: "EntranceDoor");
-            MetalDoor exit = Door(36, floorY, false, Ground);
-            group = Group("Boss");
-            Arena(11, 2, floorY, 22, group, entrance);
+            group = Arena(8, 36, 11, 2, 22, "Boss", out MetalDoor exit, floorY, false, Ground, "EntranceDoor").MonstersGroup;
             return exit;
         }
 
@@ -65,8 +47,8 @@ public static partial class Scenes
             Box(body, 3, 5, true);
             body.AddComponent<BodyEvilGolen>();
             EvilGolen golem = g.AddComponent<EvilGolen>();
-            golem.Bullet = Shot("SawBullet", 0, true);
-            golem.KickingBullet = Shot("KickingBullet", 1, false);
+            golem.Bullet = Shot("SawBullet");
+            golem.KickingBullet = Shot("KickingBullet", gravity: 1, setVelocity: false);
             golem.LaserA = Obj("LaserA", g, -10, -1, "EnemyAttack");
             Box(golem.LaserA, 16, 1, true);
             Obj("Beam", golem.LaserA).AddComponent<Animator>();
@@ -83,17 +65,7 @@ public static partial class Scenes
             start.transform.localRotation = Quaternion.Euler(0, 0, angle);
             Obj("ImpactEffect", e).AddComponent<Animator>();
             FlameEmission fe = e.AddComponent<FlameEmission>();
-            fe.Flame = new GameObject[6];
-            for (int i = 0; i < 6; i++)
-            {
-                GameObject f = Obj("Flame", e, 0, 0, "EnemyAttack");
-                f.AddComponent<Rigidbody2D>().gravityScale = 0;
-                f.AddComponent<Animator>();
-                Box(f, 0.6f, 0.6f, true);
-                f.AddComponent<Flame>();
-                f.SetActive(false);
-                fe.Flame[i] = f;
-            }
+            fe.Flame = Flames(e, 6);
             return fe;
         }
 
@@ -207,7 +179,7 @@ public static partial class Scenes
             beetle.Anim = sprites.GetComponent<Animator>();
             beetle.Body = rb;
             body.AddComponent<BodyGiantBeetle>().GB = beetle;
-            beetle.VenomBall = Shot("VenomBall", 0, true);
+            beetle.VenomBall = Shot("VenomBall");
             beetle.TransformEffect = effect;
             beetle.DoorToOpen = exit.gameObject;
         }
@@ -258,7 +230,7 @@ public static partial class Scenes
                 goat.OriginalColuns[i] = Column("ColunRock");
                 goat.OriginalSpikeColuns[i] = Column("SpikeColun");
             }
-            goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", 0, false) };
+            goat.OriginalRockProjectiles = new[] { Shot("RockProjectile", setVelocity: false) };
             goat.MD = exit;
         }
 

@@ -60,9 +60,7 @@ public static partial class Scenes
     /// </summary>
     static void BattleCounter()
     {
-        MetalDoor entry = Door(5, -1, true);
-        MetalDoor exit = Door(31, -1, false);
-        Arena(6, 3, -1, 7.5f, null, entry).ActiveLifeBoss = false;
+        ActivatorProximity arena = Arena(5, 31, 6, 3, 7.5f, null, out MetalDoor exit);
         GameObject room = Root("KillCounter", 18, 1);
         Box(room, 20, 4, true);
         KillCounter k = room.AddComponent<KillCounter>();
@@ -75,26 +73,39 @@ public static partial class Scenes
         k.SpawnPoints = new Transform[3];
         for (int i = 0; i < 3; i++) k.SpawnPoints[i] = Obj("SpawnPoint" + i, room, -8 + 8 * i, -0.5f).transform;
         k.Monsters = new[] { HedgehogPrefab() };
-        GameObject spawner = Template("MonsterSpawner");
-        spawner.AddComponent<AudioSource>();
-        spawner.AddComponent<MonsterSpawner>();
-        Box(spawner, 1, 1, true);
-        k.MonsterSpawner = spawner;
+        k.MonsterSpawner = Spawner();
         k.MaxKillMonsters = 3;
         k.OpenDoorOnFinish = true;
-        k.Door = new[] { entry.gameObject, exit.gameObject };
+        k.Door = new[] { arena.ObjectToActive[0], exit.gameObject };
     }
 
-    /// <summary>One pooled flame of a FlameEmiterFBoss.</summary>
-    static GameObject FlameObj(string name, GameObject parent)
+    /// <summary>
+    /// The MonsterSpawner template: a marker that brings a monster. One empty slot, which WitcherUltra
+    /// fills on each copy; KillCounter gives each copy its own list.
+    /// </summary>
+    static GameObject Spawner()
     {
-        GameObject f = Obj(name, parent, 0, 0, "EnemyAttack");
-        f.AddComponent<Animator>();
-        f.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Box(f, 0.6f, 0.6f, true);
-        f.AddComponent<Flame>();
-        f.SetActive(false);
-        return f;
+        GameObject spawner = Template("MonsterSpawner");
+        spawner.AddComponent<AudioSource>();
+        spawner.AddComponent<MonsterSpawner>().Monster = new GameObject[1];
+        Box(spawner, 1, 1, true);
+        return spawner;
+    }
+
+    /// <summary>A flame emitter's pool: n inactive flames that hurt the hero, each a trigger box of the given size.</summary>
+    static GameObject[] Flames(GameObject emitter, int n, float size = 0.6f)
+    {
+        GameObject[] pool = new GameObject[n];
+        for (int i = 0; i < n; i++)
+        {
+            GameObject f = pool[i] = Obj("Flame" + i, emitter, 0, 0, "EnemyAttack");
+            f.AddComponent<Animator>();
+            f.AddComponent<Rigidbody2D>().gravityScale = 0;
+            Box(f, size, size, true);
+            f.AddComponent<Flame>();
+            f.SetActive(false);
+        }
+        return pool;
     }
 
     static FlameEmiterFBoss FlameEmiter(string name, GameObject parent, int flames)
@@ -104,8 +115,7 @@ public static partial class Scenes
         e.AddComponent<AudioSource>();
         Obj("StartPoint", e).AddComponent<Animator>();
         Obj("ImpactEffect", e).AddComponent<Animator>();
-        fe.Flames = new GameObject[flames];
-        for (int i = 0; i < flames; i++) fe.Flames[i] = FlameObj("Flame" + i, e);
+        fe.Flames = Flames(e, flames);
         return fe;
     }
 
@@ -181,17 +191,6 @@ public static partial class Scenes
         return t;
     }
 
-    /// <summary>A boss's magic ball (AcidBall): flies along its x scale, hurts the hero.</summary>
-    static GameObject MagicBall(string name)
-    {
-        GameObject b = Template(name);
-        b.tag = "EnemyAttack";
-        b.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Box(b, 0.6f, 0.6f, true);
-        b.AddComponent<AcidBall>();
-        return b;
-    }
-
     /// <summary>
     /// Level_C_Boss: the arena between doors at x = 5 and 35; entering at x = 16 closes them and
     /// wakes the WarriorBoss at x = 24 (melee, magic balls, volleys; 20 life, beaten at 10), whose
@@ -199,10 +198,7 @@ public static partial class Scenes
     /// </summary>
     static void WarriorArena()
     {
-        MetalDoor entry = Door(5, -1, true);
-        MetalDoor exit = Door(35, -1, true);
-        GameObject group = Group("MonstersGroup");
-        Arena(16, 4, -1, 18, group, entry, exit);
+        GameObject group = Arena(5, 35, 16, 4, 18, "MonstersGroup", out _, exitOpen: true).MonstersGroup;
         Root("Center", 20, 5);
         GameObject ultra = FinalBossUltra(null, 0);
         ultra.SetActive(false);
@@ -228,7 +224,7 @@ public static partial class Scenes
         w.FloorCheck = Obj("FloorCheck", boss, -1.6f, 0).transform;
         w.FloorCheck2 = Obj("FloorCheck2", boss, 1.6f, 0).transform;
         w.Burst = Template("Burst");
-        w.MagicBall = MagicBall("MagicBall");
+        w.MagicBall = Shot("MagicBall");
         w.TransformationEffect = Transformation(ultra);
     }
 
@@ -256,10 +252,7 @@ public static partial class Scenes
     /// </summary>
     static void DemonsArena()
     {
-        MetalDoor entry = Door(5, -1, true);
-        MetalDoor exit = Door(35, -1, false);
-        GameObject mini = Group("MiniBoss");
-        Arena(10, 4, -1, 12, mini, entry);
+        GameObject mini = Arena(5, 35, 10, 4, 12, "MiniBoss", out MetalDoor exit).MonstersGroup;
         GameObject points = Obj("WayPoints", mini, 21, 0.5f);
         for (int i = 0; i < 4; i++) Obj("WayPoint" + i, points, -6 + 4 * i, 0);
         Root("LifeHolder").AddComponent<LifeHolderTDemon>().DoorToOpen = exit;
@@ -268,35 +261,14 @@ public static partial class Scenes
         TriDemonCajado ca = cajado.AddComponent<TriDemonCajado>();
         cajado.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDCA = ca;
         ca.Burst = Template("Burst");
-        ca.CommonBullet = MagicBall("CommonBullet");
+        ca.CommonBullet = Shot("CommonBullet");
 
         GameObject cetro = Demon("TriDemonCetro", mini, 22);
         TriDemonCetro ce = cetro.AddComponent<TriDemonCetro>();
         cetro.transform.Find("Sprite/Body").GetComponent<BodyTDemon>().TDC = ce;
         ce.Burst = Template("Burst");
-        GameObject paraliser = Template("ParaliserBullet");
-        paraliser.tag = "EnemyAttack";
-        paraliser.AddComponent<Rigidbody2D>().gravityScale = 0;
-        paraliser.AddComponent<CircleCollider2D>().isTrigger = true;
-        GameObject center = Obj("Center", paraliser);
-        Obj("Flame", center);
-        Obj("FlameB", center);
-        paraliser.AddComponent<ParalyzingBullet>();
-        ce.ParaliserBullet = paraliser;
-        GameObject persecutor = Template("PersecutorBall");
-        persecutor.tag = "EnemyAttack";
-        persecutor.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Box(persecutor, 0.6f, 0.6f, true);
-        Obj("Ball", persecutor);
-        PersecutorBall pb = persecutor.AddComponent<PersecutorBall>();
-        pb.Velo = 6;
-        pb.Tails = new GameObject[9];
-        for (int i = 0; i < 9; i++)
-        {
-            pb.Tails[i] = Obj("Tail" + i, persecutor);
-            pb.Tails[i].AddComponent<Animator>();
-        }
-        ce.PersecutorBall = persecutor;
+        ce.ParaliserBullet = Capturing(Missile("ParaliserBullet", 0));
+        ce.PersecutorBall = HomingBall(6);
 
         GameObject foice = Demon("TriDemonFoice", mini, 26);
         TriDemonFoice fo = foice.AddComponent<TriDemonFoice>();
@@ -323,10 +295,7 @@ public static partial class Scenes
         Roots.Find(r => r.name == "GoPlate").transform.position = new Vector3(121, floor + 1.5f, 0);
         Floor(62, floor, 64);
         foreach (float x in new[] { 63f, 125f }) Wall(x, floor + 1).AddComponent<Walls>().name = "Walls";
-        MetalDoor entry = Door(76, floor, true);
-        MetalDoor exit = Door(116, floor, false);
-        GameObject group = Group("MonstersGroup");
-        Arena(82, 4, floor, 84, group, entry);
+        GameObject group = Arena(76, 116, 82, 4, 84, "MonstersGroup", out MetalDoor exit, floor).MonstersGroup;
 
         GameObject witch = Obj("Witcher", group, 100, floor + 2.5f);
         witch.AddComponent<Rigidbody2D>().gravityScale = 0;
@@ -349,7 +318,7 @@ public static partial class Scenes
             wi.CircleShootPoint[i].localEulerAngles = new Vector3(0, 0, i * 45);
         }
         wi.ShootDownPoint = Obj("ShootDownPoint", witch, 0, -1).transform;
-        wi.Bullet = MagicBall("WitcherBullet");
+        wi.Bullet = Shot("WitcherBullet");
         wi.Locations = new Transform[10];
         for (int i = 0; i < 10; i++) wi.Locations[i] = Obj("Location" + i, group, 82 + 3 * i, floor + 2.3f).transform;
         wi.TeleportEffect = Template("TeleportEffect");
@@ -375,15 +344,13 @@ public static partial class Scenes
         start.AddComponent<SpriteRenderer>();
         start.AddComponent<Animator>();
         Obj("ImpactEffect", emission).AddComponent<Animator>();
-        FlameEmission fe = emission.AddComponent<FlameEmission>();
-        fe.Flame = new GameObject[6];
-        for (int i = 0; i < 6; i++) fe.Flame[i] = FlameObj("Flame" + i, emission);
+        emission.AddComponent<FlameEmission>().Flame = Flames(emission, 6);
         // The big witch hovers near y = -90.9: her body reaches down to the hero on the floor.
         GameObject hit = Obj("Body", sprites);
         Box(hit, 3, 12, true);
         WitcherUltra wu = u.AddComponent<WitcherUltra>();
         hit.AddComponent<BodyWitcherUltra>().WU = wu;
-        wu.Bullet = MagicBall("WitcherBullet");
+        wu.Bullet = Shot("WitcherBullet");
         GameObject lightning = Template("Lightning");
         GameObject warning = Obj("Sprites", lightning);
         GameObject boom = Template("EvilBoom");
@@ -396,11 +363,7 @@ public static partial class Scenes
         el.Sprites = warning;
         wu.LightningObj = lightning;
         wu.Mon = new[] { HedgehogPrefab() };
-        GameObject spawner = Template("MonsterSpawner");
-        spawner.AddComponent<AudioSource>();
-        spawner.AddComponent<MonsterSpawner>().Monster = new GameObject[1];
-        Box(spawner, 1, 1, true);
-        wu.Spawner = spawner;
+        wu.Spawner = Spawner();
         wu.TeleportEffect = Template("TeleportEffect");
         wu.DeathBurst = Template("DeathBurst");
         wu.SoundHit = Clips(4);

@@ -36,8 +36,8 @@ public static partial class Scenes
         }
         if (level == "Level_C_001")
         {
-            Statue(20, 6, Ball("AcidBall", false), true);
-            Statue(26, 6, Ball("FireBallEnemy", true), true);
+            Statue(20, 6, Shot("AcidBall"), true);
+            Statue(26, 6, Shot("FireBallEnemy", fire: true), true);
             GameObject fireBurst = Template("BurstEnemyFire", typeof(Burst));
             Resources.Register("BurstEnemyFire", fireBurst);
             GameObject zone = Root("CameraAjuster", 10, 1);
@@ -139,16 +139,6 @@ public static partial class Scenes
         return statue;
     }
 
-    static GameObject Ball(string name, bool fire)
-    {
-        GameObject b = Template(name, typeof(Rigidbody2D), typeof(AcidBall));
-        b.tag = "EnemyAttack";
-        b.GetComponent<Rigidbody2D>().gravityScale = 0;
-        b.GetComponent<AcidBall>().Fire = fire;
-        Box(b, 0.6f, 0.6f, true);
-        return b;
-    }
-
     /// <summary>A statue on the ground throwing flames to its left from a pool of flames.</summary>
     static void FlameStatue(float x)
     {
@@ -163,17 +153,7 @@ public static partial class Scenes
         FlameEmission emission = e.AddComponent<FlameEmission>();
         emission.ToLeft = true;
         emission.TimeLife = 0.5f;
-        emission.Flame = new GameObject[6];
-        for (int i = 0; i < 6; i++)
-        {
-            GameObject f = Obj("Flame", e, -1, 0, "EnemyAttack");
-            f.AddComponent<Animator>();
-            f.AddComponent<Rigidbody2D>().gravityScale = 0;
-            Box(f, 0.8f, 0.8f, true);
-            f.AddComponent<Flame>();
-            f.SetActive(false);
-            emission.Flame[i] = f;
-        }
+        emission.Flame = Flames(e, 6, 0.8f);
         StatueH statue = s.AddComponent<StatueH>();
         statue.Asource = s.AddComponent<AudioSource>();
         statue.IsFlameEmit = true;
