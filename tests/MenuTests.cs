@@ -30,7 +30,7 @@ public class MenuTests
         Assert.Equal(x, hero.transform.position.x, 2);
         Play.Do("tap BtnOptions");
         // A finger on the music slider: the level's music follows at once.
-        GameObject.Find("Canvas/PannelOptions/MusicSlider").GetComponent<Slider>().value = 0.2f;
+        Play.Do("set MusicSlider 0.2");
         Assert.Equal(0.2f, GameObject.Find("Main Camera").GetComponent<AudioSource>().volume, 3);
         Assert.DoesNotContain("PannelOptions", Play.Do("tap Back", "wait 1"));
         Assert.DoesNotContain("PAUSED", Play.Do("tap BtnReturn"));
