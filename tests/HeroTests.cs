@@ -210,10 +210,7 @@ public class HeroTests
         Play.Do("key RIGHT 156", "key JUMP 14", "key RIGHT 12", "wait 60");
         Assert.True(sky.Near);
         Assert.Equal(5.25f, Y, 1);
-        UnityEngine.Input.SetKey(KeyCode.DownArrow, true);
-        Play.Do("key JUMP 2");
-        UnityEngine.Input.SetKey(KeyCode.DownArrow, false);
-        Play.Do("wait 60");
+        Play.Do("hold DOWN", "key JUMP 2", "release DOWN", "wait 60");
         Assert.Equal(0, Y, 1);
         Assert.Equal(8, sky.gameObject.layer);
         Play.Do("key LEFT 12", "key JUMP 14", "key RIGHT 12", "wait 60");
