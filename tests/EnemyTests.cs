@@ -73,10 +73,14 @@ public class EnemyTests
     [Fact]
     public void IceFreezesAnOrcUntilItThawsAndFireballsKillIt()
     {
-        // The hero owns the spells and has mana (as a saved game would give him).
-        Player hero = Play.Level("Level_B_001");
-        Play.On<SaveLoad>("Canvas").TempSpell = 1;
-        hero.ManaIndex = 3;
+        // A saved game that owns the fireball and the ice burst: the hero comes in with full mana.
+        Play.NewGame();
+        SaveLoad sl = Play.On<SaveLoad>("Canvas");
+        sl.TempSpell = 1;
+        sl.SaveFile(Play.On<PlayerPrefsManager>("Canvas").SlotInUse);
+        SceneManager.LoadSceneNow("Level_B_001");
+        Assert.Contains("mana 3", Play.Do("wait 5"));
+        Player hero = Play.Hero;
         Play.Do("key RIGHT 30", "key SPELL", "key SHOOT", "wait 10");
         BlueOrc orc = Play.On<BlueOrc>("BlueOrc");
         Assert.Equal(new Color(0, 0.72f, 1, 1), orc.Anim.GetComponent<SpriteRenderer>().material.color);
