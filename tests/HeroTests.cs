@@ -166,9 +166,19 @@ public class HeroTests
         Assert.Equal(9, hero.NArrow);
         Assert.Equal("9", Play.On<ManagerUI>("Canvas").NArrowText.text);
         Assert.Equal("Platform", GameObject.Find("Arrow(Clone)").tag);
-        Play.Do("key JUMP 12", "key RIGHT 6", "wait 60");
+        // He lands at 8.8, short of the arrow's near end (8.85): only his right floor probe is over it.
+        Play.Do("key JUMP 12", "key RIGHT 8", "wait 60");
+        Assert.Equal(8.8f, X, 1);
         Assert.Equal(1.1f, Y, 1);
         Assert.True(hero.InPlatform);
+        // It is ground to jump from, again after landing on it.
+        for (int i = 0; i < 2; i++)
+        {
+            Play.Do("key JUMP 5", "wait 5");
+            Assert.True(Y > 5);
+            Play.Do("wait 60");
+            Assert.Equal(1.1f, Y, 1);
+        }
     }
 
     [Fact]
