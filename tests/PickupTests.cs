@@ -147,8 +147,8 @@ public class PickupTests
         Play.Do("wait 150");
         Assert.False(GameObject.Find("Prisioner"));
         Assert.False(hero.Talking);
-        UI.LevelCompleted = true;
-        Play.Do("wait 2");
+        // On to the goal at 40, over the hedgehog past the checkpoint by the sky platform (30, 4).
+        Assert.Contains("open LevelComplete", Play.Do("key RIGHT 40", "key JUMP 12", "key RIGHT 20", "wait 40", "key RIGHT 80", "wait 2"));
         SaveLoad save = new GameObject().AddComponent<SaveLoad>();
         save.LoadFile(0);
         Assert.Equal(1, save.TempPerA[1]);
