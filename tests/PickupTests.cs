@@ -64,23 +64,39 @@ public class PickupTests
     [Fact]
     public void OrbsFlyToTheHeroAndRefillEachBarUpToItsLimit()
     {
-        Player hero = Play.Level("Level_A_006");
+        // A saved game that owns the fireball, the golden form (one charge, its limit) and the item-drop upgrade.
+        Play.NewGame();
         SaveLoad sl = Play.On<SaveLoad>("Canvas");
+        sl.TempSpell = 0;
         sl.TempMana = 0;
         sl.TempGolden = 0;
-        hero.Life = 2;
-        hero.ManaIndex = 1;
-        hero.Golden = 1;
-        // As LootSpawn drops them, a few steps from the hero.
-        foreach (string orb in new[] { "LifeOrb", "ManaOrb", "GoldenOrb" })
-            Object.Instantiate(Resources.Load(orb) as GameObject, new Vector3(4, 0, 0), Quaternion.identity);
-        // Each orb is gone after 5 s if it has not reached him.
-        Play.Do("wait 280");
-        Assert.False(GameObject.Find("LifeOrb(Clone)") || GameObject.Find("ManaOrb(Clone)") || GameObject.Find("GoldenOrb(Clone)"));
-        Assert.Equal(3, hero.Life);
-        Assert.True(UI.Hearts[2].activeSelf);
-        Assert.Equal(2, hero.ManaIndex);
-        Assert.Equal(1, hero.Golden);
+        sl.TempItemDrop = 1;
+        sl.SaveFile(Play.On<PlayerPrefsManager>("Canvas").SlotInUse);
+        SceneManager.LoadSceneNow("Level_A_006");
+        Play.Do("wait 5");
+        // Three rounds: the hedgehog hurts the hero, he spends a fireball and clubs it dead, and the
+        // orb its death drops (LootSpawn) flies to him. The engine's random numbers are seeded and
+        // each swing's sound takes one: the swings at the air before a round pick its orb.
+        var rounds = new[]
+        {
+            (21, "LifeOrb", "life 3 mana 2 golden 1"),
+            (20, "ManaOrb", "life 2 mana 3 golden 1"),
+            (2, "GoldenOrb", "life 2 mana 2 golden 1"),
+        };
+        foreach ((int swings, string orb, string bars) in rounds)
+        {
+            for (int i = 0; i < swings; i++) Play.Do("key ATTAK", "wait 10");
+            Play.Do("key RIGHT 45");
+            for (int i = 0; i < 60 && Play.Hero.Life == 3; i++) Play.Do("wait 10");
+            Assert.Contains("life 2 mana 2 golden 1", Play.Do("key SHOOT"));
+            for (int i = 0; i < 40 && GameObject.Find("Hedgehog"); i++) Play.Do("key ATTAK", "wait 10");
+            Assert.True(GameObject.Find(orb + "(Clone)"));
+            // It reaches him well before an uncollected orb's 5 s are up.
+            Assert.Contains(bars, Play.Do("wait 90"));
+            Assert.False(GameObject.Find(orb + "(Clone)"));
+            Assert.Equal(orb == "LifeOrb", UI.Hearts[2].activeSelf);
+            Play.Do("tap BtnPause", "tap BtnRestart", "wait 80");
+        }
     }
 
     [Fact]
