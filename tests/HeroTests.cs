@@ -150,9 +150,19 @@ public class HeroTests
         Assert.Equal(9, hero.NArrow);
         Assert.Equal("9", Play.On<ManagerUI>("Canvas").NArrowText.text);
         Assert.Equal("Platform", GameObject.Find("Arrow(Clone)").tag);
-        Play.Do("key JUMP 12", "key RIGHT 6", "wait 60");
+        // He lands at 8.8, short of the arrow's near end (8.85): only his right floor probe is over it.
+        Play.Do("key JUMP 12", "key RIGHT 8", "wait 60");
+        Assert.Equal(8.8f, X, 1);
         Assert.Equal(1.1f, Y, 1);
         Assert.True(hero.InPlatform);
+        // It is ground to jump from, again after landing on it.
+        for (int i = 0; i < 2; i++)
+        {
+            Play.Do("key JUMP 5", "wait 5");
+            Assert.True(Y > 5);
+            Play.Do("wait 60");
+            Assert.Equal(1.1f, Y, 1);
+        }
     }
 
     [Fact]
@@ -194,10 +204,7 @@ public class HeroTests
         Play.Do("key RIGHT 156", "key JUMP 14", "key RIGHT 12", "wait 60");
         Assert.True(sky.Near);
         Assert.Equal(5.25f, Y, 1);
-        UnityEngine.Input.SetKey(KeyCode.DownArrow, true);
-        Play.Do("key JUMP 2");
-        UnityEngine.Input.SetKey(KeyCode.DownArrow, false);
-        Play.Do("wait 60");
+        Play.Do("hold DOWN", "key JUMP 2", "release DOWN", "wait 60");
         Assert.Equal(0, Y, 1);
         Assert.Equal(8, sky.gameObject.layer);
         Play.Do("key LEFT 12", "key JUMP 14", "key RIGHT 12", "wait 60");
