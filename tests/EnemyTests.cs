@@ -64,13 +64,8 @@ public class EnemyTests
     public void IceFreezesAnOrcUntilItThawsAndFireballsKillIt()
     {
         // A saved game that owns the fireball and the ice burst: the hero comes in with full mana.
-        Play.NewGame();
-        SaveLoad sl = Play.On<SaveLoad>("Canvas");
-        sl.TempSpell = 1;
-        sl.SaveFile(Play.On<PlayerPrefsManager>("Canvas").SlotInUse);
-        SceneManager.LoadSceneNow("Level_B_001");
-        Assert.Contains("mana 3", Play.Do("wait 5"));
-        Player hero = Play.Hero;
+        Player hero = Play.Level("Level_B_001", s => s.TempSpell = 1);
+        Assert.Contains("mana 3", Program.Status());
         Play.Do("key RIGHT 30", "key SPELL", "key SHOOT", "wait 10");
         BlueOrc orc = Play.On<BlueOrc>("BlueOrc");
         Assert.Equal(new Color(0, 0.72f, 1, 1), orc.Anim.GetComponent<SpriteRenderer>().material.color);

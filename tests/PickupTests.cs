@@ -57,15 +57,7 @@ public class PickupTests
     public void OrbsFlyToTheHeroAndRefillEachBarUpToItsLimit()
     {
         // A saved game that owns the fireball, the golden form (one charge, its limit) and the item-drop upgrade.
-        Play.NewGame();
-        SaveLoad sl = Play.On<SaveLoad>("Canvas");
-        sl.TempSpell = 0;
-        sl.TempMana = 0;
-        sl.TempGolden = 0;
-        sl.TempItemDrop = 1;
-        sl.SaveFile(Play.On<PlayerPrefsManager>("Canvas").SlotInUse);
-        SceneManager.LoadSceneNow("Level_A_006");
-        Play.Do("wait 5");
+        Play.Level("Level_A_006", s => { s.TempSpell = 0; s.TempMana = 0; s.TempGolden = 0; s.TempItemDrop = 1; });
         // Three rounds: the hedgehog hurts the hero, he spends a fireball and clubs it dead, and the
         // orb its death drops (LootSpawn) flies to him. The engine's random numbers are seeded and
         // each swing's sound takes one: the swings at the air before a round pick its orb.
@@ -148,9 +140,7 @@ public class PickupTests
         Assert.False(hero.Talking);
         // On to the goal at 40, over the hedgehog past the checkpoint by the sky platform (30, 4).
         Assert.Contains("open LevelComplete", Play.Do("key RIGHT 40", "key JUMP 12", "key RIGHT 20", "wait 40", "key RIGHT 80", "wait 2"));
-        SaveLoad save = new GameObject().AddComponent<SaveLoad>();
-        save.LoadFile(0);
-        Assert.Equal(1, save.TempPerA[1]);
+        Assert.Equal(1, Play.Saved().TempPerA[1]);
     }
 
     [Fact]

@@ -95,9 +95,7 @@ public class SaveTests
         Play.NewGame();
         Play.Do("key RIGHT 250", "wait 30");
         Assert.Contains("open LevelComplete", Program.Status());
-        SaveLoad saved = new GameObject().AddComponent<SaveLoad>();
-        saved.LoadFile(0);
-        Assert.Equal(new[] { 0, 0 }, new[] { saved.TempMana, saved.TempSpell });
+        Assert.Equal(new[] { 0, 0 }, new[] { Play.Saved().TempMana, Play.Saved().TempSpell });
         Assert.Equal("no button BtnPause on screen", Play.Do("tap BtnPause"));
         Play.Do("tap BtnNext", "wait 90");
         Assert.Equal("Level_A_002", SceneManager.GetActiveScene().name);
@@ -118,8 +116,7 @@ public class SaveTests
             Play.Do("wait 2");
             Play.Hero.transform.position = GameObject.Find("GoPlate").transform.position;
             Play.Do("wait 5");
-            SaveLoad save = new GameObject().AddComponent<SaveLoad>();
-            save.LoadFile(0);
+            SaveLoad save = Play.Saved();
             Assert.Equal(weapon[i], save.TempWeapon);
             Assert.Equal(spell[i], save.TempSpell);
         }
