@@ -207,7 +207,8 @@ public static class Program
         if (Time.timeScale == 0) s.Add("PAUSED");
         // The PC cursor that the game pad drives (src/Input.cs), once it has been moved or clicked.
         GetCursorPos(out Input.POINT cursor);
-        if (cursor.X != 0 || cursor.Y != 0 || StandIn_ClickCount() > 0) s.Add("cursor (" + cursor.X + ", " + cursor.Y + ") clicks " + StandIn_ClickCount());
+        int clicks = StandIn_ClickCount();
+        if (cursor.X != 0 || cursor.Y != 0 || clicks > 0) s.Add("cursor (" + cursor.X + ", " + cursor.Y + ") clicks " + clicks);
         return string.Join(" | ", s);
     }
 }

@@ -253,8 +253,11 @@ public static partial class Scenes
         door.Door.AddComponent<SpriteRenderer>();
         Obj("LeverDoor", d).AddComponent<SpriteRenderer>();
         GameObject col = Obj("Collider", d, 0, 0, layer == Ground ? "Ground" : null, layer);
-        if (solid) Box(col, 1, 1).offset = new Vector2(0, 0.5f);
-        if (solid) Box(Obj("Lintel", d, 0, 5.16f), 1, 20).offset = new Vector2(0, 10);
+        if (solid)
+        {
+            Box(col, 1, 1).offset = new Vector2(0, 0.5f);
+            Box(Obj("Lintel", d, 0, 5.16f), 1, 20).offset = new Vector2(0, 10);
+        }
         col.transform.localScale = new Vector3(1, open ? 0 : 5.16f, 1);
         door.Opened = open;
         return door;
