@@ -55,7 +55,7 @@ public static class Input {
         // action name (JUMP, LEFT, ...), and fields 1 and 2 are the two key names that getKeyCode
         // understands. Every action used below must have at least three fields, or indexing [2]
         // throws.
-        foreach (string line in File.ReadAllText("keys.csv").Split('\n'))
+        foreach (string line in File.ReadAllLines("keys.csv"))
         {
             string newline = line.Replace(";",",");
             MonoBehaviour.print(newline);

@@ -50,7 +50,7 @@ public class InputManager : object
         Axis.Add("Rt", 0);
         // Each line of keys.csv must read NAME;KEY1,KEY2. A line without ';' or without ','
         // throws, and so does a repeated NAME, because Dictionary.Add rejects duplicate names.
-        string[] LKeys = System.IO.File.ReadAllText("keys.csv").Split('\n');      
+        string[] LKeys = System.IO.File.ReadAllLines("keys.csv");      
         for (int i=0;i<LKeys.Length;i++)
         {
             // All spaces are removed, so "Jump ; SPACE , W" is stored as JUMP with the keys SPACE

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -33,6 +35,29 @@ public class StartTests
         float x = hero.transform.position.x;
         Play.Do("key RIGHT 30");
         Assert.True(hero.transform.position.x > x + 3);
+    }
+
+    [Fact]
+    public void KeysCsvWithWindowsLineEndsAndAFinalNewLineKeepsBothKeysOfEachAction()
+    {
+        Play.NewGame();
+        File.WriteAllText(Path.Combine(Play.Data, "keys.csv"), File.ReadAllText("keys.csv").Replace("\n", "\r\n") + "\r\n");
+        // The game reads keys.csv from the working folder once, at its first input query.
+        FieldInfo keys = typeof(Input).GetField("keys", BindingFlags.NonPublic | BindingFlags.Static);
+        try
+        {
+            Directory.SetCurrentDirectory(Play.Data);
+            keys.SetValue(null, null);
+            Play.Do("key A 20");
+            Assert.True(Play.Hero.transform.position.x < -2);
+            Play.Do("key W 10", "wait 2");
+            Assert.True(Play.Hero.transform.position.y > 3);
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(AppContext.BaseDirectory);
+            keys.SetValue(null, null);
+        }
     }
 
     [Fact]
