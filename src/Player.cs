@@ -63,6 +63,7 @@ public class Player : MonoBehaviour
     public GameObject TransformEffect;
     public float TimeTransform;
     private float TempoDisable;
+    private GameObject PlatformOff;
     public GameObject Boom;
     public GameObject Brilho;
     private float TimeBrilho;
@@ -340,6 +341,7 @@ public class Player : MonoBehaviour
             }
 
             TempoDisable = 0.001f;
+            PlatformOff = Platform;
             SwipeDown = false;
 
             if(FP.Near && !InMercant)    //DESATIVA O COLLIDER DE PLATAFORMAS DE CEU
@@ -353,12 +355,11 @@ public class Player : MonoBehaviour
             TempoDisable += Time.deltaTime;
             if ((!InWater && TempoDisable >= 0.3f) || (InWater && TempoDisable >= 0.8f))
             {
-                // The moving platform is restored if there is one, and otherwise the sky platform
-                // is. If both were disabled, only one of them is restored here.
-                if(Platform)
-                    Platform.layer = 8;
-                else
-                    FP.gameObject.layer = 8;
+                // The platform the drop disabled, kept even if Platform is cleared meanwhile, and
+                // the sky platform are both restored.
+                if(PlatformOff)
+                    PlatformOff.layer = 8;
+                FP.gameObject.layer = 8;
                 TempoDisable = 0;
             }
         }
