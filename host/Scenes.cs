@@ -109,6 +109,8 @@ public static partial class Scenes
         GameObject canvas = Root("CanvasCinematic");
         Cinematic c = Cinematic(canvas, "Final");
         c.Play = true;
+        // The ending opens on the white that the final boss's transformation (TransformationEffect) leaves.
+        c.WhiteFade = Obj("WhiteFade", c.gameObject).AddComponent<Image>();
         Root("SpecialScene").AddComponent<SpecialScene>();
         PlaceBossesTwo("FinalCinematic");
     }

@@ -25,8 +25,8 @@ public class Cinematic : MonoBehaviour
         {
             SkipMessage.SetActive(false);
         }
-        // These timings replace whatever the inspector holds, so only five slides are timed no
-        // matter how long Slides is.
+        // These timings replace whatever the inspector holds; only five slides are timed, and any
+        // slide past the fifth takes the fifth's time.
         TimeSlides = new float[5];
         TimeSlides[0] = 2f;
         TimeSlides[1] = 4f;
@@ -114,7 +114,7 @@ public class Cinematic : MonoBehaviour
             {
                 // The last half second of a slide darkens the screen and the first half second
                 // reveals it, so slides change under full black.
-                if (Tempo > (TimeSlides[i] - 0.5f)) //Começa a escurecer
+                if (Tempo > (TimeSlides[i < 5 ? i : 4] - 0.5f)) //Começa a escurecer
                 {
                     FadeState = 1;
                 }
@@ -122,9 +122,9 @@ public class Cinematic : MonoBehaviour
                 {
                     FadeState = 2;
                 }
-                // The check i < 5 matches the five TimeSlides entries; i must stay below that
-                // length to index the array safely.
-                if (Tempo > TimeSlides[i] && i < 5)
+                // The index stops at 4, the last of the five TimeSlides entries, so that a longer
+                // Slides goes on with the fifth slide's time.
+                if (Tempo > TimeSlides[i < 5 ? i : 4])
                 {
                     Slides[i].SetActive(false);
                     Texts[i].SetActive(false);
@@ -158,7 +158,7 @@ public class Cinematic : MonoBehaviour
         Fade.GetComponent<Image>().material.color = new Color(0, 0, 0, 0);
         Texts[i].SetActive(true);
         // Alpha falls at 2 per second, so the white overlay clears in about half a second.
-        WhiteFade.GetComponent<Image>().material.color = new Color(0, 0, 0, WhiteFade.GetComponent<Image>().material.color.a - Time.deltaTime * 2f);
+        WhiteFade.GetComponent<Image>().material.color = new Color(1, 1, 1, WhiteFade.GetComponent<Image>().material.color.a - Time.deltaTime * 2f);
         if (WhiteFade.GetComponent<Image>().material.color.a <= 0)
         {
             WhiteFade.gameObject.SetActive(false);

@@ -130,7 +130,11 @@ public class MenuTests
         System.IO.StringWriter errors = Play.Errors();
         SceneManager.LoadSceneNow("FinalCinematic");
         Cinematic c = Play.On<Cinematic>("CanvasCinematic/Final");
-        Play.Do("wait 110");
+        // The ending opens on the white of the final boss's transformation, which clears.
+        Play.Do("wait 10");
+        Assert.Equal(1, c.WhiteFade.material.color.r);
+        Assert.True(c.WhiteFade.material.color.a < 1);
+        Play.Do("wait 100");
         Assert.Equal(0, c.i);
         Play.Do("wait 20");
         Assert.Equal(1, c.i);
