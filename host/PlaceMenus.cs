@@ -12,7 +12,7 @@ public static partial class Scenes
 {
     static partial void PlaceMenus(string level)
     {
-        // One zone a level: each TriggerTutorial's Start hides every hint, so a second one finds none.
+        // One zone a level: each call makes its own Tutorials root, where TriggerTutorial finds its hint.
         // The golden zone gives the golden form before loot can first drop a golden orb (Level_A_006).
         if (level == "Level_A_001") Tutorial("Jump", 0, 6, 0.5f);
         // The fireball zone gives the spell, so it follows Level_A_001, whose goal gives it with its mana.

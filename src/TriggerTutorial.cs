@@ -46,35 +46,35 @@ public class TriggerTutorial : MonoBehaviour
         {
             if (VM.PC)
             {
-                // GameObject.Find only returns active objects, so these lookups must run before
-                // the blanket deactivation further down or they come back null.
-                Tutorial = GameObject.Find("Tutorials/PC/Jump").gameObject;
+                // Found under the Tutorials root, which sees inactive children too: another
+                // zone's Start may already have hidden every hint (below).
+                Tutorial = GameObject.Find("Tutorials").transform.Find("PC/Jump").gameObject;
             }
             else
             {
-                Tutorial = GameObject.Find("Tutorials/Mobile/Jump").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("Mobile/Jump").gameObject;
             }
         }
         if (NTut == 1)
         {
             if (!VM.PC)
             {
-                Tutorial = GameObject.Find("Tutorials/Mobile/DoubleJump").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("Mobile/DoubleJump").gameObject;
             }
             else
             {
-                Tutorial = GameObject.Find("Tutorials/PC/DoubleJump").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("PC/DoubleJump").gameObject;
             }
         }
         if (NTut == 2)
         {
             if (!VM.PC)
             {
-                Tutorial = GameObject.Find("Tutorials/Mobile/Attack").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("Mobile/Attack").gameObject;
             }
             else
             {
-                Tutorial = GameObject.Find("Tutorials/PC/Attack").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("PC/Attack").gameObject;
             }
         }
         if (NTut == 3)
@@ -90,7 +90,7 @@ public class TriggerTutorial : MonoBehaviour
             {
                 SlideDownTutorial = GameObject.Find("PCSlideDown").gameObject;
                 GameObject.Find("SlideDown").SetActive(false);
-                Tutorial = GameObject.Find("Tutorials/PC/SlideDown").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("PC/SlideDown").gameObject;
                 Tutorial.SetActive(false);
             }
             // Starts hidden; OnTriggerStay2D turns it on once the player enters.
@@ -100,22 +100,22 @@ public class TriggerTutorial : MonoBehaviour
         {
             if (!VM.PC)
             {
-                Tutorial = GameObject.Find("Tutorials/Mobile/Fireball").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("Mobile/Fireball").gameObject;
             }
             else
             {
-                Tutorial = GameObject.Find("Tutorials/PC/Fireball").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("PC/Fireball").gameObject;
             }
         }
         if (NTut == 5)
         {
             if (!VM.PC)
             {
-                Tutorial = GameObject.Find("Tutorials/Mobile/Golden").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("Mobile/Golden").gameObject;
             }
             else
             {
-                Tutorial = GameObject.Find("Tutorials/PC/Golden").gameObject;
+                Tutorial = GameObject.Find("Tutorials").transform.Find("PC/Golden").gameObject;
             }
         }
         // Disables the whole branch for the other platform, which also makes its children
@@ -437,13 +437,14 @@ public class TriggerTutorial : MonoBehaviour
                     }
                 }
                 // Refills mana to 3 whenever it is empty, so the player can always practise the
-                // fireball here; a negative TempSpell is reset to 0 and saved to slot 0 first.
+                // fireball here; a negative TempSpell is reset to 0 and saved to the slot in use
+                // first.
                 if (P.ManaIndex < 1 || P.MUI.SL.TempSpell < 0)
                 {
                     if (P.MUI.SL.TempSpell < 0)
                     {
                         P.MUI.SL.TempSpell = 0;
-                        P.MUI.SL.SaveFile(0);
+                        P.MUI.SL.SaveFile(P.MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                     }
                     P.MUI.ConfigureUI();
                     P.ManaIndex = 3;

@@ -230,6 +230,14 @@ public class MenuTests
         Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon/UseAxe"));
         Play.Do("key LEFT 30");
         Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon"));
+        // A second zone in a level (a copy of the jump zone at 12) starts after the first has hidden
+        // every hint, and still finds and shows its own.
+        SceneManager.LoadSceneNow("Level_A_001");
+        GameObject.Instantiate(GameObject.Find("TriggerTutorial"), new Vector3(12, 0.5f, 0), Quaternion.identity);
+        Play.Do("wait 2");
+        Play.Hero.transform.position = new Vector3(12, 0, 0);
+        Play.Do("wait 5");
+        Assert.True(Shown("Tutorials/PC/Jump"));
     }
 
     [Fact]
