@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Breakable body of a totem; destroying it flags the linked EvilSymbol, plays its sound, shakes
-/// the camera and collects special item 0.
+/// the camera, collects special item 0 and counts the totem stat.
 /// </summary>
 public class BodyEvilSymbol : MonoBehaviour
 {
@@ -40,6 +40,8 @@ public class BodyEvilSymbol : MonoBehaviour
             ES.GetComponent<AudioSource>().PlayOneShot(ES.DestroySound);
             ES.Destroyed = true;
             GetComponent<BoxCollider2D>().enabled = false;
+            Achievements.Totems += 1;
+            Achievements.SetStat("TOTEMS", Achievements.Totems);
             GameObject.Find("Canvas").GetComponent<ManagerUI>().CollectSpecialItem(0);
             ES.BaloonDestroy.SetActive(false);
             ES.Anim.SetBool("Destroy", true);
@@ -52,6 +54,8 @@ public class BodyEvilSymbol : MonoBehaviour
             ES.GetComponent<AudioSource>().PlayOneShot(ES.DestroySound);
             ES.Destroyed = true;
             GetComponent<BoxCollider2D>().enabled = false;
+            Achievements.Totems += 1;
+            Achievements.SetStat("TOTEMS", Achievements.Totems);
             GameObject.Find("Canvas").GetComponent<ManagerUI>().CollectSpecialItem(0);
             ES.BaloonDestroy.SetActive(false);
             ES.Anim.SetBool("Destroy", true);

@@ -45,10 +45,6 @@ public class EvilSymbol : MonoBehaviour
     {
         if (other.gameObject.tag == "Player" && Destroyed == false)
         {
-            // The totem stat rises on every physics step the player stays inside the trigger, not
-            // once per visit.
-            Achievements.Totems += 1;
-            Achievements.SetStat("TOTEMS", Achievements.Totems);
             BaloonDestroy.SetActive(true);
 
             // i is the bob direction: up until the balloon passes 3, then down until below 1.7.

@@ -147,10 +147,12 @@ public class PickupTests
     public void DeathAfterTheCheckpointRestartsThereWithWhatWasDoneAndRestartClearsIt()
     {
         Player hero = Play.Level("Level_A_009_ChavesEPortas");
-        // The totem breaks once and counts one special item.
+        int totems = Achievements.Totems;
+        // The totem breaks once and counts one special item and one in the totem stat.
         Play.Do(ToTotem, "key ATTAK", "wait 20", "key ATTAK", "wait 20");
         Assert.True(GameObject.Find("EvilSymbol").GetComponent<EvilSymbol>().Destroyed);
         Assert.Equal(1, UI.NTotems);
+        Assert.Equal(totems + 1, Stats.Stats["TOTEMS"]);
         Play.Do(FreeHostage);
         Play.Do("wait 90", "key RIGHT 45", "wait 30");
         Assert.Equal(1, PlayerPrefs.GetInt("CheckPoint"));
