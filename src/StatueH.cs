@@ -234,6 +234,10 @@ public class StatueH : MonoBehaviour
                 {
                     BlinkEyes();
                 }
+                else
+                {
+                    TempoEyes += Time.deltaTime;
+                }
             }
             // The spawn animation starts 0.15 s before firing, so the flame is visible as the
             // bullet appears.
@@ -245,8 +249,8 @@ public class StatueH : MonoBehaviour
             }
             if (TempoAttack >= FrequenceAttack)
             {
-                // TempoEyes is nonzero only if BlinkEyes ran, which makes it a one-shot guard for
-                // this cycle; with HideEyes set it stays 0, so no bullet is ever fired.
+                // TempoEyes is nonzero only if the warning second ran (BlinkEyes, or its timer alone
+                // with HideEyes), which makes it a one-shot guard for this cycle.
                 if(TempoEyes != 0)
                 {
                     TempoEyes = 0;

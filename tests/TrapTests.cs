@@ -43,6 +43,8 @@ public class TrapTests
     public void AcidAndFireBallsTakeALifeAndBurst()
     {
         Play.Level("Level_C_001");
+        // The acid statue keeps its eyes hidden (HideEyes, as its inspector may set) and still shoots.
+        GameObject.Find("StatueH").GetComponent<StatueH>().HideEyes = true;
         HurtAt(20, 300, 2);
         Assert.NotNull(GameObject.Find("BurstAcidBall(Clone)"));
         HurtAt(26, 300, 1);
