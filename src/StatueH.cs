@@ -140,7 +140,7 @@ public class StatueH : MonoBehaviour
                 // exact start of a cycle; longer bursts loop FlameSound[0] on Asource.
                 if (FlameTimeMax <= 0.5f && FlameTime == 0)
                 {
-                    GameObject Som = Instantiate(new GameObject(), transform.position, transform.rotation);
+                    GameObject Som = new GameObject();
                     Som.AddComponent<AudioSource>();
                     Som.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                     Som.GetComponent<AudioSource>().clip = FlameSound[1];
