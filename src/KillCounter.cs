@@ -67,12 +67,13 @@ public class KillCounter : MonoBehaviour
             if (TimeToSpawn > FrequenceToSpawn)
             {
 
-                // At least one spawn point must lie 5 or more units from the player, otherwise
-                // this loop does not end.
+                // A spawn point 5 or more units from the player is sought; after 100 draws that
+                // all fall near him (every point near), the last one drawn is taken.
+                int Draws = 0;
                 do// não spawnar o monstro perto do player
                 {
                     RandB = Random.Range(0, SpawnPoints.Length);
-                } while (Vector3.Distance(SpawnPoints[RandB].position,P.transform.position)<5);
+                } while (Vector3.Distance(SpawnPoints[RandB].position,P.transform.position)<5 && ++Draws < 100);
 
 
                 print(Vector3.Distance(SpawnPoints[RandB].position, P.transform.position));//printa a distancia do player para o spawner
