@@ -28,7 +28,8 @@ public class SensorRollingStone : MonoBehaviour
             other.gameObject.transform.parent = gameObject.transform;
 
             // The player is pushed 10 units faster than the stone in its rolling direction unless
-            // a wall touches that side, so the player is not pressed into it.
+            // he holds the other way (TouchLeft, TouchRight: the held direction, set by PlayerBtns),
+            // where Player keeps him at the stone's own speed.
             if(RS.Velocity > 0 && !P.TouchLeft)
                 other.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector2(RS.GetComponent<Rigidbody2D>().velocity.x + 10 , other.gameObject.GetComponent<Rigidbody2D>().velocity.y);
             if(RS.Velocity < 0 && !P.TouchRight)
