@@ -30,9 +30,10 @@ public class Axe : MonoBehaviour
         {
             VelocityOfUnlimited = 90f;
         }
-        // Nudges an exact 0 or 180 start angle inward so the limit checks below (at most 1, at
-        // least 179) pick a direction on the first frame.
-        if(AxeCenter.transform.eulerAngles.z == 0)
+        // Puts a start angle below 179 (0, or one inside the swing) at 1 and nudges an exact 180
+        // inward, so the limit checks below (at most 1, at least 179) pick a direction on the first
+        // frame.
+        if(AxeCenter.transform.eulerAngles.z < 179)
         {
             AxeCenter.transform.eulerAngles = new Vector3(0, 0, 1f);
         }
