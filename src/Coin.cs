@@ -107,8 +107,8 @@ public class Coin : MonoBehaviour
                 
             }
 
-            // Collected within 2 units of the player's last sampled position.
-            if(Vector2.Distance(transform.position, FinalPos) < 2)
+            // Collected, once homing has begun, within 2 units of the player's last sampled position.
+            if(TimeToGo >= MaxTimeToGo && Vector2.Distance(transform.position, FinalPos) < 2)
             {
             
                 {
