@@ -41,10 +41,7 @@ public class GoPlate : MonoBehaviour
                 // instead of adding a second AdmobScript.
                 if (!GameObject.Find("AdsObj"))
                 {
-                    GameObject Ads = Instantiate(
-                        new GameObject(),
-                        transform.position,
-                        transform.rotation) as GameObject;
+                    GameObject Ads = new GameObject();
 
                     Ads.name = "AdsObj";
                     Ads.AddComponent<AdmobScript>();
