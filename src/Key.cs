@@ -8,8 +8,8 @@ public class Key : MonoBehaviour
     public GameObject burst;
 
     /// <summary>
-    /// Stay rather than Enter, so a player already inside the collider still collects; Destroy at
-    /// the end stops repeat counts.
+    /// Stay rather than Enter, so a player already inside the collider still collects; the collider
+    /// turned off at the end stops repeat counts in the physics steps before Destroy takes effect.
     /// </summary>
     private void OnTriggerStay2D(Collider2D other)
     {
@@ -30,6 +30,7 @@ public class Key : MonoBehaviour
             Achievements.Keys++;
             Achievements.SetStat("KEYS", Achievements.Keys);
 
+            GetComponent<Collider2D>().enabled = false;
             Destroy(gameObject);
         }
 
