@@ -12,8 +12,9 @@ public class MonsterKillCounter : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        // A Unity null check: counting only runs when the player has a KCounter assigned.
-        if (GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().KCounter)
+        // A Unity null check: counting only runs when the player (gone at a scene's unload) has a
+        // KCounter assigned.
+        if (GameObject.FindGameObjectWithTag("Player") && GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().KCounter)
         {
             GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().KCounter.KilledMonsters++;
             GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().KCounter.TimeToKill = 0;
