@@ -6,6 +6,7 @@ using UnityEngine;
 public class SpawnerRollingStone : MonoBehaviour
 {
     public bool Tutorial;
+    bool TutorialShown;
     public GameObject Stone;
     public float TimeSpawnStone;
     public float MaxTimeStone;
@@ -33,8 +34,8 @@ public class SpawnerRollingStone : MonoBehaviour
             TimeSpawnStone = 0;
 
             // Only the first stone after tutorial mode is enabled shows the hint and stops the
-            // player; Tutorial is then cleared so the next spawn hides the message and frees the
-            // player.
+            // player; Tutorial is then cleared so the next spawn, and only that one (TutorialShown),
+            // hides the message and frees the player.
             if(Tutorial)
             {
                 GameObject.Find("Canvas").GetComponent<ManagerUI>().Message.transform.GetChild(0).GetComponent<TMPro.TextMeshProUGUI>().text = "Walk on stone!"; 
@@ -43,11 +44,13 @@ public class SpawnerRollingStone : MonoBehaviour
                 GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().Talking = true;
                 A.GetComponent<RollingStone>().ShowTutorial = true;
                 Tutorial = false;
+                TutorialShown = true;
             }
-            else
+            else if(TutorialShown)
             {
                 GameObject.Find("Canvas").GetComponent<ManagerUI>().Message.SetActive(false);
                 GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().Talking = false;
+                TutorialShown = false;
             }
 
 
