@@ -51,7 +51,7 @@ public class GoPlate : MonoBehaviour
             }
 
             // Each unlock checks the previous tier first, so replaying a level never lowers or
-            // repeats a grant; the change is saved at once to slot 0.
+            // repeats a grant; the change is saved at once to the slot in use.
             if (SceneManager.GetActiveScene().buildIndex == 1 && GameObject.Find("Canvas").GetComponent<SaveLoad>().TempSpell == -1)
             {
                 GameObject
@@ -63,7 +63,7 @@ public class GoPlate : MonoBehaviour
              .GetComponent<SaveLoad>()
              .TempSpell = 0;
 
-                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(0);
+                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(GameObject.Find("Canvas").GetComponent<PlayerPrefsManager>().SlotInUse);
 
             }
             if (SceneManager.GetActiveScene().buildIndex == 11 && GameObject.Find("Canvas").GetComponent<SaveLoad>().TempWeapon == 0)
@@ -73,7 +73,7 @@ public class GoPlate : MonoBehaviour
               .GetComponent<SaveLoad>()
               .TempWeapon = 1;
 
-                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(0);
+                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(GameObject.Find("Canvas").GetComponent<PlayerPrefsManager>().SlotInUse);
 
             }
             if (SceneManager.GetActiveScene().buildIndex == 16 && GameObject.Find("Canvas").GetComponent<SaveLoad>().TempSpell == 0)
@@ -83,7 +83,7 @@ public class GoPlate : MonoBehaviour
               .GetComponent<SaveLoad>()
               .TempSpell = 1;
 
-                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(0);
+                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(GameObject.Find("Canvas").GetComponent<PlayerPrefsManager>().SlotInUse);
 
             }
             if (SceneManager.GetActiveScene().buildIndex == 22 && GameObject.Find("Canvas").GetComponent<SaveLoad>().TempWeapon == 1)
@@ -93,7 +93,7 @@ public class GoPlate : MonoBehaviour
               .GetComponent<SaveLoad>()
               .TempWeapon = 2;
 
-                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(0);
+                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(GameObject.Find("Canvas").GetComponent<PlayerPrefsManager>().SlotInUse);
 
             }
             // Uses <= 1 rather than == 1, so the second spell is still granted when the first was
@@ -105,7 +105,7 @@ public class GoPlate : MonoBehaviour
               .GetComponent<SaveLoad>()
               .TempSpell = 2;
 
-                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(0);
+                GameObject.Find("Canvas").GetComponent<SaveLoad>().SaveFile(GameObject.Find("Canvas").GetComponent<PlayerPrefsManager>().SlotInUse);
 
             }
             // Resets layer 6 and releases both arrows before disabling PlayerBtns, so no held
