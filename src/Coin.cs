@@ -200,6 +200,7 @@ public class Coin : MonoBehaviour
                 SL.SaveFile(GameObject.Find("Canvas").GetComponent<PlayerPrefsManager>().SlotInUse);
                 Achievements.Coins += CoinValue;
                 Achievements.SetStat("COINS", Achievements.Coins);
+                GetComponent<BoxCollider2D>().enabled = false;
                 Destroy(this.gameObject);
             }
             
