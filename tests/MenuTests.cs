@@ -130,7 +130,11 @@ public class MenuTests
         System.IO.StringWriter errors = Play.Errors();
         SceneManager.LoadSceneNow("FinalCinematic");
         Cinematic c = Play.On<Cinematic>("CanvasCinematic/Final");
-        Play.Do("wait 110");
+        // The ending opens on the white of the final boss's transformation, which clears.
+        Play.Do("wait 10");
+        Assert.Equal(1, c.WhiteFade.material.color.r);
+        Assert.True(c.WhiteFade.material.color.a < 1);
+        Play.Do("wait 100");
         Assert.Equal(0, c.i);
         Play.Do("wait 20");
         Assert.Equal(1, c.i);
@@ -226,6 +230,14 @@ public class MenuTests
         Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon/UseAxe"));
         Play.Do("key LEFT 30");
         Assert.False(Shown("TutorialNewWeapon/CanvasNewWeapon"));
+        // A second zone in a level (a copy of the jump zone at 12) starts after the first has hidden
+        // every hint, and still finds and shows its own.
+        SceneManager.LoadSceneNow("Level_A_001");
+        GameObject.Instantiate(GameObject.Find("TriggerTutorial"), new Vector3(12, 0.5f, 0), Quaternion.identity);
+        Play.Do("wait 2");
+        Play.Hero.transform.position = new Vector3(12, 0, 0);
+        Play.Do("wait 5");
+        Assert.True(Shown("Tutorials/PC/Jump"));
     }
 
     [Fact]
