@@ -374,8 +374,8 @@ public class MercantCanvas : MonoBehaviour {
             NormalMaterial = CoinsBTN.GetComponent<Image>().material;
         }        
         CoinsBTN.GetComponent<Image>().material = NormalMaterial;
-        // This always reads slot 0, in either scene, to get the reward state.
-        SL.LoadFile(0);
+        // This reads the slot in use in game, and slot 0 in the menu, to get the reward state.
+        SL.LoadFile(InMenuScene ? 0 : MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
         System.DateTime DateLastReward = SL.TempDateLastReward;
         CoinsBTN.GetComponent<Button>().interactable = false;
         UpgradeBTN.GetComponent<Button>().interactable = true;
@@ -721,19 +721,19 @@ public class MercantCanvas : MonoBehaviour {
         }
     }
     /// <summary>
-    /// In both scenes this reads and writes slot 0.
+    /// In game this reads and writes the slot in use, in the menu slot 0.
     /// </summary>
     public void UpgradeCoinDrop()
     {
         if (!InMenuScene)
         {
-            SL.LoadFile(0);
+            SL.LoadFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
             if (SL.TempCoin >= UpgradePrices[4])
             {
                 SL.TempCoinDrop++;
                 MUI.PlaySound(1);
                 ConsumeCoin(((int)UpgradePrices[4]));
-                SL.SaveFile(0);
+                SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                 MUI.ConfigureUI();
                 ConfigureUpgradePrices();
             }
@@ -758,7 +758,7 @@ public class MercantCanvas : MonoBehaviour {
     {
         if (!InMenuScene)
         {
-            SL.LoadFile(0);
+            SL.LoadFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
             if (SL.TempCoin >= UpgradePrices[5])
             {
                 MUI.PlaySound(1);
@@ -767,7 +767,7 @@ public class MercantCanvas : MonoBehaviour {
                 // MaxFlickDamage value applied to the live player.
                 SL.TempInvTime = 1;
                 P.MaxFlickDamage = 20;
-                SL.SaveFile(0);
+                SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                 ConfigureUpgradePrices();
                 MUI.ConfigureUI();
             }
@@ -791,12 +791,12 @@ public class MercantCanvas : MonoBehaviour {
     {
         if (!InMenuScene)
         {
-            SL.LoadFile(0);
+            SL.LoadFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
             if (SL.TempCoin >= UpgradePrices[6])
             {
                 MUI.PlaySound(1);
                 SL.TempItemDrop++;
-                SL.SaveFile(0);
+                SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                 ConsumeCoin(((int)UpgradePrices[6]));
                 ConfigureUpgradePrices();
                 MUI.ConfigureUI();

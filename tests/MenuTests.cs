@@ -70,6 +70,28 @@ public class MenuTests
     }
 
     [Fact]
+    public void LevelShopInASlotOtherThan0SpendsAndSavesThatSlot()
+    {
+        Player hero = Play.NewGame();
+        // The game's own three slots: Rowan (30000 coins) in slot 0, Sam in slot 1, who has 7000.
+        // No menu picks a slot (PlayerPrefsManager sets 0 as each scene loads), so the level's
+        // Canvas is told slot 1, as a slot menu would.
+        SaveLoad sl = Play.On<SaveLoad>("Canvas");
+        sl.SetSaveForTest();
+        sl.LoadFile(1);
+        sl.TempCoin = 7000;
+        sl.SaveFile(1);
+        Play.On<PlayerPrefsManager>("Canvas").SlotInUse = 1;
+        Play.Do("key LEFT 25", "key ATTAK", "wait 70");
+        Assert.Contains("coins 1000", Play.Do("tap UpgradeCoinDrop", "tap UpgradeInvencibleTime", "tap UpgradeItemDrop"));
+        Assert.Equal(new[] { 1, 1, 1, 20 }, new[] { sl.TempCoinDrop, sl.TempInvTime, sl.TempItemDrop, hero.MaxFlickDamage });
+        Assert.Contains("coins 900", Play.Do("tap CoinsBTN", "tap ItemsBTN", "tap BuyOneMana"));
+        sl.LoadFile(1);
+        Assert.Equal(new object[] { "Sam", 900 }, new object[] { sl.TemporaryName, sl.TempCoin });
+        Assert.Equal(new object[] { "Rowan", 30000 }, new object[] { Play.Saved().TemporaryName, Play.Saved().TempCoin });
+    }
+
+    [Fact]
     public void MenuShopVideoGivesCoinsOnceAndTheGoalsInterstitialShowsInTheLoadingScene()
     {
         RewardBasedVideoAd.Reset();
