@@ -143,6 +143,7 @@ public class SaveLoad : MonoBehaviour
         TemporaryLevelReached = 1;
         TempLife = 0; TempMana = -1; TempGolden = -1;
         TempGoldenTLimit = 0;
+        TempInvTime = 0; TempCoinDrop = 0; TempItemDrop = 0;
         TemporaryTime = 0.0f;
         TempSigA = new int[11];
         TempSigB = new int[11];
@@ -155,7 +156,9 @@ public class SaveLoad : MonoBehaviour
         TempRelics = new int[3];
         TempPartsGreenMedal = new int[3]; TempPartsHorseToy = new int[3];
         TempPartsArmor = new int[3];
+        TempReA = new int[3]; TempReB = new int[3]; TempReC = new int[3];
         TempReAds = false;
+        TempDateLastReward = new DateTime();
         TempSkins = new int[11];
         TempExtraSlot = new int[11];
         SaveFile(Slot);

@@ -57,6 +57,22 @@ public class SaveTests
         Assert.Empty(Directory.GetFiles(Play.Data, "*.dat"));
     }
 
+    [Fact]
+    public void ASlotDeletedAndLoadedAgainStartsWithoutItsUpgradeAndVideoWait()
+    {
+        Play.Start();
+        SaveLoad save = Play.On<SaveLoad>("MenuCanvas");
+        save.TempCoin = 2000;
+        save.SaveFile(0);
+        Play.Do("tap BtnShop", "tap UpgradeCoinDrop", "tap CoinsBTN", "tap BtnWatchVideo", "wait 2");
+        Assert.Equal(new[] { 200, 1 }, new[] { Play.Saved().TempCoin, Play.Saved().TempCoinDrop });
+        save.DeleteSpecificSlot(0);
+        save.LoadFile(0);
+        SaveLoad saved = Play.Saved();
+        Assert.Equal(new[] { 400, 0 }, new[] { saved.TempCoin, saved.TempCoinDrop });
+        Assert.Equal(new DateTime(), saved.TempDateLastReward);
+    }
+
     [Serializable]
     public class Intruder
     {
