@@ -98,8 +98,8 @@ public class GameDataB {
     public int Spell;
 
      /// <summary>
-     /// Only coin, level, limits, name, time, the arrays and weapon and spell are set; the relic
-     /// sets ReA to ReC are ignored, so those fields keep their defaults.
+     /// Coin, level, limits, name, time, the arrays (the relic sets ReA to ReC among them) and
+     /// weapon and spell are set.
      /// </summary>
      public GameDataB(int Coi, int ReachedL, int Life, int Mana,int Golden, string Name, float Time, int[]SigA, int[]SigB,int[]SigC, int[]PerA, int[]PerB, int[]PerC, int[]ReA, int[]ReB, int[]ReC, int Weap, int Spel, int[]Re,int[]PartsGM, int[]PartsHT,int[]PartsAr){
         Coin = Coi;
@@ -115,6 +115,9 @@ public class GameDataB {
         PersonA = PerA;
         PersonB = PerB;
         PersonC = PerC;
+        RelicA = ReA;
+        RelicB = ReB;
+        RelicC = ReC;
         Relics = Re;
         PartsGreenMedal = PartsGM;
         PartsHorseToy = PartsHT;

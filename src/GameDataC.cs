@@ -52,6 +52,10 @@ public class GameDataC
         PersonB = PerB;
         PersonC = PerC;
 
+        RelicA = ReA;
+        RelicB = ReB;
+        RelicC = ReC;
+
         Relics = Re;
         PartsGreenMedal = PartsGM;
         PartsHorseToy = PartsHT;

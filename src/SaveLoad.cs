@@ -305,6 +305,9 @@ public class SaveLoad : MonoBehaviour
             TempPerA = data.PersonA;
             TempPerB = data.PersonB;
             TempPerC = data.PersonC;
+            TempReA = data.RelicA;
+            TempReB = data.RelicB;
+            TempReC = data.RelicC;
             TempWeapon = data.Weapon;
             TempSpell = data.Spell;
             TempRelics = data.Relics;
@@ -344,6 +347,9 @@ public class SaveLoad : MonoBehaviour
             TempPerA = data.PersonA;
             TempPerB = data.PersonB;
             TempPerC = data.PersonC;
+            TempReA = data.RelicA;
+            TempReB = data.RelicB;
+            TempReC = data.RelicC;
             TempWeapon = data.Weapon;
             TempSpell = data.Spell;
             TempRelics = data.Relics;

@@ -11,15 +11,16 @@ using Xunit;
 public class SaveTests
 {
     // Which of SaveLoad's fields each slot's file keeps: slot 0 keeps all but the ReA..ReC sets;
-    // slots 1 and 2 keep coins, level, limits, name, time, signals, persons, weapon, spell, relics.
-    static readonly string[] SmallSlot = { "TempCoin", "TemporaryLevelReached", "TempLife", "TempMana", "TempGolden", "TemporaryName", "TemporaryTime", "TempSigA", "TempSigB", "TempSigC", "TempPerA", "TempPerB", "TempPerC", "TempWeapon", "TempSpell", "TempRelics", "TempPartsGreenMedal", "TempPartsHorseToy", "TempPartsArmor" };
+    // slots 1 and 2 keep coins, level, limits, name, time, signals, persons, relic sets, weapon,
+    // spell, relics.
+    static readonly string[] SmallSlot = { "TempCoin", "TemporaryLevelReached", "TempLife", "TempMana", "TempGolden", "TemporaryName", "TemporaryTime", "TempSigA", "TempSigB", "TempSigC", "TempPerA", "TempPerB", "TempPerC", "TempReA", "TempReB", "TempReC", "TempWeapon", "TempSpell", "TempRelics", "TempPartsGreenMedal", "TempPartsHorseToy", "TempPartsArmor" };
 
     [Fact]
     public void EachSlotKeepsItsFields()
     {
         Play.Start();
         SaveLoad menu = Play.On<SaveLoad>("MenuCanvas");
-        FieldInfo[] fields = typeof(SaveLoad).GetFields().Where(f => !f.Name.StartsWith("TempRe") || f.Name == "TempReAds").ToArray();
+        FieldInfo[] fields = typeof(SaveLoad).GetFields();
         for (int slot = 0; slot < 3; slot++)
         {
             int n = 10 * slot + 1;
@@ -36,7 +37,7 @@ public class SaveTests
             menu.SaveFile(slot);
             SaveLoad loaded = new GameObject().AddComponent<SaveLoad>();
             loaded.LoadFile(slot);
-            foreach (FieldInfo f in fields.Where(f => slot == 0 || SmallSlot.Contains(f.Name)))
+            foreach (FieldInfo f in fields.Where(f => slot == 0 ? !f.Name.StartsWith("TempRe") || f.Name == "TempReAds" : SmallSlot.Contains(f.Name)))
                 Assert.True(Equals(f.GetValue(menu), f.GetValue(loaded)) || (f.FieldType == typeof(int[]) && ((int[])f.GetValue(menu)).SequenceEqual((int[])f.GetValue(loaded))), "slot " + slot + " " + f.Name);
         }
     }
