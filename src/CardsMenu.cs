@@ -125,6 +125,7 @@ public class CardsMenu : MonoBehaviour
     }
     public void BackToCardsMenu()
     {
+        Cost.SetActive(true);
         BuyBtn.SetActive(true);
         ConfirmPannel.SetActive(false);
         // Only cards 0, 1 and 4 are reset, matching the three card numbers BuyCard sells.

@@ -284,7 +284,7 @@ public class MercantCanvas : MonoBehaviour {
         }else if(SceneManager.GetActiveScene().name == "Menu")
         {
             SL.LoadFile(0);
-            InItemsPC = true;
+            InItemsPC = false;
             AtualItem = 0;
             SelectItemObj.transform.localPosition = new Vector3(0, ItemsList[AtualItem].transform.localPosition.y, 0);
 
