@@ -136,10 +136,10 @@ public class AirMonster : MonoBehaviour
         //Establece muerte del enemigo
         if (Death)
         {
-            // Flight or Attack still being set marks the first frame of death. Both are cleared
-            // below, so the burst, the sound and the loot happen only once during the 0.25 s
-            // before destruction.
-            if (Flight || Attack)//Destruye las barras si entro en contacto con el jugador
+            // Flight (set by BodyAirMonster), Attack or Frozed still being set marks the first
+            // frame of death. All are cleared below, so the burst, the sound and the loot happen
+            // only once during the 0.25 s before destruction.
+            if (Flight || Attack || Frozed)//Destruye las barras si entro en contacto con el jugador
             {
                 var condition = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
@@ -154,6 +154,7 @@ public class AirMonster : MonoBehaviour
                 gameObject.GetComponent<LootSpawn>().Spawn();
                 Flight = false;
                 Attack = false;
+                Frozed = false;
             }
             Anim.SetLayerWeight(1, 0);//Activa la layer de muerte
             Body.velocity = new Vector2(0, 0);

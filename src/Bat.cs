@@ -90,10 +90,10 @@ public class Bat : MonoBehaviour
         if (Death)
         {//Muerte del murcielago
             Body.velocity = new Vector2(0, 0);
-            // Any of the three states being set marks the first frame of death. All three are
-            // cleared below, so the burst, the sound and the loot run once while Destroy waits
+            // Any of the three states, or Frozed, being set marks the first frame of death. All
+            // are cleared, so the burst, the sound and the loot run once while Destroy waits
             // 0.25 s.
-            if (Attack || Away || Approximate)//Destruye las barras si entro en contacto con el jugador
+            if (Attack || Away || Approximate || Frozed)//Destruye las barras si entro en contacto con el jugador
             {
                 var condition = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
@@ -106,6 +106,7 @@ public class Bat : MonoBehaviour
                 // The sound object is removed after 2 s, which is long enough for the clip.
                 Destroy(dummysound, 2);
                 gameObject.GetComponent<LootSpawn>().Spawn();
+                Frozed = false;
             }
             Attack = false;
             Away = false;

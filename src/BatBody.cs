@@ -36,7 +36,7 @@ public class BatBody : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D other)
     {
-        if (other.gameObject.tag == "IceBurst")
+        if (other.gameObject.tag == "IceBurst" && !B.Death)
         {
             B.MaxFrozedTime = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().MaxTimeFreezeMonster;
             B.Frozed = true;

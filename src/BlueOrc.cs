@@ -125,10 +125,9 @@ public class BlueOrc : MonoBehaviour
         }
         if (Death)
         {
-            // Walk or Attack only stay true on the first dying frame, because this block clears
-            // them, so burst, loot and sound run once. An orc that dies frozen, or while standing
-            // still with Stoped set, skips them.
-            if(Walk == true || Attack == true)
+            // Walk (set by BlueOrcBody), Attack or Frozed only stay true on the first dying frame,
+            // because this block clears them, so burst, loot and sound run once.
+            if(Walk == true || Attack == true || Frozed == true)
             {
                 var vida = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
@@ -138,6 +137,7 @@ public class BlueOrc : MonoBehaviour
                 gameObject.GetComponent<LootSpawn>().Spawn();
                 Walk = false;
                 Attack = false;
+                Frozed = false;
                 GameObject sonidoMuerte = GameObject.Instantiate(new GameObject(), transform.position, transform.rotation);
                 sonidoMuerte.AddComponent<AudioSource>();
                 sonidoMuerte.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");

@@ -42,7 +42,7 @@ public class BlueOrcBody : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D other)
     {
-        if (other.gameObject.tag == "IceBurst")
+        if (other.gameObject.tag == "IceBurst" && BO.Death == false)
         {
             BO.MaxFrozedTime = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().MaxTimeFreezeMonster;
             BO.Frozed = true;

@@ -36,7 +36,7 @@ public class BoarBody : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D other)
     {
-        if (other.gameObject.tag == "IceBurst")
+        if (other.gameObject.tag == "IceBurst" && Bo.Death == false)
         {
             Bo.MaxFrozedTime = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().MaxTimeFreezeMonster;
             Bo.Frozed = true;

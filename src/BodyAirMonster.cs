@@ -26,12 +26,15 @@ public class BodyAirMonster : MonoBehaviour
         {
             TimeHit = 0;
         }
+        // Flight is set on the first dying frame so AirMonster's one-time death block runs even if
+        // the monster was standing still.
+        if(Life <=0 && !AM.Death) AM.Flight = true;
         if(Life <=0) AM.Death = true;
     }
 
     void OnTriggerStay2D(Collider2D other) 
     {
-        if(other.gameObject.tag == "IceBurst")
+        if(other.gameObject.tag == "IceBurst" && !AM.Death)
         {
             // Ice freezes the monster on every contact frame, with no cooldown, for the player's
             // freeze time.

@@ -32,13 +32,19 @@ public class BodySpearMonster : MonoBehaviour
 
         if (Life <= 0)
         {
+            // Sets Walk so SpearMonster's one-time death block runs even if the monster was
+            // standing still.
+            if (SM.Death == false)
+            {
+                SM.Walk = true;
+            }
             SM.Death = true;
         }
 
     }
     private void OnTriggerStay2D(Collider2D other)
     {
-        if (other.gameObject.tag == "IceBurst")
+        if (other.gameObject.tag == "IceBurst" && SM.Death == false)
         {
             SM.MaxFrozedTime = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().MaxTimeFreezeMonster;
             SM.Frozed = true;

@@ -146,10 +146,10 @@ public class EvilMage : MonoBehaviour
         }
 
         // Death runs on several frames until the delayed destroy fires; the one-time effects are
-        // guarded by Walk or Attack, which this block clears.
+        // guarded by Walk, Attack or Frozed, which this block clears.
         if (Death)
         {
-            if (Walk || Attack)
+            if (Walk || Attack || Frozed)
             {
                 _ = Player.GetComponent<Player>().InBattleCounter;
                 
@@ -169,6 +169,7 @@ public class EvilMage : MonoBehaviour
 
                 Walk = false;
                 Attack = false;
+                Frozed = false;
             }
 
             Anim.SetLayerWeight(1, 0);

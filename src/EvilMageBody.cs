@@ -49,7 +49,7 @@ public class EvilMageBody : MonoBehaviour
     private void OnTriggerStay2D(Collider2D other)
     {
         
-     if(other.gameObject.tag == "IceBurst")
+     if(other.gameObject.tag == "IceBurst" && EM.Death == false)
         {
             EM.MaxFrozedTime = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().MaxTimeFreezeMonster;
             EM.Frozed = true;

@@ -110,11 +110,11 @@ public class Hedgehog : MonoBehaviour
             GroundB = false;
         }
 
-        // The death guard relies on Walk or Attack, which are cleared just below, so effects play
-        // once.
+        // The death guard relies on Walk, Attack or Frozed, which are cleared just below, so
+        // effects play once.
         if (Death)
         {
-            if (Walk || Attack)
+            if (Walk || Attack || Frozed)
             {
                 _ = Player.GetComponent<Player>().InBattleCounter;
 
@@ -131,6 +131,7 @@ public class Hedgehog : MonoBehaviour
                 Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Sound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
                 Destroy(Sound, 2);
+                Frozed = false;
             }
 
             Walk = false;

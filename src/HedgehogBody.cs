@@ -39,7 +39,7 @@ public class HedgehogBody : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D other)
     {
-        if(other.gameObject.tag == "IceBurst")
+        if(other.gameObject.tag == "IceBurst" && !He.Death)
         {
             He.MaxFrozedTime = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().MaxTimeFreezeMonster;
             He.Frozed = true;

@@ -135,9 +135,9 @@ public class SpearMonster : MonoBehaviour
 
         if (Death)
         {
-            // Walk or Attack being set marks the first death frame; clearing both makes the death
-            // effects and loot run once.
-            if (Walk || Attack)
+            // Walk (set by BodySpearMonster), Attack or Frozed being set marks the first death
+            // frame; clearing them makes the death effects and loot run once.
+            if (Walk || Attack || Frozed)
             {
                 var InBattle = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
@@ -153,6 +153,7 @@ public class SpearMonster : MonoBehaviour
                 gameObject.GetComponent<LootSpawn>().Spawn();
                 Walk = false;
                 Attack = false;
+                Frozed = false;
             }
             Anim.SetLayerWeight(1, 0);
 

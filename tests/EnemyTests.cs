@@ -80,6 +80,55 @@ public class EnemyTests
         Assert.Equal(1, Play.On<ManagerUI>("Canvas").NKilledMonster);
     }
 
+    [Theory]
+    [InlineData("Level_B_001", "BlueOrc,Hedgehog")]
+    [InlineData("Level_B_003", "Boar")]
+    [InlineData("Level_B_007", "EvilMage")]
+    [InlineData("Level_C_005", "SpearMonster")]
+    [InlineData("Level_B_005", "Bat")]
+    [InlineData("Level_B_009", "AirMonster")]
+    public void EnemiesClubbedWhileFrozenDropTheirLootAndCount(string level, string enemies)
+    {
+        // A saved game that owns the fireball and the ice burst; SPELL picks the ice.
+        Play.Level(level, s => s.TempSpell = 1);
+        Play.Do("key SPELL");
+        string[] names = enemies.Split(',');
+        // The bat is frozen after its shot, while it backs away.
+        for (int f = 0; f < 600 && names[0] == "Bat" && !GameObject.Find("BatAcidBall(Clone)"); f += 5) Play.Do("wait 5");
+        foreach (string name in names) FreezeAndClub(name);
+        Assert.Equal(names.Length, Play.On<ManagerUI>("Canvas").NKilledMonster);
+        Assert.Equal(names.Length, Achievements.Kills);
+    }
+
+    /// <summary>
+    /// Walks under the enemy and swings once (a walker is hit: its last blow then falls while the
+    /// burst still lies on it), jumps to its height if it flies and casts the ice burst on it, then
+    /// clubs it (jumping at it when it is above) until it is gone; it must die frozen.
+    /// </summary>
+    static void FreezeAndClub(string name)
+    {
+        Player hero = Play.Hero;
+        GameObject e = GameObject.Find(name);
+        for (int f = 0; f < 600 && System.Math.Abs(e.transform.position.x - hero.transform.position.x) > 1.2f; f += 2)
+            Play.Do(e.transform.position.x > hero.transform.position.x ? "key RIGHT 2" : "key LEFT 2");
+        Play.Do("key ATTAK", "wait 20");
+        for (int f = 0; f < 60 && hero.transform.position.y < e.transform.position.y - 0.5f; f++) Play.Do("hold JUMP", "wait 1");
+        Play.Do("release JUMP", "key SHOOT", "wait 2");
+        SpriteRenderer sprite = e.transform.GetChild(0).GetComponentInChildren<SpriteRenderer>();
+        Color ice = new Color(0, 0.72f, 1, 1);
+        Assert.Equal(ice, sprite.material.color);
+        for (int f = 0; f < 150 && GameObject.Find(name); f += 3)
+        {
+            Vector3 d = e.transform.position - hero.transform.position;
+            Assert.Equal(ice, sprite.material.color);
+            if (d.x > 1.2f) Play.Do("key RIGHT 3");
+            else if (d.x < -1.2f) Play.Do("key LEFT 3");
+            else if (d.y > 1.5f) Play.Do("key JUMP 2", "key ATTAK");
+            else Play.Do("key ATTAK 1", "wait 2");
+        }
+        Assert.Null(GameObject.Find(name));
+    }
+
     /// <summary>
     /// Goes at the enemy: walks up to it, stands (jumping into a shot that comes near) until it has
     /// hurt the hero, then clubs it from up to 2 away, jumping at it when it flies above, until it
