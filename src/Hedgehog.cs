@@ -59,6 +59,7 @@ public class Hedgehog : MonoBehaviour
             Anim.GetComponent<SpriteRenderer>().material.color = new Color(0, 0.72f, 1, 1);
             Walk = false;
             Attack = false;
+            ColliderAttack.SetActive(false);
             Anim.speed = 0;
 
             Body.velocity = new Vector2(0, 0);

@@ -52,6 +52,7 @@ public class HugeWarrior : MonoBehaviour {
             Anim.GetComponent<SpriteRenderer>().material.color = new Color(0, 0.72f, 1f, 1f);
 
             Attack = false;
+            ColliderAttack.SetActive(false);
 
             Anim.speed = 0;
             Body.velocity = new Vector2(0,0); 

@@ -166,6 +166,7 @@ public class Lizard : MonoBehaviour {
                 FrozedTime = 0;
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
                 ColliderBody.gameObject.tag = "EnemyAttack";
+                TimeAttack = 0;
 
                 Anim.speed = 1;
                 Frozed = false; 

@@ -100,6 +100,36 @@ public class EnemyTests
         Assert.Equal(names.Length, Achievements.Kills);
     }
 
+    [Theory]
+    [InlineData("Level_B_007", "EvilMage,HugeWarrior")]
+    [InlineData("Level_B_003", "Boar,Lizard")]
+    public void AnEnemyFrozenMidStrikeHurtsNoMoreUntilItThawsAndStrikesAgain(string level, string enemies)
+    {
+        // A saved game that owns the ice burst (picked with SPELL) and the life upgrade (4 lives).
+        Player hero = Play.Level(level, s => { s.TempSpell = 1; s.TempLife = 1; });
+        Play.Do("key SPELL");
+        string[] names = enemies.Split(',');
+        for (int i = 0; i < names.Length - 1; i++) Fight(names[i]);
+        GameObject e = GameObject.Find(names[names.Length - 1]);
+        SpriteRenderer sprite = e.transform.GetChild(0).GetComponentInChildren<SpriteRenderer>();
+        GameObject strike = e.transform.Find("Sprites/ColliderAttack").gameObject;
+        float life = hero.Life;
+        // Up to the enemy, out of touch of its body, standing until its strike is out; the ice
+        // burst then freezes it mid-strike, the blow having landed.
+        for (int f = 0; f < 900 && !strike.activeSelf; f++)
+            Play.Do(e.transform.position.x - hero.transform.position.x > 1.6f ? "key RIGHT 1" : "wait 1");
+        Play.Do("key SHOOT", "wait 2");
+        Assert.Equal(new Color(0, 0.72f, 1, 1), sprite.material.color);
+        // Frozen for 3 s it hurts the hero no more...
+        Play.Do("wait 170");
+        Assert.Equal(new Color(0, 0.72f, 1, 1), sprite.material.color);
+        Assert.Equal(life - 1, hero.Life);
+        // ...and once thawed it strikes him again.
+        for (int f = 0; f < 180 && hero.Life == life - 1; f += 5) Play.Do("wait 5");
+        Assert.Equal(Color.white, sprite.material.color);
+        Assert.Equal(life - 2, hero.Life);
+    }
+
     /// <summary>
     /// Walks under the enemy and swings once (a walker is hit: its last blow then falls while the
     /// burst still lies on it), jumps to its height if it flies and casts the ice burst on it, then
