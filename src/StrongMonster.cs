@@ -77,6 +77,7 @@ public class StrongMonster : MonoBehaviour
             Walk = false;
             Attack = false;
             ColliderAttack.SetActive(false);
+            GetComponent<PolygonCollider2D>().enabled = true;
             Anim.speed = 0;
             Body.velocity = new Vector2(0, 0);
             FrozedTime += Time.deltaTime;

@@ -130,6 +130,30 @@ public class EnemyTests
         Assert.Equal(life - 2, hero.Life);
     }
 
+    [Fact]
+    public void AStrongMonsterFrozenInItsLeapComesDownOnTheFloor()
+    {
+        // Past the spear monster the strong monster leaps at the hero; the ice burst catches it
+        // coming down, its body box still off for the leap.
+        Player hero = Play.Level("Level_C_005", s => { s.TempSpell = 1; s.TempLife = 1; });
+        Play.Do("key SPELL");
+        Fight("SpearMonster");
+        GameObject e = GameObject.Find("StrongMonster");
+        SpriteRenderer sprite = e.transform.GetChild(0).GetComponentInChildren<SpriteRenderer>();
+        float top = 0;
+        for (int f = 0; f < 900 && (top < 2 || e.transform.position.y > 2); f++)
+        {
+            top = System.Math.Max(top, e.transform.position.y);
+            Play.Do(e.transform.position.x - hero.transform.position.x > 5 ? "key RIGHT 1" : "wait 1");
+        }
+        Play.Do("key SHOOT", "wait 150");
+        Assert.Equal(new Color(0, 0.72f, 1, 1), sprite.material.color);
+        Assert.Equal(0, e.transform.position.y, 0);
+        Play.Do("wait 60");
+        Assert.Equal(Color.white, sprite.material.color);
+        Assert.True(e.transform.position.y > -0.5f);
+    }
+
     /// <summary>
     /// Walks under the enemy and swings once (a walker is hit: its last blow then falls while the
     /// burst still lies on it), jumps to its height if it flies and casts the ice burst on it, then
