@@ -92,8 +92,8 @@ public class AirMonster : MonoBehaviour
                     transform.position = new Vector3(transform.position.x + 0.05f, transform.position.y, transform.position.z);
                 }
             }
-            // Thawing restores the tag and colour and resumes the patrol with a fresh attack
-            // timer.
+            // Thawing restores the tag and colour and resumes the patrol (unless Stoped) with a
+            // fresh attack timer.
             if (FrozedTime > MaxFrozedTime)
             {
                 //Inicia su movimiento
@@ -102,7 +102,7 @@ public class AirMonster : MonoBehaviour
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1);
                 //Reactiva su Tag "EnemyAttack"
                 Anim.transform.Find("Body").gameObject.tag = "EnemyAttack";
-                Flight = true;
+                Flight = !Stoped;
                 TimeAttack = 0;
                 Anim.speed = 1;
                 Frozed = false;

@@ -99,7 +99,7 @@ public class BlueOrc : MonoBehaviour
                 FrozedTime = 0;
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1);
                 Anim.transform.Find("Body").gameObject.tag = "EnemyAttack";
-                Walk = true;
+                Walk = !Stoped;
                 TimeAttack = 0;
                 Anim.speed = 1;
                 Frozed = false;

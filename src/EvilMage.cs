@@ -107,14 +107,14 @@ public class EvilMage : MonoBehaviour
                 }
             }
 
-            // Thawing restores colour, the attack tag and walking, and clears TimeAttack so an
-            // attack restarts from the beginning.
+            // Thawing restores colour, the attack tag and walking (unless Stoped), and clears
+            // TimeAttack so an attack restarts from the beginning.
             if (FrozedTime > MaxFrozedTime)
             {
                 FrozedTime = 0;
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1);
                 Anim.transform.GetChild(0).gameObject.tag = "EnemyAttack";
-                Walk = true;
+                Walk = !Stoped;
                 TimeAttack = 0;
                 Anim.speed = 1;
 

@@ -103,7 +103,7 @@ public class SpearMonster : MonoBehaviour
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
                 Anim.transform.GetChild(0).gameObject.tag = "EnemyAttack";
 
-                Walk = true;
+                Walk = !Stoped;
                 Anim.speed = 1;
                 TimeWalk = 0;
                 TimeAttack = 0;

@@ -98,7 +98,7 @@ public class StrongMonster : MonoBehaviour
                 FrozedTime = 0;
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1);
                 Anim.transform.Find("Body").gameObject.tag = "EnemyAttack";
-                Walk = true;
+                Walk = !Stoped;
                 TimeAttack = 0;
                 Anim.speed = 1;
                 Frozed = false;
