@@ -147,10 +147,11 @@ public class AirMonster : MonoBehaviour
                 Instantiate(Burst, transform.position, transform.rotation);//Instancia una particula de daño
                 // The death sound plays on its own object so it keeps playing after this enemy is
                 // destroyed.
-                GameObject dummysound = Instantiate(new GameObject(), transform.position, transform.rotation) as GameObject;
+                GameObject dummysound = new GameObject();
                 dummysound.AddComponent<AudioSource>();
                 dummysound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 dummysound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
+                Destroy(dummysound, 2);
                 gameObject.GetComponent<LootSpawn>().Spawn();
                 Flight = false;
                 Attack = false;

@@ -99,7 +99,7 @@ public class Bat : MonoBehaviour
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 Instantiate(Burst, transform.position, transform.rotation);//Instancia una particula de daño
-                GameObject dummysound = Instantiate(new GameObject(), transform.position, transform.rotation) as GameObject;
+                GameObject dummysound = new GameObject();
                 dummysound.AddComponent<AudioSource>();
                 dummysound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 dummysound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);

@@ -139,7 +139,7 @@ public class BlueOrc : MonoBehaviour
                 Walk = false;
                 Attack = false;
                 Frozed = false;
-                GameObject sonidoMuerte = GameObject.Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject sonidoMuerte = new GameObject();
                 sonidoMuerte.AddComponent<AudioSource>();
                 sonidoMuerte.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 sonidoMuerte.GetComponent<AudioSource>().PlayOneShot(SoundDeath);

@@ -106,7 +106,7 @@ public class Boar : MonoBehaviour
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 GameObject.Instantiate(Burst, transform.position, transform.rotation);
-                GameObject sonidoMuerte = GameObject.Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject sonidoMuerte = new GameObject();
                 sonidoMuerte.AddComponent<AudioSource>();
                 sonidoMuerte.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 sonidoMuerte.GetComponent<AudioSource>().PlayOneShot(SoundDeath);

@@ -28,7 +28,7 @@ public class CrowBody : MonoBehaviour{
 			if(!C.Death){
 				// Each sound gets its own object so it still plays after the crow is destroyed; it
 				// is removed after 2 s.
-				GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+				GameObject Sound = new GameObject();
 				Sound.AddComponent<AudioSource>();
 				Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
 				Sound.GetComponent<AudioSource>().PlayOneShot(C.SoundDeath);
@@ -47,7 +47,7 @@ public class CrowBody : MonoBehaviour{
 		}
 		if(other.gameObject.tag == "PlayerAttack"){
 			if(!C.Death){
-				GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+				GameObject Sound = new GameObject();
 				Sound.AddComponent<AudioSource>();
 				Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
 				Sound.GetComponent<AudioSource>().PlayOneShot(C.SoundDeath);

@@ -160,10 +160,11 @@ public class EvilMage : MonoBehaviour
 
                 Instantiate(Burst, transform.position, transform.rotation);
 
-                GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Sound = new GameObject();
                 Sound.AddComponent<AudioSource>();
                 Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Sound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
+                Destroy(Sound, 2);
 
                 GetComponent<LootSpawn>().Spawn();
 

@@ -97,7 +97,7 @@ public class GreenSkull : MonoBehaviour
 
                 GetComponent<LootSpawn>().Spawn();
 
-                GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Sound = new GameObject();
                 Sound.AddComponent<AudioSource>();
                 Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Sound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);

@@ -102,7 +102,7 @@ public class HugeWarrior : MonoBehaviour {
                 Instantiate(Burst, this.transform.position, this.transform.rotation);
                 // A separate object plays the death sound so it can outlive this enemy; it is
                 // destroyed after 2 s.
-                GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Sound = new GameObject();
                 Sound.AddComponent<AudioSource>();
                 Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Sound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);

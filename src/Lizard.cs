@@ -101,7 +101,7 @@ public class Lizard : MonoBehaviour {
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
 
                 Instantiate(Burst, this.transform.position, this.transform.rotation);      
-                GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Sound = new GameObject();
                 Sound.AddComponent<AudioSource>();
                 Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Sound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);

@@ -92,6 +92,7 @@ public class Spitter : MonoBehaviour
                 // Resetting the timer makes the next attack start from the facing step instead of
                 // resuming halfway.
                 TempoAttack = 0;
+                Shooted = false;
                 Anim.speed = 1;
                 Frozed = false;
             }
@@ -126,10 +127,11 @@ public class Spitter : MonoBehaviour
                 // Moves the shared enemy health bar off screen instead of hiding it.
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000,1000,0);
                 Instantiate(Burst, transform.position, transform.rotation);
-                GameObject Som = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Som = new GameObject();
                 Som.AddComponent<AudioSource>();
                 Som.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Som.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
+                Destroy(Som, 2);
                 GetComponent<LootSpawn>().Spawn();
                 gameObject.GetComponent<LootSpawn>().enabled = false;
             }

@@ -150,7 +150,7 @@ public class StrongMonster : MonoBehaviour
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 Instantiate(Burst, transform.position, transform.rotation);
-                GameObject Som = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Som = new GameObject();
                 Som.AddComponent<AudioSource>();
                 Som.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Som.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
