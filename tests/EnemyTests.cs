@@ -4,10 +4,14 @@ using Xunit;
 
 /// <summary>
 /// The enemies of host/'s levels: each is met, hurts the hero and is clubbed to death, which
-/// shows on the enemy bar, drops its loot and counts the kill; the mages' shots and the ice burst.
+/// shows on the enemy bar, drops its loot and counts the kill; the mages' shots and the ice burst,
+/// which holds an enemy to its death, mid-strike or in a leap.
 /// </summary>
 public class EnemyTests
 {
+    /// <summary>The colour of a frozen enemy.</summary>
+    static readonly Color Ice = new Color(0, 0.72f, 1, 1);
+
     [Theory]
     [InlineData("Level_B_001", "BlueOrc,Hedgehog")]
     [InlineData("Level_B_003", "Boar,Lizard")]
@@ -119,10 +123,10 @@ public class EnemyTests
         for (int f = 0; f < 900 && !strike.activeSelf; f++)
             Play.Do(e.transform.position.x - hero.transform.position.x > 1.6f ? "key RIGHT 1" : "wait 1");
         Play.Do("key SHOOT", "wait 2");
-        Assert.Equal(new Color(0, 0.72f, 1, 1), sprite.material.color);
+        Assert.Equal(Ice, sprite.material.color);
         // Frozen for 3 s it hurts the hero no more...
         Play.Do("wait 170");
-        Assert.Equal(new Color(0, 0.72f, 1, 1), sprite.material.color);
+        Assert.Equal(Ice, sprite.material.color);
         Assert.Equal(life - 1, hero.Life);
         // ...and once thawed it strikes him again.
         for (int f = 0; f < 180 && hero.Life == life - 1; f += 5) Play.Do("wait 5");
@@ -147,7 +151,7 @@ public class EnemyTests
             Play.Do(e.transform.position.x - hero.transform.position.x > 5 ? "key RIGHT 1" : "wait 1");
         }
         Play.Do("key SHOOT", "wait 150");
-        Assert.Equal(new Color(0, 0.72f, 1, 1), sprite.material.color);
+        Assert.Equal(Ice, sprite.material.color);
         Assert.Equal(0, e.transform.position.y, 0);
         Play.Do("wait 60");
         Assert.Equal(Color.white, sprite.material.color);
@@ -169,12 +173,11 @@ public class EnemyTests
         for (int f = 0; f < 60 && hero.transform.position.y < e.transform.position.y - 0.5f; f++) Play.Do("hold JUMP", "wait 1");
         Play.Do("release JUMP", "key SHOOT", "wait 2");
         SpriteRenderer sprite = e.transform.GetChild(0).GetComponentInChildren<SpriteRenderer>();
-        Color ice = new Color(0, 0.72f, 1, 1);
-        Assert.Equal(ice, sprite.material.color);
+        Assert.Equal(Ice, sprite.material.color);
         for (int f = 0; f < 150 && GameObject.Find(name); f += 3)
         {
             Vector3 d = e.transform.position - hero.transform.position;
-            Assert.Equal(ice, sprite.material.color);
+            Assert.Equal(Ice, sprite.material.color);
             if (d.x > 1.2f) Play.Do("key RIGHT 3");
             else if (d.x < -1.2f) Play.Do("key LEFT 3");
             else if (d.y > 1.5f) Play.Do("key JUMP 2", "key ATTAK");
