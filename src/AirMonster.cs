@@ -92,8 +92,8 @@ public class AirMonster : MonoBehaviour
                     transform.position = new Vector3(transform.position.x + 0.05f, transform.position.y, transform.position.z);
                 }
             }
-            // Thawing restores the tag and colour and resumes the patrol with a fresh attack
-            // timer.
+            // Thawing restores the tag and colour and resumes the patrol (unless Stoped) with a
+            // fresh attack timer.
             if (FrozedTime > MaxFrozedTime)
             {
                 //Inicia su movimiento
@@ -102,7 +102,7 @@ public class AirMonster : MonoBehaviour
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1);
                 //Reactiva su Tag "EnemyAttack"
                 Anim.transform.Find("Body").gameObject.tag = "EnemyAttack";
-                Flight = true;
+                Flight = !Stoped;
                 TimeAttack = 0;
                 Anim.speed = 1;
                 Frozed = false;
@@ -136,10 +136,10 @@ public class AirMonster : MonoBehaviour
         //Establece muerte del enemigo
         if (Death)
         {
-            // Flight or Attack still being set marks the first frame of death. Both are cleared
-            // below, so the burst, the sound and the loot happen only once during the 0.25 s
-            // before destruction.
-            if (Flight || Attack)//Destruye las barras si entro en contacto con el jugador
+            // Flight (set by BodyAirMonster), Attack or Frozed still being set marks the first
+            // frame of death. All are cleared below, so the burst, the sound and the loot happen
+            // only once during the 0.25 s before destruction.
+            if (Flight || Attack || Frozed)//Destruye las barras si entro en contacto con el jugador
             {
                 var condition = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
@@ -147,13 +147,15 @@ public class AirMonster : MonoBehaviour
                 Instantiate(Burst, transform.position, transform.rotation);//Instancia una particula de daño
                 // The death sound plays on its own object so it keeps playing after this enemy is
                 // destroyed.
-                GameObject dummysound = Instantiate(new GameObject(), transform.position, transform.rotation) as GameObject;
+                GameObject dummysound = new GameObject();
                 dummysound.AddComponent<AudioSource>();
                 dummysound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 dummysound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
+                Destroy(dummysound, 2);
                 gameObject.GetComponent<LootSpawn>().Spawn();
                 Flight = false;
                 Attack = false;
+                Frozed = false;
             }
             Anim.SetLayerWeight(1, 0);//Activa la layer de muerte
             Body.velocity = new Vector2(0, 0);

@@ -74,6 +74,7 @@ public class BlueOrc : MonoBehaviour
             Anim.GetComponent<SpriteRenderer>().material.color = new Color(0, 0.72f, 1, 1);
             Walk = false;
             Attack = false;
+            ColliderAttack.SetActive(false);
             Anim.speed = 0;
             Body.velocity = new Vector2(0, 0);
             FrozedTime += Time.deltaTime;
@@ -98,7 +99,7 @@ public class BlueOrc : MonoBehaviour
                 FrozedTime = 0;
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1);
                 Anim.transform.Find("Body").gameObject.tag = "EnemyAttack";
-                Walk = true;
+                Walk = !Stoped;
                 TimeAttack = 0;
                 Anim.speed = 1;
                 Frozed = false;
@@ -125,10 +126,9 @@ public class BlueOrc : MonoBehaviour
         }
         if (Death)
         {
-            // Walk or Attack only stay true on the first dying frame, because this block clears
-            // them, so burst, loot and sound run once. An orc that dies frozen, or while standing
-            // still with Stoped set, skips them.
-            if(Walk == true || Attack == true)
+            // Walk (set by BlueOrcBody), Attack or Frozed only stay true on the first dying frame,
+            // because this block clears them, so burst, loot and sound run once.
+            if(Walk == true || Attack == true || Frozed == true)
             {
                 var vida = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
@@ -138,7 +138,8 @@ public class BlueOrc : MonoBehaviour
                 gameObject.GetComponent<LootSpawn>().Spawn();
                 Walk = false;
                 Attack = false;
-                GameObject sonidoMuerte = GameObject.Instantiate(new GameObject(), transform.position, transform.rotation);
+                Frozed = false;
+                GameObject sonidoMuerte = new GameObject();
                 sonidoMuerte.AddComponent<AudioSource>();
                 sonidoMuerte.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 sonidoMuerte.GetComponent<AudioSource>().PlayOneShot(SoundDeath);

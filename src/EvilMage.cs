@@ -107,14 +107,14 @@ public class EvilMage : MonoBehaviour
                 }
             }
 
-            // Thawing restores colour, the attack tag and walking, and clears TimeAttack so an
-            // attack restarts from the beginning.
+            // Thawing restores colour, the attack tag and walking (unless Stoped), and clears
+            // TimeAttack so an attack restarts from the beginning.
             if (FrozedTime > MaxFrozedTime)
             {
                 FrozedTime = 0;
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1);
                 Anim.transform.GetChild(0).gameObject.tag = "EnemyAttack";
-                Walk = true;
+                Walk = !Stoped;
                 TimeAttack = 0;
                 Anim.speed = 1;
 
@@ -146,10 +146,10 @@ public class EvilMage : MonoBehaviour
         }
 
         // Death runs on several frames until the delayed destroy fires; the one-time effects are
-        // guarded by Walk or Attack, which this block clears.
+        // guarded by Walk, Attack or Frozed, which this block clears.
         if (Death)
         {
-            if (Walk || Attack)
+            if (Walk || Attack || Frozed)
             {
                 _ = Player.GetComponent<Player>().InBattleCounter;
                 
@@ -160,15 +160,17 @@ public class EvilMage : MonoBehaviour
 
                 Instantiate(Burst, transform.position, transform.rotation);
 
-                GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Sound = new GameObject();
                 Sound.AddComponent<AudioSource>();
                 Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Sound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
+                Destroy(Sound, 2);
 
                 GetComponent<LootSpawn>().Spawn();
 
                 Walk = false;
                 Attack = false;
+                Frozed = false;
             }
 
             Anim.SetLayerWeight(1, 0);

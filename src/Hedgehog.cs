@@ -59,6 +59,7 @@ public class Hedgehog : MonoBehaviour
             Anim.GetComponent<SpriteRenderer>().material.color = new Color(0, 0.72f, 1, 1);
             Walk = false;
             Attack = false;
+            ColliderAttack.SetActive(false);
             Anim.speed = 0;
 
             Body.velocity = new Vector2(0, 0);
@@ -110,11 +111,11 @@ public class Hedgehog : MonoBehaviour
             GroundB = false;
         }
 
-        // The death guard relies on Walk or Attack, which are cleared just below, so effects play
-        // once.
+        // The death guard relies on Walk, Attack or Frozed, which are cleared just below, so
+        // effects play once.
         if (Death)
         {
-            if (Walk || Attack)
+            if (Walk || Attack || Frozed)
             {
                 _ = Player.GetComponent<Player>().InBattleCounter;
 
@@ -126,11 +127,12 @@ public class Hedgehog : MonoBehaviour
 
                 GetComponent<LootSpawn>().Spawn();
 
-                GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Sound = new GameObject();
                 Sound.AddComponent<AudioSource>();
                 Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Sound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
                 Destroy(Sound, 2);
+                Frozed = false;
             }
 
             Walk = false;

@@ -103,7 +103,7 @@ public class SpearMonster : MonoBehaviour
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
                 Anim.transform.GetChild(0).gameObject.tag = "EnemyAttack";
 
-                Walk = true;
+                Walk = !Stoped;
                 Anim.speed = 1;
                 TimeWalk = 0;
                 TimeAttack = 0;
@@ -135,16 +135,16 @@ public class SpearMonster : MonoBehaviour
 
         if (Death)
         {
-            // Walk or Attack being set marks the first death frame; clearing both makes the death
-            // effects and loot run once.
-            if (Walk || Attack)
+            // Walk (set by BodySpearMonster), Attack or Frozed being set marks the first death
+            // frame; clearing them makes the death effects and loot run once.
+            if (Walk || Attack || Frozed)
             {
                 var InBattle = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
 
                 Instantiate(Burst, this.transform.position , this.transform.rotation);
-                GameObject Sound = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Sound = new GameObject();
                 Sound.AddComponent<AudioSource>();
                 Sound.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Sound.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
@@ -153,6 +153,7 @@ public class SpearMonster : MonoBehaviour
                 gameObject.GetComponent<LootSpawn>().Spawn();
                 Walk = false;
                 Attack = false;
+                Frozed = false;
             }
             Anim.SetLayerWeight(1, 0);
 

@@ -76,6 +76,8 @@ public class StrongMonster : MonoBehaviour
             Anim.GetComponent<SpriteRenderer>().material.color = new Color(0, 0.72f, 1, 1);
             Walk = false;
             Attack = false;
+            ColliderAttack.SetActive(false);
+            GetComponent<PolygonCollider2D>().enabled = true;
             Anim.speed = 0;
             Body.velocity = new Vector2(0, 0);
             FrozedTime += Time.deltaTime;
@@ -96,7 +98,7 @@ public class StrongMonster : MonoBehaviour
                 FrozedTime = 0;
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1, 1, 1, 1);
                 Anim.transform.Find("Body").gameObject.tag = "EnemyAttack";
-                Walk = true;
+                Walk = !Stoped;
                 TimeAttack = 0;
                 Anim.speed = 1;
                 Frozed = false;
@@ -148,7 +150,7 @@ public class StrongMonster : MonoBehaviour
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 Instantiate(Burst, transform.position, transform.rotation);
-                GameObject Som = Instantiate(new GameObject(), transform.position, transform.rotation);
+                GameObject Som = new GameObject();
                 Som.AddComponent<AudioSource>();
                 Som.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
                 Som.GetComponent<AudioSource>().PlayOneShot(SoundDeath);
