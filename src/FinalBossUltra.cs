@@ -78,10 +78,14 @@ public class FinalBossUltra : MonoBehaviour
             Behaviour = -10;
             Body.velocity = new Vector2(0, 0);
             // TimeDeath is still zero only on the first death frame, so the transformation effect
-            // spawns once.
+            // spawns once; a laser or ground flame running at death stops there, and a hovering
+            // boss gets its gravity back.
             if (TimeDeath == 0)
             {
                 Instantiate(TransformationEffect,transform.position,transform.rotation).GetComponent<TransformationEffect>().FirstForm = this.gameObject;
+                Laser.SetActive(false);
+                FlameEmiter.GetComponent<FlameEmiterFBoss>().Activated = false;
+                Body.gravityScale = 10;
             }
             Anim.SetLayerWeight(1, 0);
             Anim.Play("Idle", 0, 0.0f);
