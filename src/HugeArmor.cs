@@ -360,6 +360,7 @@ public class HugeArmor : MonoBehaviour
 			TempoGroundAttack = 0;
 			AirAttackK = 0;
 			TimeBehaviour = 0;
+			ColliderAttack.enabled = false;
 			Anim.SetLayerWeight(2, 1);
 			Anim.Play("Damage", 2, 0);
 			Body.velocity = new Vector2(0, Body.velocity.y);
