@@ -15,7 +15,7 @@ public class PersecutorBall : MonoBehaviour {
 	private float TimeTail; 
 	private int AtualTail;
 	void Start () {		
-		P = GameObject.FindGameObjectWithTag("Player").gameObject;
+		P = GameObject.FindGameObjectWithTag("Player");
 		// Zero means unset; default life is 5 seconds.
 		if (TimeDoDestroy == 0f) {
 			TimeDoDestroy = 5f;
