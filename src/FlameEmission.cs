@@ -59,9 +59,10 @@ public class FlameEmission : MonoBehaviour {
 			}
 			else {
 				// An empty slot stalls emission until that slot is filled, since y only advances
-				// on a relaunch.
+				// on a relaunch, which empties the slot.
 				if (FlamesToReactive[y] != null) {
 					SetVelocity(FlamesToReactive[y]);
+					FlamesToReactive[y] = null;
 					y++;
 					if (y >= FlamesToReactive.Length) {y = 0;}
 				}

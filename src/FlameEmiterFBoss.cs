@@ -68,6 +68,7 @@ public class FlameEmiterFBoss : MonoBehaviour
                 else if (FlamesToReactive[y] != null)
                 {
                     SetVelocity(FlamesToReactive[y]);
+                    FlamesToReactive[y] = null;
                     y++;
                     if (y >= FlamesToReactive.Length)
                     {

@@ -204,7 +204,9 @@ public class BossTwoTests
         Assert.True(monster);
         Assert.True(flame);
         // Then golden, the hero strikes whenever WitcherUltra can take a hit (one each 2 s, 10 in
-        // all) and, the gold spent, still dodges flames and bolts; her death opens the exit.
+        // all) and, the gold spent, still dodges flames and bolts: he runs on (turning back would
+        // take him into the stream) but at the arena's sides, and jumps a hedgehog in his way; her
+        // death opens the exit.
         MetalDoor door = ultra.DoorToOpen;
         bool blinked = false;
         for (int i = 0; i < 1500 && ultra && !hero.IsDead; i++)
@@ -226,9 +228,10 @@ public class BossTwoTests
             if (!safe && (under || emission.CanEmit || Array.Exists(emission.Flame, f => f.activeSelf)))
             {
                 if (under) dir = bolt.transform.position.x > x ? -1 : 1;
-                else if (Math.Abs(dx) > 3) dir = dx > 0 ? 1 : -1;
                 if (dir < 0 ? x < 80 : x > 112) dir = -dir;
-                Play.Do(dir > 0 ? "key RIGHT 5" : "key LEFT 5");
+                bool jump = Array.Exists(GameObject.FindGameObjectsWithTag("EnemyAttack"),
+                    g => g.GetComponent<HedgehogBody>() && (g.transform.position.x - x) * dir > 0 && Math.Abs(g.transform.position.x - x) < 3);
+                Play.Do(dir > 0 ? "hold RIGHT" : "hold LEFT", jump ? "key JUMP 6" : "wait 4", dir > 0 ? "release RIGHT" : "release LEFT");
             }
             else if (!hog && ultra.TimeDamage != 0) Play.Do("wait 5");
             else if (Math.Abs(dx) > 2.2f) Play.Do(dx > 0 ? "key RIGHT 3" : "key LEFT 3");
