@@ -130,11 +130,12 @@ public class WarriorBoss : MonoBehaviour
         if(Death){
             Achievements.SetAchievement("WINNER");
             Anim.SetInteger("Attack",-10);
-            Anim.Play("Death",1,0);
             Body.velocity = new Vector2(0,Body.velocity.y);
-            // On the first death frame, walking and attacking stop and the material turns red.
+            // On the first death frame, the death animation starts, walking and attacking stop and
+            // the material turns red.
             if(TimeDeath == 0)
             {
+                Anim.Play("Death",1,0);
                 Walk = false;
                 Attack = false;
                 Anim.GetComponent<SpriteRenderer>().material.color = new Color(1,0,0);
