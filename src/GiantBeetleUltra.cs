@@ -223,7 +223,7 @@ public class GiantBeetleUltra : MonoBehaviour
                 {
                     transform.localScale = new Vector3(-1,1,1);
                 }
-                GetComponent<Rigidbody2D>().velocity = new Vector2(0,gameObject.transform.position.y);
+                GetComponent<Rigidbody2D>().velocity = new Vector2(0,GetComponent<Rigidbody2D>().velocity.y);
             }
             TimeShootAttack += Time.deltaTime;
             // The first bullet fires at 1 s. Resetting the timer to 0.85 makes later bullets come
