@@ -418,9 +418,9 @@ public class EvilSnake : MonoBehaviour
             }
             GameObject B;
             B = Instantiate(BulletRain, ShootPoint.position, ShootPoint.rotation * new Quaternion(0, 0, 0, 1));
-            // Random x factor from 0.1 to 1.5 spreads the bullets over different distances; speeds
-            // scale with deltaTime.
-            B.GetComponent<Rigidbody2D>().velocity = new Vector2(-600 * Time.deltaTime * Random.Range(0.1f, 1.5f), 550 * Time.deltaTime);
+            // Random x factor from 0.1 to 1.5 spreads the bullets over different distances; the
+            // speeds are those of a 1/60 s frame (the game runs at 60 frames a second), at any rate.
+            B.GetComponent<Rigidbody2D>().velocity = new Vector2(-600 / 60f * Random.Range(0.1f, 1.5f), 550 / 60f);
             ASource.volume = PlayerPrefs.GetFloat("SFXVolume");
             ASource.PlayOneShot(CastSpellSounds[Random.Range(0, 3)]);
             TimeRain = 0;
