@@ -324,9 +324,8 @@ public class GoatHead : MonoBehaviour
                     Projectile.GetComponent<Rigidbody2D>().velocity = new Vector2(40, 0);
                 }
                 Destroy(Projectile, 2);
+                Anim.Play("Attack", 1, 0);
             }
-
-            Anim.Play("Attack", 1, 0);
 
         }
         else

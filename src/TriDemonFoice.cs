@@ -196,7 +196,7 @@ public class TriDemonFoice : MonoBehaviour
         
         // AttackN above 5 means the dash phase has begun, so a hit during a dash does not start a
         // flee.
-        if (WasAttacked && AttackN <= 5)
+        if (WasAttacked && AttackN <= 5 && P)
         {
             GoAway();
         }
@@ -340,7 +340,7 @@ public class TriDemonFoice : MonoBehaviour
             {
                 AnimationMove();
             }
-            if (Target)
+            if (Target && AttackN < 6)
             {
              transform.Find("RotationCenter").transform.rotation = Quaternion.Slerp(transform.Find("RotationCenter").transform.rotation, Rotacao, 4 * Time.deltaTime * (4 - BossNumber));
                 Body.velocity = new Vector2(0, 0);
