@@ -122,6 +122,23 @@ public class BossTests
     }
 
     [Fact]
+    public void AnArrowToHugeArmorsEyesEndsItsSwing()
+    {
+        Player hero = Play.Level("Level_C_004_Saws", s => { Upgraded(s); s.TempWeapon = 2; });
+        Play.Do("key RIGHT 90", "key WEAPON", "key WEAPON");
+        HugeArmor armor = Play.On<HugeArmor>("Boss/HugeArmor");
+        EyesHugeArmor eyes = armor.GetComponentInChildren<EyesHugeArmor>();
+        // The armor walks up to the hero and swings at him, out of his reach; an arrow hits its
+        // eyes while the swing's strike is out.
+        for (int i = 0; i < 100 && eyes.Life == 10; i++) Play.Do(armor.Action == 3 && armor.ColliderAttack.enabled ? "key ATTAK 2" : "wait 3");
+        Assert.Equal(9, eyes.Life);
+        // The hit ends that swing with its strike: the hero walks up to the armor unhurt before
+        // the next swing's strike comes out.
+        Play.Do("key RIGHT 20");
+        Assert.Equal(4, hero.Life);
+    }
+
+    [Fact]
     public void HugeArmorIsHurtOnlyByArrowsToItsEyesAndItsSawsRunWhenEnabled()
     {
         Player hero = Play.Level("Level_C_004_Saws", s => { Upgraded(s); s.TempWeapon = 2; });
