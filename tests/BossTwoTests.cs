@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -89,6 +90,26 @@ public class BossTwoTests
         Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => bar.localScale.x < 0.5f, 100);
         Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
         Assert.True(hero.Life < life);
+        // Its last hit comes while it hovers over Center in its ground flame: the hero, golden
+        // through its laser, waits far to its left and strikes it from a jump. Dead, it falls and
+        // its flames stop.
+        FinalBossUltra ultra = GameObject.Find("FinalBossUltra(Clone)").GetComponent<FinalBossUltra>();
+        Fight(() => ultra.gameObject, () => ultra.GetComponentInChildren<BodyFBUltra>().Life <= 1, 100);
+        for (int i = 0; i < 400 && !ultra.Death; i++)
+        {
+            float x = hero.transform.position.x, dx = ultra.transform.position.x - 1.5f - x;
+            if (ultra.transform.position.y < 4.5f && ultra.Laser.activeSelf && Golden()) continue;
+            if (ultra.transform.position.y < 4.5f) Play.Do(x > 12 ? "key LEFT 3" : "wait 3");
+            else if (Math.Abs(dx) > 0.4f) Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1");
+            else Play.Do("key RIGHT 1", "key JUMP 4", "key ATTAK 2");
+        }
+        float y = ultra.transform.position.y;
+        Assert.True(ultra.Death && y > 4.5f, Program.Status());
+        FlameEmiterFBoss emiter = ultra.FlameEmiter.GetComponent<FlameEmiterFBoss>();
+        Play.Do("wait 100");
+        Assert.True(ultra.transform.position.y < y - 1);
+        Assert.DoesNotContain(emiter.Flames.Concat(emiter.FlameEmiterToSides.SelectMany(e => e.GetComponent<FlameEmiterFBoss>().Flames)),
+            f => f.activeSelf);
         Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => SceneManager.GetActiveScene().name != "Level_C_Boss", 200);
         Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
         Play.Do("wait 600");
