@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -43,6 +44,22 @@ public class BossTwoTests
         if (p.Golden == 0 || p.IsGoldenForm || p.TransformingGold) return false;
         Play.Do("key GOLDEN 2");
         return true;
+    }
+
+    /// <summary>
+    /// Flames fly straight from their emitter's mouth until they are back: a flame seen in flight
+    /// (off its emitter) at the last look and still in flight more than 6 units from the mouth keeps
+    /// its velocity.
+    /// </summary>
+    static void Straight(GameObject[] flames, Transform mouth, Dictionary<GameObject, Vector2> flights)
+    {
+        foreach (GameObject f in flames)
+        {
+            bool flying = f.activeSelf && f.transform.parent == null;
+            Vector2 v = f.GetComponent<Rigidbody2D>().velocity;
+            if (flying && flights.ContainsKey(f) && Vector2.Distance(f.transform.position, mouth.position) > 6) Assert.Equal(flights[f], v);
+            if (flying) flights[f] = v; else flights.Remove(f);
+        }
     }
 
     [Fact]
@@ -90,26 +107,31 @@ public class BossTwoTests
         Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => bar.localScale.x < 0.5f, 100);
         Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
         Assert.True(hero.Life < life);
-        // Its last hit comes while it hovers over Center in its ground flame: the hero, golden
-        // through its laser, waits far to its left and strikes it from a jump. Dead, it falls and
-        // its flames stop.
+        // Its last hit comes late in its ground flame, while it hovers over Center: the hero, golden
+        // through its laser and its flames, waits far to its left, then strikes it from a jump. Its
+        // flames fly straight; dead, it falls and they stop.
         FinalBossUltra ultra = GameObject.Find("FinalBossUltra(Clone)").GetComponent<FinalBossUltra>();
+        FlameEmiterFBoss emiter = ultra.FlameEmiter.GetComponent<FlameEmiterFBoss>();
+        FlameEmiterFBoss[] emiters = emiter.FlameEmiterToSides.Select(e => e.GetComponent<FlameEmiterFBoss>()).Append(emiter).ToArray();
+        Dictionary<GameObject, Vector2> flights = new Dictionary<GameObject, Vector2>();
         Fight(() => ultra.gameObject, () => ultra.GetComponentInChildren<BodyFBUltra>().Life <= 1, 100);
-        for (int i = 0; i < 400 && !ultra.Death; i++)
+        float hover = 0;
+        for (int i = 0; i < 600 && !ultra.Death; i++)
         {
+            foreach (FlameEmiterFBoss e in emiters) Straight(e.Flames, e.transform.Find("StartPoint"), flights);
             float x = hero.transform.position.x, dx = ultra.transform.position.x - 1.5f - x;
-            if (ultra.transform.position.y < 4.5f && ultra.Laser.activeSelf && Golden()) continue;
-            if (ultra.transform.position.y < 4.5f) Play.Do(x > 12 ? "key LEFT 3" : "wait 3");
+            bool high = ultra.transform.position.y > 4.5f;
+            if (high && hover == 0) hover = Time.time;
+            if ((high || ultra.Laser.activeSelf) && Golden()) continue;
+            if (!high || Time.time < hover + 4) Play.Do(x > 12 ? "key LEFT 3" : "wait 3");
             else if (Math.Abs(dx) > 0.4f) Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1");
             else Play.Do("key RIGHT 1", "key JUMP 4", "key ATTAK 2");
         }
         float y = ultra.transform.position.y;
         Assert.True(ultra.Death && y > 4.5f, Program.Status());
-        FlameEmiterFBoss emiter = ultra.FlameEmiter.GetComponent<FlameEmiterFBoss>();
         Play.Do("wait 100");
         Assert.True(ultra.transform.position.y < y - 1);
-        Assert.DoesNotContain(emiter.Flames.Concat(emiter.FlameEmiterToSides.SelectMany(e => e.GetComponent<FlameEmiterFBoss>().Flames)),
-            f => f.activeSelf);
+        Assert.DoesNotContain(emiters.SelectMany(e => e.Flames), f => f.activeSelf);
         Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => SceneManager.GetActiveScene().name != "Level_C_Boss", 200);
         Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
         Play.Do("wait 600");
@@ -226,12 +248,14 @@ public class BossTwoTests
         Assert.True(flame);
         // Then golden, the hero strikes whenever WitcherUltra can take a hit (one each 2 s, 10 in
         // all) and, the gold spent, still dodges flames and bolts: he runs on (turning back would
-        // take him into the stream) but at the arena's sides, and jumps a hedgehog in his way; her
-        // death opens the exit.
+        // take him into the stream) but at the arena's sides, and jumps a hedgehog in his way. Her
+        // flames fly straight; her death opens the exit.
         MetalDoor door = ultra.DoorToOpen;
+        Dictionary<GameObject, Vector2> flights = new Dictionary<GameObject, Vector2>();
         bool blinked = false;
         for (int i = 0; i < 1500 && ultra && !hero.IsDead; i++)
         {
+            Straight(emission.Flame, emission.transform.Find("StartPoint"), flights);
             if (Golden()) continue;
             // Safe while transforming, golden until the warning blink of its last 2 s, or flickering after a hurt.
             blinked = hero.IsGoldenForm && (blinked || hero.GetComponentInChildren<SpriteRenderer>().color.a < 1);
