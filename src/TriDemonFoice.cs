@@ -340,7 +340,7 @@ public class TriDemonFoice : MonoBehaviour
             {
                 AnimationMove();
             }
-            if (Target && AttackN < 6)
+            if (Target && AttackN < 6 && !PlayerPresence)
             {
              transform.Find("RotationCenter").transform.rotation = Quaternion.Slerp(transform.Find("RotationCenter").transform.rotation, Rotacao, 4 * Time.deltaTime * (4 - BossNumber));
                 Body.velocity = new Vector2(0, 0);
