@@ -150,9 +150,9 @@ public class EvilGolen : MonoBehaviour
                 if (k == 0 && TimeAttack == 0.5f)
                 {
                     B = Instantiate(KickingBullet, ShooterHead.position, ShooterA.rotation * new Quaternion(0, 0, 0, 1));
-                    // Velocity is that of one 1/60 s frame (the game's 60 frames a second), at any
-                    // frame rate; the x factors 600, 400, 200 spread the three shots at different
-                    // ranges.
+                    // Velocity is what a 1/60 s frame gave (the game runs at 60 frames a second),
+                    // whatever the frame rate; the x factors 600, 400, 200 spread the three shots at
+                    // different ranges.
                     B.GetComponent<Rigidbody2D>().velocity = new Vector2(-600 / 60f * Random.Range(0.95f, 1.05f), 600 / 60f);
                 }
                 if (k == 1 && TimeAttack == 0.5f)

@@ -419,7 +419,8 @@ public class EvilSnake : MonoBehaviour
             GameObject B;
             B = Instantiate(BulletRain, ShootPoint.position, ShootPoint.rotation * new Quaternion(0, 0, 0, 1));
             // Random x factor from 0.1 to 1.5 spreads the bullets over different distances; the
-            // speeds are those of a 1/60 s frame (the game runs at 60 frames a second), at any rate.
+            // speeds are what a 1/60 s frame gave (the game runs at 60 frames a second), whatever
+            // the frame rate.
             B.GetComponent<Rigidbody2D>().velocity = new Vector2(-600 / 60f * Random.Range(0.1f, 1.5f), 550 / 60f);
             ASource.volume = PlayerPrefs.GetFloat("SFXVolume");
             ASource.PlayOneShot(CastSpellSounds[Random.Range(0, 3)]);
