@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -42,6 +44,22 @@ public class BossTwoTests
         if (p.Golden == 0 || p.IsGoldenForm || p.TransformingGold) return false;
         Play.Do("key GOLDEN 2");
         return true;
+    }
+
+    /// <summary>
+    /// Flames fly straight from their emitter's mouth until they are back: a flame seen in flight
+    /// (off its emitter) at the last look and still in flight more than 6 units from the mouth keeps
+    /// its velocity.
+    /// </summary>
+    static void Straight(GameObject[] flames, Transform mouth, Dictionary<GameObject, Vector2> flights)
+    {
+        foreach (GameObject f in flames)
+        {
+            bool flying = f.activeSelf && f.transform.parent == null;
+            Vector2 v = f.GetComponent<Rigidbody2D>().velocity;
+            if (flying && flights.ContainsKey(f) && Vector2.Distance(f.transform.position, mouth.position) > 6) Assert.Equal(flights[f], v);
+            if (flying) flights[f] = v; else flights.Remove(f);
+        }
     }
 
     [Fact]
@@ -89,6 +107,31 @@ public class BossTwoTests
         Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => bar.localScale.x < 0.5f, 100);
         Assert.NotNull(GameObject.Find("FinalBossUltra(Clone)"));
         Assert.True(hero.Life < life);
+        // Its last hit comes late in its ground flame, while it hovers over Center: the hero, golden
+        // through its laser and its flames, waits far to its left, then strikes it from a jump. Its
+        // flames fly straight; dead, it falls and they stop.
+        FinalBossUltra ultra = GameObject.Find("FinalBossUltra(Clone)").GetComponent<FinalBossUltra>();
+        FlameEmiterFBoss emiter = ultra.FlameEmiter.GetComponent<FlameEmiterFBoss>();
+        FlameEmiterFBoss[] emiters = emiter.FlameEmiterToSides.Select(e => e.GetComponent<FlameEmiterFBoss>()).Append(emiter).ToArray();
+        Dictionary<GameObject, Vector2> flights = new Dictionary<GameObject, Vector2>();
+        Fight(() => ultra.gameObject, () => ultra.GetComponentInChildren<BodyFBUltra>().Life <= 1, 100);
+        float hover = 0;
+        for (int i = 0; i < 600 && !ultra.Death; i++)
+        {
+            foreach (FlameEmiterFBoss e in emiters) Straight(e.Flames, e.transform.Find("StartPoint"), flights);
+            float x = hero.transform.position.x, dx = ultra.transform.position.x - 1.5f - x;
+            bool high = ultra.transform.position.y > 4.5f;
+            if (high && hover == 0) hover = Time.time;
+            if ((high || ultra.Laser.activeSelf) && Golden()) continue;
+            if (!high || Time.time < hover + 4) Play.Do(x > 12 ? "key LEFT 3" : "wait 3");
+            else if (Math.Abs(dx) > 0.4f) Play.Do(dx > 0 ? "key RIGHT 1" : "key LEFT 1");
+            else Play.Do("key RIGHT 1", "key JUMP 4", "key ATTAK 2");
+        }
+        float y = ultra.transform.position.y;
+        Assert.True(ultra.Death && y > 4.5f, Program.Status());
+        Play.Do("wait 100");
+        Assert.True(ultra.transform.position.y < y - 1);
+        Assert.DoesNotContain(emiters.SelectMany(e => e.Flames), f => f.activeSelf);
         Fight(() => GameObject.Find("FinalBossUltra(Clone)"), () => SceneManager.GetActiveScene().name != "Level_C_Boss", 200);
         Assert.Equal("FinalCinematic", SceneManager.GetActiveScene().name);
         Play.Do("wait 600");
@@ -204,11 +247,15 @@ public class BossTwoTests
         Assert.True(monster);
         Assert.True(flame);
         // Then golden, the hero strikes whenever WitcherUltra can take a hit (one each 2 s, 10 in
-        // all) and, the gold spent, still dodges flames and bolts; her death opens the exit.
+        // all) and, the gold spent, still dodges flames and bolts: he runs on (turning back would
+        // take him into the stream) but at the arena's sides, and jumps a hedgehog in his way. Her
+        // flames fly straight; her death opens the exit.
         MetalDoor door = ultra.DoorToOpen;
+        Dictionary<GameObject, Vector2> flights = new Dictionary<GameObject, Vector2>();
         bool blinked = false;
         for (int i = 0; i < 1500 && ultra && !hero.IsDead; i++)
         {
+            Straight(emission.Flame, emission.transform.Find("StartPoint"), flights);
             if (Golden()) continue;
             // Safe while transforming, golden until the warning blink of its last 2 s, or flickering after a hurt.
             blinked = hero.IsGoldenForm && (blinked || hero.GetComponentInChildren<SpriteRenderer>().color.a < 1);
@@ -226,9 +273,10 @@ public class BossTwoTests
             if (!safe && (under || emission.CanEmit || Array.Exists(emission.Flame, f => f.activeSelf)))
             {
                 if (under) dir = bolt.transform.position.x > x ? -1 : 1;
-                else if (Math.Abs(dx) > 3) dir = dx > 0 ? 1 : -1;
                 if (dir < 0 ? x < 80 : x > 112) dir = -dir;
-                Play.Do(dir > 0 ? "key RIGHT 5" : "key LEFT 5");
+                bool jump = Array.Exists(GameObject.FindGameObjectsWithTag("EnemyAttack"),
+                    g => g.GetComponent<HedgehogBody>() && (g.transform.position.x - x) * dir > 0 && Math.Abs(g.transform.position.x - x) < 3);
+                Play.Do(dir > 0 ? "hold RIGHT" : "hold LEFT", jump ? "key JUMP 6" : "wait 4", dir > 0 ? "release RIGHT" : "release LEFT");
             }
             else if (!hog && ultra.TimeDamage != 0) Play.Do("wait 5");
             else if (Math.Abs(dx) > 2.2f) Play.Do(dx > 0 ? "key RIGHT 3" : "key LEFT 3");
