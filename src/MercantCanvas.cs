@@ -590,7 +590,7 @@ public class MercantCanvas : MonoBehaviour {
                 MUI.ConfigureLife(4);
                 // ConsumeCoin saves once, and the save below writes again with the incremented
                 // flag. Both writes target the same slot.
-                ConsumeCoin(((int)UpgradePrices[0]));
+                ConsumeCoin(UpgradePrices[0]);
                 SL.TempLife++;
                 SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                 MUI.ConfigureUI();
@@ -603,7 +603,7 @@ public class MercantCanvas : MonoBehaviour {
             if (SL.TempCoin >= UpgradePrices[0])
             {
                 MM.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[0]));
+                ConsumeCoin(UpgradePrices[0]);
                 SL.TempLife++;
                 SL.SaveFile(0);
                 MM.CoinsText.text = SL.TempCoin.ToString();
@@ -621,7 +621,7 @@ public class MercantCanvas : MonoBehaviour {
                 MUI.PlaySound(1);
                 P.ManaIndex = 4;
                 MUI.ConsumeMana(P.ManaIndex);
-                ConsumeCoin(((int)UpgradePrices[1]));
+                ConsumeCoin(UpgradePrices[1]);
                 SL.TempMana++;
                 SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                 MUI.ConfigureUI();
@@ -636,7 +636,7 @@ public class MercantCanvas : MonoBehaviour {
             if (SL.TempCoin >= UpgradePrices[1])
             {
                 MM.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[1]));
+                ConsumeCoin(UpgradePrices[1]);
                 SL.TempMana++;
                 SL.SaveFile(0);
                 MM.CoinsText.text = SL.TempCoin.ToString();
@@ -661,7 +661,7 @@ public class MercantCanvas : MonoBehaviour {
                 }
                 P.Golden = 2;
                 MUI.ConfigureGolden(2);
-                ConsumeCoin(((int)UpgradePrices[2]));
+                ConsumeCoin(UpgradePrices[2]);
                 SL.TempGolden++;
                 SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                 MUI.ConfigureUI();
@@ -675,7 +675,7 @@ public class MercantCanvas : MonoBehaviour {
             if (SL.TempCoin >= UpgradePrices[2])
             {
                 MM.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[2]));
+                ConsumeCoin(UpgradePrices[2]);
                 SL.TempGolden++;
                 SL.SaveFile(0);
                 MM.CoinsText.text = SL.TempCoin.ToString();
@@ -695,7 +695,7 @@ public class MercantCanvas : MonoBehaviour {
                 // upgrade is usable at once.
                 P.MaxTimeGolden = 2;
                 MUI.ConfigureGolden(2);
-                ConsumeCoin(((int)UpgradePrices[3]));
+                ConsumeCoin(UpgradePrices[3]);
                 SL.TempGoldenTLimit++;
                 SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                 if (P.Golden == 0)
@@ -712,7 +712,7 @@ public class MercantCanvas : MonoBehaviour {
             if (SL.TempCoin >= UpgradePrices[3])
             {
                 MM.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[3]));
+                ConsumeCoin(UpgradePrices[3]);
                 SL.TempGoldenTLimit++;
                 SL.SaveFile(0);
                 MM.CoinsText.text = SL.TempCoin.ToString();
@@ -732,7 +732,7 @@ public class MercantCanvas : MonoBehaviour {
             {
                 SL.TempCoinDrop++;
                 MUI.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[4]));
+                ConsumeCoin(UpgradePrices[4]);
                 SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
                 MUI.ConfigureUI();
                 ConfigureUpgradePrices();
@@ -745,7 +745,7 @@ public class MercantCanvas : MonoBehaviour {
             if (SL.TempCoin >= UpgradePrices[4])
             {
                 MM.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[4]));
+                ConsumeCoin(UpgradePrices[4]);
                 SL.TempCoinDrop++;
                 SL.SaveFile(0);
                 MM.CoinsText.text = SL.TempCoin.ToString();
@@ -762,7 +762,7 @@ public class MercantCanvas : MonoBehaviour {
             if (SL.TempCoin >= UpgradePrices[5])
             {
                 MUI.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[5]));
+                ConsumeCoin(UpgradePrices[5]);
                 // The invincibility upgrade is a flag set to 1, not incremented. 20 is the new
                 // MaxFlickDamage value applied to the live player.
                 SL.TempInvTime = 1;
@@ -778,7 +778,7 @@ public class MercantCanvas : MonoBehaviour {
             if (SL.TempCoin >= UpgradePrices[5])
             {
                 MM.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[5]));
+                ConsumeCoin(UpgradePrices[5]);
                 SL.TempInvTime = 1;
                 SL.SaveFile(0);
                 MM.CoinsText.text = SL.TempCoin.ToString();
@@ -797,7 +797,7 @@ public class MercantCanvas : MonoBehaviour {
                 MUI.PlaySound(1);
                 SL.TempItemDrop++;
                 SL.SaveFile(MUI.GetComponent<PlayerPrefsManager>().SlotInUse);
-                ConsumeCoin(((int)UpgradePrices[6]));
+                ConsumeCoin(UpgradePrices[6]);
                 ConfigureUpgradePrices();
                 MUI.ConfigureUI();
             }
@@ -808,7 +808,7 @@ public class MercantCanvas : MonoBehaviour {
             if (SL.TempCoin >= UpgradePrices[6])
             {
                 MM.PlaySound(1);
-                ConsumeCoin(((int)UpgradePrices[6]));
+                ConsumeCoin(UpgradePrices[6]);
                 SL.TempItemDrop++;
                 SL.SaveFile(0);
                 MM.CoinsText.text = SL.TempCoin.ToString();
