@@ -10,7 +10,7 @@ public class CardsMenu : MonoBehaviour
     public GameObject ConfirmPannel;
     public GameObject Cost;
     public GameObject BuyBtn;
-    private bool i;
+    private bool Flipping;
     private int CardChosed;
     public Sprite FrontCard;
     public Sprite BackCard;
@@ -31,7 +31,7 @@ public class CardsMenu : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (i)
+        if (Flipping)
         {
             AnimateCard();
         }
@@ -105,7 +105,7 @@ public class CardsMenu : MonoBehaviour
     /// </summary>
     public void AnimateCard()
     {
-        i = true;
+        Flipping = true;
         if (PrincipalCard.transform.localScale.x > -0.3f)
         {
             PrincipalCard.transform.localScale = new Vector3(PrincipalCard.transform.localScale.x - 5f * Time.deltaTime, 0.3f, 1);
@@ -114,7 +114,7 @@ public class CardsMenu : MonoBehaviour
         {
             RevelItem(CardChosed);
             PrincipalCard.transform.localScale = new Vector3(-0.3f, 0.3f, 1);
-            i = false;
+            Flipping = false;
         }
         // Once the x scale turns negative the card is showing its front, so the sprite changes
         // about halfway through the flip.
