@@ -17,7 +17,7 @@ public class Key : MonoBehaviour
         {
             CP.RegisterKeyUsed(ID);
             other.GetComponent<Player>().KeysNumber++;
-            GameObject b = Instantiate(burst, transform.position, transform.rotation) as GameObject;
+            GameObject b = Instantiate(burst, transform.position, transform.rotation);
 
             GameObject.Find("Canvas").GetComponent<ManagerUI>().Keys.SetActive(true);
             GameObject.Find("Canvas").GetComponent<ManagerUI>().KeysNumber++;

@@ -29,8 +29,8 @@ public class SpawnerRollingStone : MonoBehaviour
         if(TimeSpawnStone > MaxTimeStone)
         {
             // A VelocityToSet of zero becomes the stone's default 5 in its Start.
-            GameObject A = Instantiate(Stone, transform.position, transform.rotation) as GameObject;
-            A.GetComponent<RollingStone>().Velocity = VelocityToSet;
+            GameObject NewStone = Instantiate(Stone, transform.position, transform.rotation);
+            NewStone.GetComponent<RollingStone>().Velocity = VelocityToSet;
             TimeSpawnStone = 0;
 
             // Only the first stone after tutorial mode is enabled shows the hint and stops the
@@ -42,7 +42,7 @@ public class SpawnerRollingStone : MonoBehaviour
                 GameObject.Find("Canvas").GetComponent<ManagerUI>().Message.SetActive(true);
                 GameObject.Find("Canvas").GetComponent<ManagerUI>().Message.GetComponent<RectTransform>().anchoredPosition = new Vector2(0,50);
                 GameObject.FindGameObjectWithTag("Player").GetComponent<Player>().Talking = true;
-                A.GetComponent<RollingStone>().ShowTutorial = true;
+                NewStone.GetComponent<RollingStone>().ShowTutorial = true;
                 Tutorial = false;
                 TutorialShown = true;
             }
