@@ -8,7 +8,7 @@ public class AnimWaterSurface : MonoBehaviour
     public int FPS;
 
     float Tempo;
-    int i;
+    int Frame;
    
    
 
@@ -26,12 +26,12 @@ public class AnimWaterSurface : MonoBehaviour
         // the threshold is infinite and the frame never changes.
         if(Tempo> 1f/FPS)
         {
-            GetComponent<MeshRenderer>().material.SetTexture("_MainTex", WaterTopSprites[i]);
-            i++;
+            GetComponent<MeshRenderer>().material.SetTexture("_MainTex", WaterTopSprites[Frame]);
+            Frame++;
             // Wraps back to the first texture after the last one.
-            if(i>=WaterTopSprites.Length)
+            if(Frame>=WaterTopSprites.Length)
             {
-                i = 0;
+                Frame = 0;
             }
 
             Tempo = 0;

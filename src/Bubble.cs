@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Bubble : MonoBehaviour {
 
-	private float T, TimeOver;
+	private float Timer, TimeOver;
 	public Transform Center;
 
 	void Start () {
@@ -16,15 +16,15 @@ public class Bubble : MonoBehaviour {
 	}
 
 	void Update () {
-		T += Time.deltaTime;
-		if (T > TimeOver) {
+		Timer += Time.deltaTime;
+		if (Timer > TimeOver) {
 			transform.parent = Center;
 			GetComponent<Rigidbody2D>().velocity = new Vector2(0f,0f);
 			// Position is set in world space after reparenting, so it lands at the world origin,
 			// not at Center.
 			transform.position = new Vector3(0f,0f,0f);
 			gameObject.SetActive(false);
-			T = 0f;
+			Timer = 0f;
 		}
 	}
 
@@ -34,7 +34,7 @@ public class Bubble : MonoBehaviour {
 			GetComponent<Rigidbody2D>().velocity = new Vector2(0f,0f);
 			transform.position = new Vector3(0f,0f,0f);
 			gameObject.SetActive(false);
-			T = 0f;
+			Timer = 0f;
 		}
 	}
 }

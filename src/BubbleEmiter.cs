@@ -8,17 +8,17 @@ public class BubbleEmiter : MonoBehaviour {
 	private int NBubbles, MaxNbubles, BubbleToStart;
 	public Transform Center;
 	public Transform [] Bubbles;
-	int i;
+	int BubbleIndex;
 
 	void Start () {
 		TimeStartEmission = Random.Range(1f,2f);
 		TimePauseEmission = Random.Range(2f,3f);
-		i = 0;
-		while (i  < Bubbles.Length) {
-			Bubbles[i].gameObject.SetActive(false);
-			i++;
+		BubbleIndex = 0;
+		while (BubbleIndex  < Bubbles.Length) {
+			Bubbles[BubbleIndex].gameObject.SetActive(false);
+			BubbleIndex++;
 		}
-		i = 0;
+		BubbleIndex = 0;
 		// Nonzero timers act as running flags; the tiny starting value begins counting while
 		// staying distinguishable from zero.
 		TimeEmission = 0.0001f;
@@ -47,32 +47,32 @@ public class BubbleEmiter : MonoBehaviour {
 			// at least four entries.
 			MaxNbubles = Random.Range(1,4);
 		}
-		Bubbles[i].gameObject.SetActive(true);
-		Bubbles[i].localPosition = new Vector3(Random.Range(-0.5f,0.5f),0f,0f);
+		Bubbles[BubbleIndex].gameObject.SetActive(true);
+		Bubbles[BubbleIndex].localPosition = new Vector3(Random.Range(-0.5f,0.5f),0f,0f);
 		// Velocity scales with the frame time at emission, so the rise speed varies with frame
 		// rate.
-		Bubbles[i].GetComponent<Rigidbody2D>().velocity = new Vector2(0f,50f * Time.deltaTime);
+		Bubbles[BubbleIndex].GetComponent<Rigidbody2D>().velocity = new Vector2(0f,50f * Time.deltaTime);
 		int Explosion = Random.Range(0,3);
-		Bubbles[i].transform.parent = null;
-		Bubbles[i].GetComponent<Bubble>().Center = gameObject.transform.GetChild(0).transform;
+		Bubbles[BubbleIndex].transform.parent = null;
+		Bubbles[BubbleIndex].GetComponent<Bubble>().Center = gameObject.transform.GetChild(0).transform;
 		if (Explosion == 0) {
-			Bubbles[i].GetComponent<Animator>().Play("SmallBubble",0,0f);
+			Bubbles[BubbleIndex].GetComponent<Animator>().Play("SmallBubble",0,0f);
 		}
 
 		if (Explosion == 1) {
-			Bubbles[i].GetComponent<Animator>().Play("MediumBubble",0,0f);
+			Bubbles[BubbleIndex].GetComponent<Animator>().Play("MediumBubble",0,0f);
 		}
 		if (Explosion == 2) {
-			Bubbles[i].GetComponent<Animator>().Play("BigBubble",0,0f);
+			Bubbles[BubbleIndex].GetComponent<Animator>().Play("BigBubble",0,0f);
 		}
-		i += 1;
+		BubbleIndex += 1;
 		if (NBubbles < MaxNbubles) {
 			// Rewinding the timer by 0.1 to 0.5 seconds delays the next bubble of the same burst.
 			TimeEmission -= Random.Range(0.1f,0.5f);
 			NBubbles += 1;
 		}
 		else {
-			i = 0;
+			BubbleIndex = 0;
 			NBubbles = 0;
 			TimeEmission = 0f;
 			TimePause = 0.0001f;

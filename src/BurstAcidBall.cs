@@ -7,7 +7,7 @@ public class BurstAcidBall : MonoBehaviour {
 
 	public AudioClip SoundExplosion;
 	public AudioSource ASource;
-	private bool I;
+	private bool SoundPlayed;
 
 	void Start () {
 		Destroy(gameObject,0.26f);
@@ -15,8 +15,8 @@ public class BurstAcidBall : MonoBehaviour {
 	
 	void FixedUpdate () {
 		if (GetComponent<SpriteRenderer>().isVisible) {
-			if (!I) {
-				I = true;
+			if (!SoundPlayed) {
+				SoundPlayed = true;
 				ASource.enabled = true;
 				ASource.volume = PlayerPrefs.GetFloat("SFXVolume");
 				ASource.PlayOneShot(SoundExplosion);

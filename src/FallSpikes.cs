@@ -13,7 +13,7 @@ public class FallSpikes : MonoBehaviour
 
     float XOriginal;
 
-    int i;
+    int ShakeDirection;
 
     public GameObject Sprite;
     public Material WhiteMaterial;
@@ -33,7 +33,7 @@ public class FallSpikes : MonoBehaviour
         // Needs a child called Sprites or an assigned Sprite, otherwise this line fails.
         NormalMaterial = Sprite.GetComponent<SpriteRenderer>().material;
         ShakeTime = 0.125f;
-        i = 1;
+        ShakeDirection = 1;
         GetComponent<Rigidbody2D>().gravityScale = 0;
         XOriginal = transform.position.x;
 
@@ -73,16 +73,16 @@ public class FallSpikes : MonoBehaviour
                    ShakeTime += Time.deltaTime * 10;
                    if (ShakeTime > 0.25f)
                    {
-                       i *= -1;
+                       ShakeDirection *= -1;
                        ShakeTime = 0;
                    }
 
-                   if (i == 1)
+                   if (ShakeDirection == 1)
                    {
                        transform.position = new Vector3(transform.position.x + Time.deltaTime * 10, transform.position.y, transform.position.z);
                    }
 
-                   if (i == -1)
+                   if (ShakeDirection == -1)
                    {
                        transform.position = new Vector3(transform.position.x - Time.deltaTime * 10, transform.position.y, transform.position.z);
                    }
