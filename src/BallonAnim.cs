@@ -7,7 +7,7 @@ using UnityEngine;
 public class BallonAnim : MonoBehaviour
 {
     private GameObject Ballon;
-    private int i;
+    private int Rising;
     private float YStart;
     private bool PlayerPresence;
     private SpriteRenderer SR;
@@ -18,26 +18,26 @@ public class BallonAnim : MonoBehaviour
         SR = GetComponentInChildren<SpriteRenderer>();
         // The bubble starts hidden; visibility of this renderer also gates the bobbing.
         SR.enabled = false;
-        i = 1;
+        Rising = 1;
     }
 
     void FixedUpdate()
     {
         if (SR.enabled)
         {
-            if (i == 1)
+            if (Rising == 1)
             {
                 Ballon.transform.localPosition = new Vector3(Ballon.transform.localPosition.x,
                     Ballon.transform.localPosition.y + Time.deltaTime * 2f, 0);
                 if (Ballon.transform.localPosition.y > YStart + 0.5f)
-                    i = 0;
+                    Rising = 0;
             }
-            if (i == 0)
+            if (Rising == 0)
             {
                 Ballon.transform.localPosition = new Vector3(Ballon.transform.localPosition.x,
                     Ballon.transform.localPosition.y - Time.deltaTime * 2f, 0);
                 if (Ballon.transform.localPosition.y < YStart - 0.5f)
-                    i = 1;
+                    Rising = 1;
             }
         }
     }

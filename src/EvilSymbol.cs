@@ -10,14 +10,14 @@ public class EvilSymbol : MonoBehaviour
     public Sprite Broken;
     public bool Destroyed;
     public GameObject BaloonDestroy;
-    int i;
+    int Direction;
     public Animator Anim;
     public AudioClip DestroySound;
 
     // Start is called before the first frame update
     void Start()
     {
-        i = 1;
+        Direction = 1;
         BaloonDestroy = transform.Find("BaloonDestroy").gameObject;
         BaloonDestroy.SetActive(false);
         Anim = GetComponentInChildren<Animator>();
@@ -47,22 +47,22 @@ public class EvilSymbol : MonoBehaviour
         {
             BaloonDestroy.SetActive(true);
 
-            // i is the bob direction: up until the balloon passes 3, then down until below 1.7.
-            if (i > 0)
+            // Direction: up until the balloon passes 3, then down until below 1.7.
+            if (Direction > 0)
             {
                 BaloonDestroy.transform.localPosition = new Vector3(0, BaloonDestroy.transform.localPosition.y + Time.deltaTime, 0);
                 if (BaloonDestroy.transform.localPosition.y > 3)
                 {
-                    i = -1;
+                    Direction = -1;
                 }
             }
 
-            if (i < 0)
+            if (Direction < 0)
             {
                 BaloonDestroy.transform.localPosition = new Vector3(0, BaloonDestroy.transform.localPosition.y - Time.deltaTime, 0);
                 if (BaloonDestroy.transform.localPosition.y < 1.7f)
                 {
-                    i = 1;
+                    Direction = 1;
                 }
             }
         }

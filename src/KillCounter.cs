@@ -29,7 +29,7 @@ public class KillCounter : MonoBehaviour
 
     public GameObject P;//player
 
-    private int RandB;
+    private int SpawnPointIndex;
     private bool Finished;
 
     void Start()
@@ -72,16 +72,16 @@ public class KillCounter : MonoBehaviour
                 int Draws = 0;
                 do// não spawnar o monstro perto do player
                 {
-                    RandB = Random.Range(0, SpawnPoints.Length);
-                } while (Vector3.Distance(SpawnPoints[RandB].position,P.transform.position)<5 && ++Draws < 100);
+                    SpawnPointIndex = Random.Range(0, SpawnPoints.Length);
+                } while (Vector3.Distance(SpawnPoints[SpawnPointIndex].position,P.transform.position)<5 && ++Draws < 100);
 
 
-                print(Vector3.Distance(SpawnPoints[RandB].position, P.transform.position));//printa a distancia do player para o spawner
-                GameObject E = Instantiate(MonsterSpawner, SpawnPoints[RandB].position, SpawnPoints[RandB].rotation);//instancia de spawner
-                E.GetComponent<MonsterSpawner>().Monster = Monsters;// passa os monstros para o spawner
+                print(Vector3.Distance(SpawnPoints[SpawnPointIndex].position, P.transform.position));//printa a distancia do player para o spawner
+                GameObject Spawner = Instantiate(MonsterSpawner, SpawnPoints[SpawnPointIndex].position, SpawnPoints[SpawnPointIndex].rotation);//instancia de spawner
+                Spawner.GetComponent<MonsterSpawner>().Monster = Monsters;// passa os monstros para o spawner
 
-                int IDMonster = Random.Range(0, E.GetComponent<MonsterSpawner>().Monster.Length);// pega um inteiro aleatorio
-                E.GetComponent<MonsterSpawner>().IDMonster = IDMonster;//ID de qual monstro spawnará
+                int IDMonster = Random.Range(0, Spawner.GetComponent<MonsterSpawner>().Monster.Length);// pega um inteiro aleatorio
+                Spawner.GetComponent<MonsterSpawner>().IDMonster = IDMonster;//ID de qual monstro spawnará
 
                 TimeToSpawn = 0;// tempo para spawnar monstro zerado 
             }

@@ -15,7 +15,7 @@ public class MonsterSpawner : MonoBehaviour
     float Tempo;
     public float TimeSpawn;
 
-    bool y;
+    bool Spawned;
     public AudioSource ASource;
     public AudioClip TeleportSound;
     void Start()
@@ -48,9 +48,9 @@ public class MonsterSpawner : MonoBehaviour
             Tempo += Time.deltaTime;
         }
 
-        // Spawns at half the lifetime, e.g. TimeSpawn 2 spawns at about 1 second; y keeps it to a
-        // single spawn.
-        if (Tempo > TimeSpawn - TimeSpawn/2 && y == false)
+        // Spawns at half the lifetime, e.g. TimeSpawn 2 spawns at about 1 second; Spawned keeps it
+        // to a single spawn.
+        if (Tempo > TimeSpawn - TimeSpawn/2 && Spawned == false)
         {
 
 
@@ -61,7 +61,7 @@ public class MonsterSpawner : MonoBehaviour
 
     void Spawn()
     {
-        y = true;
+        Spawned = true;
         GameObject BabyMonster = Instantiate(Monster[IDMonster], transform.position, Quaternion.Euler(0, 0, 0));
         // Monsters spawned in the BossB scene are left out of the kill count.
         if(SceneManager.GetActiveScene().name != "BossB")
