@@ -68,7 +68,7 @@ public class Player : MonoBehaviour
     public GameObject Brilho;
     private float TimeBrilho;
     private float TimeFireball;
-    private int k;
+    private int TransformStage;
     [HideInInspector] public bool SwipeDown;
     [HideInInspector] public int Damage;
     [HideInInspector] public int KeysNumber;
@@ -367,9 +367,9 @@ public class Player : MonoBehaviour
         {
             TransformGold();
         }
-        // Only k == 3 counts as the form being fully active. It is reached only at the end of
+        // Only TransformStage == 3 counts as the form being fully active. It is reached only at the end of
         // TransformGold.
-        if (IsGoldenForm && k == 3)
+        if (IsGoldenForm && TransformStage == 3)
         {
             Damage = 3;
             TimeBrilho += Time.deltaTime;
@@ -395,7 +395,7 @@ public class Player : MonoBehaviour
                 Anim.SetLayerWeight(5, 0);
                 Anim.SetLayerWeight(4, 0);
                 Anim.SetLayerWeight(3, 0);
-                k = 0;
+                TransformStage = 0;
                 TimeBrilho = 0;
                 IsGoldenForm = false;
             }
@@ -1288,8 +1288,8 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// The golden transform sequence runs on unscaled time. k moves through 0→1→2→3 at roughly 0.5
-    /// s, 1 s and 1.5 s. The golden form becomes active (Update needs k == 3) only when the
+    /// The golden transform sequence runs on unscaled time. TransformStage moves through 0→1→2→3 at roughly 0.5
+    /// s, 1 s and 1.5 s. The golden form becomes active (Update needs TransformStage == 3) only when the
     /// sequence finishes, and then it uses up one Golden charge.
     /// </summary>
     private void TransformGold()//transformar em golden
@@ -1329,13 +1329,13 @@ public class Player : MonoBehaviour
             Anim.SetInteger("Transforming", 0);
             TouchJump = true; //jump aumenta dnv(melhoria p transincao mais fluida)
 
-            if (!TransformEffect.gameObject.activeSelf && k == 0)
+            if (!TransformEffect.gameObject.activeSelf && TransformStage == 0)
             {
                 TransformEffect.SetActive(true);
                 TransformEffect.transform.GetChild(1).transform.localScale = new Vector3(2, 2, 1);
                 TransformEffect.transform.GetChild(0).transform.localScale = new Vector3(4, 4, 1);
             }
-            k = 0;
+            TransformStage = 0;
 
 
         }
@@ -1352,7 +1352,7 @@ public class Player : MonoBehaviour
             }
         }
 
-        if (TimeTransform > 0.25f && k == 0)
+        if (TimeTransform > 0.25f && TransformStage == 0)
         {
             Anim.SetInteger("Transforming", 1);
             // Position is frozen during the transform and released at 1.5 s. Rotation stays frozen
@@ -1362,17 +1362,17 @@ public class Player : MonoBehaviour
 
         if (TimeTransform > 0.5f && TimeTransform < 1.5f)
         {
-            if (k == 0)
+            if (TransformStage == 0)
             {
 
-                k++;
+                TransformStage++;
             }
-            if (TimeTransform > 1 && k == 1)
+            if (TimeTransform > 1 && TransformStage == 1)
             {
                 Anim.SetInteger("Transforming", 2);
                 PSM.PlaySFX(8);
                 Destroy(Instantiate(Boom, transform.position, transform.rotation), 0.23f);
-                k++;
+                TransformStage++;
                 TransformEffect.transform.GetChild(0).transform.localScale = new Vector3(1, 1, 1);
                 Anim.transform.GetComponent<SpriteRenderer>().material = NormalMaterial;
             }
@@ -1387,7 +1387,7 @@ public class Player : MonoBehaviour
 
         TimeTransform += Time.unscaledDeltaTime; //verificação do tempo de queda e anim
 
-        if (TimeTransform > 1.5f && k == 2)
+        if (TimeTransform > 1.5f && TransformStage == 2)
         {
             Anim.SetInteger("Transforming", 0);
             Anim.SetLayerWeight(7, 0);
@@ -1396,7 +1396,7 @@ public class Player : MonoBehaviour
             TransformEffect.transform.GetChild(0).transform.localScale = new Vector3(4, 4, 1);
             TransformEffect.SetActive(false);
             TimeTransform = 0;
-            k++;
+            TransformStage++;
             IsGoldenForm = true;
             TransformingGold = false;
             Golden--;
