@@ -6,7 +6,7 @@ using UnityEngine;
 public class CircleGoldenTransform : MonoBehaviour {
 	GameObject Sprite;
 	float VeloScale;
-	int i; 
+	int ScaleState; 
 	// Use this for initialization
 	void Start () {
 		Sprite = transform.GetChild(0).gameObject;
@@ -20,16 +20,16 @@ public class CircleGoldenTransform : MonoBehaviour {
 		// keeps falling below zero.
 		Sprite.transform.localScale = new Vector3(Sprite.transform.localScale.x - (VeloScale - 5) * Time.deltaTime, Sprite.transform.localScale.y - (VeloScale - 5) * Time.deltaTime, 1f);
 		Sprite.transform.eulerAngles = new Vector3(0f,0f,Sprite.transform.eulerAngles.z + 1000f * Time.deltaTime);
-		// i only flips between 0 and 1 by scale thresholds and affects nothing else.
-		if (i == 0) {
+		// ScaleState only flips between 0 and 1 by scale thresholds and affects nothing else.
+		if (ScaleState == 0) {
 			if (Sprite.transform.localScale.x > 1f) {
-				i = 1;
+				ScaleState = 1;
 			}
 
 		}
-		if (i == 1) {
+		if (ScaleState == 1) {
 			if (Sprite.transform.localScale.x < 0.5f) {
-				i = 0;
+				ScaleState = 0;
 			}
 		}
 	}
