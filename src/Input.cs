@@ -65,64 +65,64 @@ public static class Input {
         }
     }
 
-    public static bool GetKeyUp(KeyCode a) {
+    public static bool GetKeyUp(KeyCode key) {
         if (keys == null) load();
 
         return false;
     }
 
-    public static bool GetKey(KeyCode a) {
+    public static bool GetKey(KeyCode key) {
         if (keys == null) load();
 
         return false;
     }
 
-    public static bool GetKeyDown(KeyCode a) {
+    public static bool GetKeyDown(KeyCode key) {
         if (keys == null) load();
         // Only Q and E are remapped, to SPELL and WEAPON. Each fires from the first keyboard
         // binding, or from a fresh Lb/Rb press while that bumper is still held. Every other key
         // reports false.
-        if (a == KeyCode.Q) return UnityEngine.Input.GetKeyDown(getKeyCode(keys["SPELL"][1])) || (inputManager.GetButtonDown("Lb", "SPELL") && inputManager.isButtonDown("Lb")) ;
-        else if (a == KeyCode.E) return UnityEngine.Input.GetKeyDown(getKeyCode(keys["WEAPON"][1])) || (inputManager.GetButtonDown("Rb", "WEAPON") && inputManager.isButtonDown("Rb"));
+        if (key == KeyCode.Q) return UnityEngine.Input.GetKeyDown(getKeyCode(keys["SPELL"][1])) || (inputManager.GetButtonDown("Lb", "SPELL") && inputManager.isButtonDown("Lb")) ;
+        else if (key == KeyCode.E) return UnityEngine.Input.GetKeyDown(getKeyCode(keys["WEAPON"][1])) || (inputManager.GetButtonDown("Rb", "WEAPON") && inputManager.isButtonDown("Rb"));
         else return false;
     }
 
-    public static bool GetButtonUp(string a, string tag = "") {
+    public static bool GetButtonUp(string buttonName, string tag = "") {
         if (keys == null) load();
         // The tag is forwarded to the controller so a caller can tell apart releases of the same
         // button.
-        if (a == "JoystickFire0")   return UnityEngine.Input.GetKeyUp(getKeyCode(keys["JUMP"][1])) || UnityEngine.Input.GetKeyUp(getKeyCode(keys["JUMP"][2])) || inputManager.GetButtonUp("A", tag);
-        if (a == "JoystickFire1")   return UnityEngine.Input.GetKeyUp(getKeyCode(keys["SHOOT"][1])) || UnityEngine.Input.GetKeyUp(getKeyCode(keys["SHOOT"][2])) || inputManager.GetButtonUp("B", tag);
-        if (a == "JoystickFire2")   return UnityEngine.Input.GetKeyUp(getKeyCode(keys["ATTAK"][1])) || UnityEngine.Input.GetKeyUp(getKeyCode(keys["ATTAK"][2])) || inputManager.GetButtonUp("X", tag);
-        if (a == "JoystickFire3")   return UnityEngine.Input.GetKeyUp(getKeyCode(keys["GOLDEN"][1])) || UnityEngine.Input.GetKeyUp(getKeyCode(keys["GOLDEN"][2])) || inputManager.GetButtonUp("Y", tag);
+        if (buttonName == "JoystickFire0")   return UnityEngine.Input.GetKeyUp(getKeyCode(keys["JUMP"][1])) || UnityEngine.Input.GetKeyUp(getKeyCode(keys["JUMP"][2])) || inputManager.GetButtonUp("A", tag);
+        if (buttonName == "JoystickFire1")   return UnityEngine.Input.GetKeyUp(getKeyCode(keys["SHOOT"][1])) || UnityEngine.Input.GetKeyUp(getKeyCode(keys["SHOOT"][2])) || inputManager.GetButtonUp("B", tag);
+        if (buttonName == "JoystickFire2")   return UnityEngine.Input.GetKeyUp(getKeyCode(keys["ATTAK"][1])) || UnityEngine.Input.GetKeyUp(getKeyCode(keys["ATTAK"][2])) || inputManager.GetButtonUp("X", tag);
+        if (buttonName == "JoystickFire3")   return UnityEngine.Input.GetKeyUp(getKeyCode(keys["GOLDEN"][1])) || UnityEngine.Input.GetKeyUp(getKeyCode(keys["GOLDEN"][2])) || inputManager.GetButtonUp("Y", tag);
 
-        return UnityEngine.Input.GetButtonUp(a);
+        return UnityEngine.Input.GetButtonUp(buttonName);
     }
 
-    public static bool GetButtonDown(string a) {
+    public static bool GetButtonDown(string buttonName) {
         if (keys == null) load();
         // While Lb is held, every button-down query reports false, keyboard and Start included.
         // This keeps Lb free as the SPELL modifier checked in GetKeyDown without also firing face
         // buttons.
         if (inputManager.isButtonDown("Lb")) return false;
-        if (a == "JoystickFire0")   return UnityEngine.Input.GetKeyDown(getKeyCode(keys["JUMP"][1])) || UnityEngine.Input.GetKeyDown(getKeyCode(keys["JUMP"][2])) || inputManager.GetButtonDown("A", "");
-        if (a == "JoystickFire1")   return UnityEngine.Input.GetKeyDown(getKeyCode(keys["SHOOT"][1])) || UnityEngine.Input.GetKeyDown(getKeyCode(keys["SHOOT"][2])) || inputManager.GetButtonDown("B", "");
-        if (a == "JoystickFire2")   return UnityEngine.Input.GetKeyDown(getKeyCode(keys["ATTAK"][1])) || UnityEngine.Input.GetKeyDown(getKeyCode(keys["ATTAK"][2])) || inputManager.GetButtonDown("X","");
-        if (a == "JoystickFire3")   return UnityEngine.Input.GetKeyDown(getKeyCode(keys["GOLDEN"][1])) || UnityEngine.Input.GetKeyDown(getKeyCode(keys["GOLDEN"][2])) || inputManager.GetButtonDown("Y","");
-        if (a == "Start")           return UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.Escape) || inputManager.GetButtonDown("Start","");
+        if (buttonName == "JoystickFire0")   return UnityEngine.Input.GetKeyDown(getKeyCode(keys["JUMP"][1])) || UnityEngine.Input.GetKeyDown(getKeyCode(keys["JUMP"][2])) || inputManager.GetButtonDown("A", "");
+        if (buttonName == "JoystickFire1")   return UnityEngine.Input.GetKeyDown(getKeyCode(keys["SHOOT"][1])) || UnityEngine.Input.GetKeyDown(getKeyCode(keys["SHOOT"][2])) || inputManager.GetButtonDown("B", "");
+        if (buttonName == "JoystickFire2")   return UnityEngine.Input.GetKeyDown(getKeyCode(keys["ATTAK"][1])) || UnityEngine.Input.GetKeyDown(getKeyCode(keys["ATTAK"][2])) || inputManager.GetButtonDown("X","");
+        if (buttonName == "JoystickFire3")   return UnityEngine.Input.GetKeyDown(getKeyCode(keys["GOLDEN"][1])) || UnityEngine.Input.GetKeyDown(getKeyCode(keys["GOLDEN"][2])) || inputManager.GetButtonDown("Y","");
+        if (buttonName == "Start")           return UnityEngine.Input.GetKeyDown(KeyCode.Return) || UnityEngine.Input.GetKeyDown(KeyCode.Escape) || inputManager.GetButtonDown("Start","");
 
-        return UnityEngine.Input.GetButtonDown(a);
+        return UnityEngine.Input.GetButtonDown(buttonName);
     }
 
-    public static bool GetButton(string a) {
+    public static bool GetButton(string buttonName) {
         if (keys == null) load();
         // Only JUMP has a held-state mapping. Other names fall through to Unity's own axes.
-        if (a == "JoystickFire0") return UnityEngine.Input.GetKey(getKeyCode(keys["JUMP"][1])) || UnityEngine.Input.GetKey(getKeyCode(keys["JUMP"][2])) || inputManager.isButtonDown("A");
+        if (buttonName == "JoystickFire0") return UnityEngine.Input.GetKey(getKeyCode(keys["JUMP"][1])) || UnityEngine.Input.GetKey(getKeyCode(keys["JUMP"][2])) || inputManager.isButtonDown("A");
 
-        return UnityEngine.Input.GetButton(a);
+        return UnityEngine.Input.GetButton(buttonName);
     }
 
-    public static float GetAxis(string a) {
+    public static float GetAxis(string axisName) {
         if (keys == null) load();
 
         // h and v are rebuilt from scratch on every call, whatever axis name is asked for. Both
@@ -154,7 +154,7 @@ public static class Input {
 
         // In this mode the controller drives the system cursor in screen pixels. The position is
         // read back each call, so moves made by the real mouse are kept.
-        if (a == "fakeMouse") {
+        if (axisName == "fakeMouse") {
             POINT p;
             GetCursorPos(out p);
             MousePos.x = p.X;
@@ -182,8 +182,8 @@ public static class Input {
 
         // The fakeMouse query itself returns 0. Callers read movement through Horizontal and
         // Vertical.
-        if (a == "Horizontal") return h;
-        if (a == "Vertical") return v;
+        if (axisName == "Horizontal") return h;
+        if (axisName == "Vertical") return v;
 
          return 0.0f; 
     }
