@@ -10,13 +10,13 @@ public class Witcher : MonoBehaviour
 {
 	private void Start()
 	{
-		Body = base.GetComponent<Rigidbody2D>();
+		Body = GetComponent<Rigidbody2D>();
 		Behavior = 0;
 		P = GameObject.Find("Player");
-		Anim = base.GetComponentInChildren<Animator>();
-		f = 1;
-		NormalMaterial = base.GetComponentInChildren<SpriteRenderer>().material;
-		ASource = base.GetComponent<AudioSource>();
+		Anim = GetComponentInChildren<Animator>();
+		FlutuateDirection = 1;
+		NormalMaterial = GetComponentInChildren<SpriteRenderer>().material;
+		ASource = GetComponent<AudioSource>();
 	}
 
 	private void Update()
@@ -26,7 +26,7 @@ public class Witcher : MonoBehaviour
 		if (Death)
 		{
 			Achievements.SetAchievement("WITCH_KILLER");
-			base.transform.Find("Sprites/Body").gameObject.SetActive(false);
+			transform.Find("Sprites/Body").gameObject.SetActive(false);
 			if (Death)
 			{
 				// TimeTransform is still exactly zero only on the first death frame, so the death
@@ -44,21 +44,21 @@ public class Witcher : MonoBehaviour
 				{
 					// The material check makes the transform effect spawn only once, because the
 					// material stays white after the first swap.
-					if (base.transform.Find("Sprites").GetComponent<SpriteRenderer>().material == NormalMaterial)
+					if (transform.Find("Sprites").GetComponent<SpriteRenderer>().material == NormalMaterial)
 					{
-						base.transform.Find("Sprites").GetComponent<SpriteRenderer>().material = WhiteMaterial;
-						GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(TransformEffect, base.transform.position, base.transform.rotation);
-						gameObject.GetComponent<TransformationEffect>().i = 0;
-						gameObject.GetComponent<TransformationEffect>().FirstForm = base.gameObject;
+						transform.Find("Sprites").GetComponent<SpriteRenderer>().material = WhiteMaterial;
+						GameObject effect = Instantiate(TransformEffect, transform.position, transform.rotation);
+						effect.GetComponent<TransformationEffect>().i = 0;
+						effect.GetComponent<TransformationEffect>().FirstForm = gameObject;
 					}
 				}
 				else if ((TimeTransform > 0f && TimeTransform < 0.1f) || (TimeTransform > 0.2 && TimeTransform < 0.3f) || (TimeTransform > 0.4 && TimeTransform < 0.5f) || (TimeTransform > 0.6 && TimeTransform < 0.7f) || (TimeTransform > 0.8 && TimeTransform < 0.9f))
 				{
-					base.transform.Find("Sprites").GetComponent<SpriteRenderer>().material = WhiteMaterial;
+					transform.Find("Sprites").GetComponent<SpriteRenderer>().material = WhiteMaterial;
 				}
 				else
 				{
-					base.transform.Find("Sprites").GetComponent<SpriteRenderer>().material = NormalMaterial;
+					transform.Find("Sprites").GetComponent<SpriteRenderer>().material = NormalMaterial;
 				}
 			}
 			Idle = false;
@@ -146,8 +146,8 @@ public class Witcher : MonoBehaviour
 				// Eight shots per volley, so CircleShootPoint needs at least eight entries.
 				for (i = 0; i < 8; i++)
 				{
-					CircleSPGroup.localScale = new Vector3(base.transform.localScale.x, 1f, 1f);
-					UnityEngine.Object.Instantiate<GameObject>(Bullet, CircleShootPoint[i].transform.position, CircleShootPoint[i].transform.rotation).transform.localScale = base.gameObject.transform.Find("Sprites").transform.localScale * -1f;
+					CircleSPGroup.localScale = new Vector3(transform.localScale.x, 1f, 1f);
+					Instantiate(Bullet, CircleShootPoint[i].transform.position, CircleShootPoint[i].transform.rotation).transform.localScale = gameObject.transform.Find("Sprites").transform.localScale * -1f;
 				}
 			}
 			// After six volleys, 6 × 0.75 s ≈ 4.5 s, it teleports to one of locations 0 to 3 for
@@ -187,11 +187,11 @@ public class Witcher : MonoBehaviour
 					Body.velocity = new Vector2(0f, 500f * Time.deltaTime);
 				}
 				// Below y = -88 it gets a small upward push so it does not sink.
-				if (base.transform.position.y < -88f)
+				if (transform.position.y < -88f)
 				{
 					Body.velocity = new Vector2(Body.velocity.x, 100f * Time.deltaTime);
 				}
-				Body.velocity = new Vector2(600f * Time.deltaTime * base.transform.localScale.x, Body.velocity.y);
+				Body.velocity = new Vector2(600f * Time.deltaTime * transform.localScale.x, Body.velocity.y);
 				if (!NearGrond)
 				{
 					// The timer runs at double speed, so a tick is about every 0.15 s. Out of
@@ -205,7 +205,7 @@ public class Witcher : MonoBehaviour
 						NShootB++;
 						if (NShoot < 6)
 						{
-							UnityEngine.Object.Instantiate<GameObject>(Bullet, ShootDownPoint.transform.position, ShootDownPoint.transform.localRotation).transform.localScale = base.gameObject.transform.Find("Sprites").transform.localScale * -1f;
+							Instantiate(Bullet, ShootDownPoint.transform.position, ShootDownPoint.transform.localRotation).transform.localScale = gameObject.transform.Find("Sprites").transform.localScale * -1f;
 						}
 						if (NShoot > 8)
 						{
@@ -229,20 +229,20 @@ public class Witcher : MonoBehaviour
 			Anim.SetLayerWeight(1, 0f);
 			Anim.SetLayerWeight(2, 1f);
 			Anim.SetLayerWeight(3, 0f);
-			if (base.transform.position.y < -88f)
+			if (transform.position.y < -88f)
 			{
 				Body.velocity = new Vector2(Body.velocity.x, 100f * Time.deltaTime);
 			}
 			Flutuate();
 			if (NShoot == 0)
 			{
-				if (P.transform.position.x < base.gameObject.transform.position.x)
+				if (P.transform.position.x < gameObject.transform.position.x)
 				{
-					base.transform.localScale = new Vector3(1f, 1f, 1f);
+					transform.localScale = new Vector3(1f, 1f, 1f);
 				}
 				else
 				{
-					base.transform.localScale = new Vector3(-1f, 1f, 1f);
+					transform.localScale = new Vector3(-1f, 1f, 1f);
 				}
 				TimeDirectionalShoot += Time.deltaTime;
 				if (TimeDirectionalShoot > 0.5f)
@@ -256,30 +256,29 @@ public class Witcher : MonoBehaviour
 			}
 			else if (!NearGrond)
 			{
-				// 57.29578 converts radians to degrees. The -180 turns the shoot group so its
-				// local facing points at the player.
-				float num = Mathf.Atan2(P.transform.position.y - CircleSPGroup.transform.position.y, P.transform.position.x - CircleSPGroup.transform.position.x) * 57.29578f;
-				this.Rotacao = Quaternion.Euler(0f, 0f, num - 180f);
+				// The -180 turns the shoot group so its local facing points at the player.
+				float angle = Mathf.Atan2(P.transform.position.y - CircleSPGroup.transform.position.y, P.transform.position.x - CircleSPGroup.transform.position.x) * Mathf.Rad2Deg;
+				Rotacao = Quaternion.Euler(0f, 0f, angle - 180f);
 				// A Slerp t of 40 is clamped to 1, so the rotation snaps straight to the target.
-				CircleSPGroup.transform.rotation = Quaternion.Slerp(CircleSPGroup.transform.rotation, this.Rotacao, 40f);
+				CircleSPGroup.transform.rotation = Quaternion.Slerp(CircleSPGroup.transform.rotation, Rotacao, 40f);
 				TimeDirectionalShoot += Time.deltaTime;
 				// From 0.24 s on, the boss faces the player; at 0.25 s it fires. Five shots in
 				// all, then after a one-second pause it resets and teleports back to idle.
 				if (TimeDirectionalShoot > 0.24f && NShoot <= 4)
 				{
-					if (P.transform.position.x < base.gameObject.transform.position.x)
+					if (P.transform.position.x < gameObject.transform.position.x)
 					{
-						base.transform.localScale = new Vector3(1f, 1f, 1f);
+						transform.localScale = new Vector3(1f, 1f, 1f);
 					}
 					else
 					{
-						base.transform.localScale = new Vector3(-1f, 1f, 1f);
+						transform.localScale = new Vector3(-1f, 1f, 1f);
 					}
 					if (TimeDirectionalShoot > 0.25f)
 					{
 						TimeDirectionalShoot = 0f;
 						NShoot++;
-						UnityEngine.Object.Instantiate<GameObject>(Bullet, CircleSPGroup.transform.position, CircleSPGroup.transform.rotation).transform.localScale = base.gameObject.transform.Find("Sprites").transform.localScale * -1f;
+						Instantiate(Bullet, CircleSPGroup.transform.position, CircleSPGroup.transform.rotation).transform.localScale = gameObject.transform.Find("Sprites").transform.localScale * -1f;
 					}
 				}
 				if (NShoot > 4 && TimeDirectionalShoot >= 1f)
@@ -315,27 +314,27 @@ public class Witcher : MonoBehaviour
 		// The departure effect spawns only on the first call, while the timer is still zero.
 		if (TimeTeleport == 0f)
 		{
-			UnityEngine.Object.Instantiate<GameObject>(TeleportEffect, base.transform.position, base.transform.rotation);
+			Instantiate(TeleportEffect, transform.position, transform.rotation);
 		}
 		TimeTeleport += Time.deltaTime;
 		// The collider's enabled state marks the phase. While hidden, the timer restarts at 0.001
 		// so it stays nonzero, and after another 0.5 s the boss reappears at the new spot.
-		if (TimeTeleport > 0.5f && base.transform.Find("Sprites/Body").GetComponent<BoxCollider2D>().enabled)
+		if (TimeTeleport > 0.5f && transform.Find("Sprites/Body").GetComponent<BoxCollider2D>().enabled)
 		{
 			TimeTeleport = 0.001f;
-			base.transform.Find("Sprites/Body").GetComponent<BoxCollider2D>().enabled = false;
-			base.transform.Find("Sprites").GetComponent<SpriteRenderer>().enabled = false;
-			base.transform.position = Locations[NextLocation].transform.position;
+			transform.Find("Sprites/Body").GetComponent<BoxCollider2D>().enabled = false;
+			transform.Find("Sprites").GetComponent<SpriteRenderer>().enabled = false;
+			transform.position = Locations[NextLocation].transform.position;
 		}
-		if (TimeTeleport > 0.5f && !base.transform.Find("Sprites/Body").GetComponent<BoxCollider2D>().enabled)
+		if (TimeTeleport > 0.5f && !transform.Find("Sprites/Body").GetComponent<BoxCollider2D>().enabled)
 		{
 			TimeTeleport = 0f;
-			base.transform.Find("Sprites").GetComponent<SpriteRenderer>().enabled = true;
-			base.transform.Find("Sprites/Body").GetComponent<BoxCollider2D>().enabled = true;
+			transform.Find("Sprites").GetComponent<SpriteRenderer>().enabled = true;
+			transform.Find("Sprites/Body").GetComponent<BoxCollider2D>().enabled = true;
 			Behavior = NexBehavior;
 			Body.gravityScale = 1f;
 			// The arrival effect's AudioSource is disabled, so only the departure plays a sound.
-			UnityEngine.Object.Instantiate<GameObject>(TeleportEffect, base.transform.position, base.transform.rotation).GetComponent<AudioSource>().enabled = false;
+			Instantiate(TeleportEffect, transform.position, transform.rotation).GetComponent<AudioSource>().enabled = false;
 		}
 	}
 
@@ -348,13 +347,13 @@ public class Witcher : MonoBehaviour
 		if (TimeFlutuate > 1f)
 		{
 			TimeFlutuate = 0f;
-			f = -f;
+			FlutuateDirection = -FlutuateDirection;
 		}
 		// Near the ground, only upward float is applied, so bobbing cannot push the boss into the
 		// floor.
-		if (!NearGrond || (NearGrond && f > 0))
+		if (!NearGrond || (NearGrond && FlutuateDirection > 0))
 		{
-			base.transform.GetComponent<Rigidbody2D>().velocity = new Vector2(base.transform.GetComponent<Rigidbody2D>().velocity.x, Time.deltaTime * (float)f * 50f);
+			transform.GetComponent<Rigidbody2D>().velocity = new Vector2(transform.GetComponent<Rigidbody2D>().velocity.x, Time.deltaTime * FlutuateDirection * 50f);
 		}
 	}
 
@@ -443,7 +442,7 @@ public class Witcher : MonoBehaviour
 
 	private int i;
 
-	private int f;
+	private int FlutuateDirection;
 
 	private int NexBehavior;
 

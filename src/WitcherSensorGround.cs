@@ -4,7 +4,7 @@ public class WitcherSensorGround : MonoBehaviour
 {
 	private void Start()
 	{
-		this.W = base.transform.parent.GetComponent<Witcher>();
+		W = transform.parent.GetComponent<Witcher>();
 	}
 
 	/// <summary>
@@ -14,7 +14,7 @@ public class WitcherSensorGround : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Ground")
 		{
-			this.W.NearGrond = true;
+			W.NearGrond = true;
 		}
 	}
 
@@ -25,7 +25,7 @@ public class WitcherSensorGround : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Ground")
 		{
-			this.W.NearGrond = false;
+			W.NearGrond = false;
 		}
 	}
 
