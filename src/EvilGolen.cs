@@ -22,8 +22,8 @@ public class EvilGolen : MonoBehaviour
     private float TimeTired;
     public bool Death;
     public float TimeDamage;
-    private int k;
-    private GameObject B;
+    private int NShoot;
+    private GameObject NewBullet;
     public GameObject MetalDoorToOpen;
 
     // Start is called before the first frame update
@@ -110,32 +110,32 @@ public class EvilGolen : MonoBehaviour
             TimeAttack = TimeAttack + Time.deltaTime;
             if (TimeAttack > 1)
             {
-                // k alternates between the two shooters: even k fires from ShooterA after 1 s, odd
-                // k from ShooterB after 2 s; six shots give k = 6 and end the pattern.
-                if (k == 0 || k == 2 || k == 4)
+                // Even NShoot fires from ShooterA after 1 s, odd NShoot from ShooterB after 2 s; six
+                // shots give NShoot = 6 and end the pattern.
+                if (NShoot == 0 || NShoot == 2 || NShoot == 4)
                 {
-                    k++;
-                    B = Instantiate(Bullet, ShooterA.position, ShooterA.rotation * new Quaternion (0,0,0,1));
-                    B.transform.localScale = transform.GetChild(0).gameObject.transform.localScale * -1;
+                    NShoot++;
+                    NewBullet = Instantiate(Bullet, ShooterA.position, ShooterA.rotation * new Quaternion (0,0,0,1));
+                    NewBullet.transform.localScale = transform.GetChild(0).gameObject.transform.localScale * -1;
                 }
             }
             if (TimeAttack > 2)
             {
-                if (k == 1 || k == 3 || k == 5)
+                if (NShoot == 1 || NShoot == 3 || NShoot == 5)
                 {
-                    B = Instantiate(Bullet, ShooterB.position, ShooterB.rotation * new Quaternion(0, 0, 0, 1));  
-                    B.transform.localScale = transform.GetChild(0).gameObject.transform.localScale * -1;
-                    k++;
+                    NewBullet = Instantiate(Bullet, ShooterB.position, ShooterB.rotation * new Quaternion(0, 0, 0, 1));  
+                    NewBullet.transform.localScale = transform.GetChild(0).gameObject.transform.localScale * -1;
+                    NShoot++;
                     // Restarting at 0.001 rather than 0 keeps the timer counting from a nonzero
                     // value; the next A shot waits until it passes 1 again.
                     TimeAttack = 0.001f;
                 }
             }
 
-            if (k > 5)
+            if (NShoot > 5)
             {
                 AttackNum = 1;
-                k = 0;
+                NShoot = 0;
                 TimeAttack = 0;
             }
         }
@@ -143,41 +143,41 @@ public class EvilGolen : MonoBehaviour
         //Ataque com os braços
         if (AttackNum == 1)
         {
-            if (TimeAttack >= 0.5 || k == 0)
+            if (TimeAttack >= 0.5 || NShoot == 0)
             {
                 // These exact float comparisons only hold on the frame TimeAttack was set to 0.5
                 // below, so each shot fires once per 0.5 s step.
-                if (k == 0 && TimeAttack == 0.5f)
+                if (NShoot == 0 && TimeAttack == 0.5f)
                 {
-                    B = Instantiate(KickingBullet, ShooterHead.position, ShooterA.rotation * new Quaternion(0, 0, 0, 1));
+                    NewBullet = Instantiate(KickingBullet, ShooterHead.position, ShooterA.rotation * new Quaternion(0, 0, 0, 1));
                     // Velocity is what a 1/60 s frame gave (the game runs at 60 frames a second),
                     // whatever the frame rate; the x factors 600, 400, 200 spread the three shots at
                     // different ranges.
-                    B.GetComponent<Rigidbody2D>().velocity = new Vector2(-600 / 60f * Random.Range(0.95f, 1.05f), 600 / 60f);
+                    NewBullet.GetComponent<Rigidbody2D>().velocity = new Vector2(-600 / 60f * Random.Range(0.95f, 1.05f), 600 / 60f);
                 }
-                if (k == 1 && TimeAttack == 0.5f)
+                if (NShoot == 1 && TimeAttack == 0.5f)
                 {
-                    B = Instantiate(KickingBullet, ShooterHead.position, ShooterA.rotation * new Quaternion(0, 0, 0, 1));
-                    B.GetComponent<Rigidbody2D>().velocity = new Vector2(-400 / 60f * Random.Range(0.95f, 1.05f), 600 / 60f);
+                    NewBullet = Instantiate(KickingBullet, ShooterHead.position, ShooterA.rotation * new Quaternion(0, 0, 0, 1));
+                    NewBullet.GetComponent<Rigidbody2D>().velocity = new Vector2(-400 / 60f * Random.Range(0.95f, 1.05f), 600 / 60f);
                 }
-                if (k == 2 && TimeAttack == 0.5f)
+                if (NShoot == 2 && TimeAttack == 0.5f)
                 {
-                    B = Instantiate(KickingBullet, ShooterHead.position, ShooterA.rotation * new Quaternion(0, 0, 0, 1));
-                    B.GetComponent<Rigidbody2D>().velocity = new Vector2(-200 / 60f * Random.Range(0.95f, 1.05f), 600 / 60f);
+                    NewBullet = Instantiate(KickingBullet, ShooterHead.position, ShooterA.rotation * new Quaternion(0, 0, 0, 1));
+                    NewBullet.GetComponent<Rigidbody2D>().velocity = new Vector2(-200 / 60f * Random.Range(0.95f, 1.05f), 600 / 60f);
                 }
                 if (TimeAttack == 0.5f)
                 {
-                    k++;
+                    NShoot++;
                 }
             }
 
             TimeAttack = TimeAttack + Time.deltaTime;
             if (TimeAttack > 1)
             {
-                if (k == 3)
+                if (NShoot == 3)
                 {
                     AttackNum = 2;
-                    k = 0;
+                    NShoot = 0;
                 }
                 // Resetting to exactly 0.5 makes the equality tests above true on the next frame,
                 // firing the next arm shot.

@@ -19,7 +19,7 @@ public class EvilSnake : MonoBehaviour
     private float TimeFlame;
     private float TimeTired;
     public float TimeDamage;
-    private int k;
+    private int AttackStep;
     public GameObject ColliderHead;
     private GameObject LaserObj;
     public GameObject BulletRain;
@@ -258,14 +258,14 @@ public class EvilSnake : MonoBehaviour
         // Slerp by 0.1 per frame turns the emitter gradually toward the player rather than
         // snapping to the aim.
         ShootPointFEmiter.transform.rotation = Quaternion.Slerp(ShootPointFEmiter.transform.rotation, Rotacao, 0.1f);
-        if (TimeFlame > 1 && k < 5)
+        if (TimeFlame > 1 && AttackStep < 5)
         {
             if (TimeFlame > 1.25f)
             {
                 FlameEmiter.SetActive(false);
                 if (TimeFlame > 1.75f)
                 {
-                    k++;
+                    AttackStep++;
                     // Resetting to 1 starts the next burst's on window immediately.
                     TimeFlame = 1;
                 }
@@ -285,7 +285,7 @@ public class EvilSnake : MonoBehaviour
             
         }
 
-        if (k >= 5)
+        if (AttackStep >= 5)
         {
             Anim.SetInteger("Animation", 0);
             Anim.SetLayerWeight(1, 0.0f);
@@ -295,7 +295,7 @@ public class EvilSnake : MonoBehaviour
             // as it passes 1.5.
             if (TimeFlame > 1.5f)
             {
-                k = 0;
+                AttackStep = 0;
                 AttackFlame = false;
                 TimeFlame = 0;
                 AttackRain = true;
@@ -392,26 +392,26 @@ public class EvilSnake : MonoBehaviour
     }
 
     /// <summary>
-    /// Rain attack: after a 0.25 s start, fires one bullet every 0.25 s until k reaches 16, then
-    /// rises back and idles before switching to the laser.
+    /// Rain attack: after a 0.25 s start, fires one bullet every 0.25 s until AttackStep reaches 16,
+    /// then rises back and idles before switching to the laser.
     /// </summary>
     private void Rain()
     {
-        if (TimeRain < 0.25f && k == 0)
+        if (TimeRain < 0.25f && AttackStep == 0)
         {
             Anim.SetLayerWeight(1, 1.0f);
             Anim.Play("EvilSnakeDowing", 1, 0);
-            // k is 1 after the opening pose, so 15 bullets fire before k reaches 16.
-            k++;
+            // AttackStep is 1 after the opening pose, so 15 bullets fire before it reaches 16.
+            AttackStep++;
         }
         TimeRain = TimeRain + Time.deltaTime;
         ShootPoint.transform.localPosition = new Vector3 (-0.41f, 1.76f, 0);
-        if (TimeRain >= 0.25f && k < 16)
+        if (TimeRain >= 0.25f && AttackStep < 16)
         {
             ShootPoint.gameObject.SetActive(true);
             ShootPoint.GetComponent<Animator>().SetLayerWeight(1, 1.0f);
             ShootPoint.GetComponent<Animator>().Play("SpawnNormalFlame", 1, 0);
-            if (k == 1)
+            if (AttackStep == 1)
             {
                 Anim.SetLayerWeight(1, 1.0f);
                 Anim.Play("EvilSnakeRain", 1, 0);
@@ -425,16 +425,16 @@ public class EvilSnake : MonoBehaviour
             ASource.volume = PlayerPrefs.GetFloat("SFXVolume");
             ASource.PlayOneShot(CastSpellSounds[Random.Range(0, 3)]);
             TimeRain = 0;
-            k++;
+            AttackStep++;
         }
     
-        if (k >= 16)
+        if (AttackStep >= 16)
         {
             ShootPoint.gameObject.SetActive(false);
-            // Incrementing k to 17 keeps the rise animation from restarting on later frames.
-            if (TimeRain >= 1.5f && k == 16)
+            // Incrementing AttackStep to 17 keeps the rise animation from restarting later.
+            if (TimeRain >= 1.5f && AttackStep == 16)
             {
-                k++;
+                AttackStep++;
                 Anim.SetLayerWeight(1, 1.0f);
                 Anim.Play("EvilSnakeUping", 1, 0);
             }
@@ -444,7 +444,7 @@ public class EvilSnake : MonoBehaviour
                 Anim.Play("EvilSnakeIdle", 0, 0);
                 TimeRain = 0;
                 AttackRain = false;
-                k = 0;
+                AttackStep = 0;
                 AttackLaser = true;
             }
         }
