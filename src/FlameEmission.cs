@@ -9,7 +9,7 @@ public class FlameEmission : MonoBehaviour {
 	public GameObject [] Flame;
 	private float TimeToActive, TimeToRecover, TimeBurst;
 	public float TimeLife;
-	private int k, j, y;
+	private int NextFlame, ReturnSlot, RelaunchSlot;
 	public bool MakeImpact;
 	public float FrequenceFlame;
 	public GameObject ImpactEffect;
@@ -24,7 +24,7 @@ public class FlameEmission : MonoBehaviour {
 		ImpactEffect.SetActive(false);
 		Flame[0].SetActive(false);
 		StartPoint = transform.Find("StartPoint").transform;
-		// Ring buffer of returned flames, as long as the pool; j writes and y reads.
+		// Ring buffer of returned flames, as long as the pool; ReturnSlot writes, RelaunchSlot reads.
 		FlamesToReactive = new GameObject[Flame.Length];
 		if (TypeFlame == 1) {
 			StartPoint.GetComponent<Animator>().SetLayerWeight(1, 1f);
@@ -51,20 +51,20 @@ public class FlameEmission : MonoBehaviour {
 		if (TimeToActive > FrequenceFlame && CanEmit) {
 			// Each pool entry is first launched in order; afterwards only flames already returned
 			// are relaunched.
-			if (k < Flame.Length) {
-				Flame[k].SetActive(true);
-				Flame[k].transform.localPosition = StartPoint.localPosition;
-				SetVelocity(Flame[k]);
-				k++;
+			if (NextFlame < Flame.Length) {
+				Flame[NextFlame].SetActive(true);
+				Flame[NextFlame].transform.localPosition = StartPoint.localPosition;
+				SetVelocity(Flame[NextFlame]);
+				NextFlame++;
 			}
 			else {
-				// An empty slot stalls emission until that slot is filled, since y only advances
-				// on a relaunch, which empties the slot.
-				if (FlamesToReactive[y] != null) {
-					SetVelocity(FlamesToReactive[y]);
-					FlamesToReactive[y] = null;
-					y++;
-					if (y >= FlamesToReactive.Length) {y = 0;}
+				// An empty slot stalls emission until that slot is filled, since RelaunchSlot only
+				// advances on a relaunch, which empties the slot.
+				if (FlamesToReactive[RelaunchSlot] != null) {
+					SetVelocity(FlamesToReactive[RelaunchSlot]);
+					FlamesToReactive[RelaunchSlot] = null;
+					RelaunchSlot++;
+					if (RelaunchSlot >= FlamesToReactive.Length) {RelaunchSlot = 0;}
 				}
 			}
 			TimeToActive = 0f;
@@ -109,9 +109,9 @@ public class FlameEmission : MonoBehaviour {
 	 public void ReplaceFlame(GameObject F) {
 		F.transform.parent = gameObject.transform;
         F.GetComponent<Rigidbody2D>().velocity = new Vector2(0f, 0f);
-        FlamesToReactive[j] = F;
-		j += 1;
-		if (j >= Flame.Length) {j = 0;}
+        FlamesToReactive[ReturnSlot] = F;
+		ReturnSlot += 1;
+		if (ReturnSlot >= Flame.Length) {ReturnSlot = 0;}
         // Shows the impact effect for 0.25 seconds at the returned flame's spot.
         TimeBurst = 0.001f;
         ImpactEffect.transform.localPosition = F.transform.localPosition;

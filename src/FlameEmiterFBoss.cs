@@ -17,7 +17,7 @@ public class FlameEmiterFBoss : MonoBehaviour
     public bool MakeImpact;
     public bool Activated;
     public float TimeActivated;
-    int k; int j; int y;
+    int NextFlame; int ReturnSlot; int RelaunchSlot;
     public bool ToRight;
     public bool ToLeft;
     private float TimeToRecover;
@@ -35,7 +35,7 @@ public class FlameEmiterFBoss : MonoBehaviour
         Flames[0].SetActive(false);
         StartPoint = transform.Find("StartPoint").transform;
         StartPoint.gameObject.SetActive(false);
-        // The reactivation ring is the same size as the pool, so j and y wrap at the same length.
+        // The reactivation ring is as long as the pool, so ReturnSlot and RelaunchSlot wrap alike.
         FlamesToReactive = new GameObject[Flames.Length];   
         if (TypeFlame == 1)
         {
@@ -58,21 +58,21 @@ public class FlameEmiterFBoss : MonoBehaviour
                 StartPoint.gameObject.SetActive(true);
                 // The first pass launches each pooled flame once; after that only returned flames
                 // are relaunched, and a null slot pauses emission until a flame fills it.
-                if (k < Flames.Length)
+                if (NextFlame < Flames.Length)
                 {
-                    Flames[k].SetActive(true);
-                    Flames[k].transform.localPosition = StartPoint.localPosition;
-                    SetVelocity(Flames[k]);
-                    k++;
+                    Flames[NextFlame].SetActive(true);
+                    Flames[NextFlame].transform.localPosition = StartPoint.localPosition;
+                    SetVelocity(Flames[NextFlame]);
+                    NextFlame++;
                 }
-                else if (FlamesToReactive[y] != null)
+                else if (FlamesToReactive[RelaunchSlot] != null)
                 {
-                    SetVelocity(FlamesToReactive[y]);
-                    FlamesToReactive[y] = null;
-                    y++;
-                    if (y >= FlamesToReactive.Length)
+                    SetVelocity(FlamesToReactive[RelaunchSlot]);
+                    FlamesToReactive[RelaunchSlot] = null;
+                    RelaunchSlot++;
+                    if (RelaunchSlot >= FlamesToReactive.Length)
                     {
-                        y = 0;
+                        RelaunchSlot = 0;
                     }
                 }
                 TimeActivated = 0;
@@ -82,9 +82,9 @@ public class FlameEmiterFBoss : MonoBehaviour
         {
             StartPoint.gameObject.SetActive(false);
             TimeActivated = 0;
-            k = 0;
-            y = 0;
-            j = 0;
+            NextFlame = 0;
+            RelaunchSlot = 0;
+            ReturnSlot = 0;
             // A central emitter turning off also switches off both side emitters.
             if(!ToLeft && !ToRight)
             {
@@ -154,11 +154,11 @@ public class FlameEmiterFBoss : MonoBehaviour
         // emitter space.
         F.transform.parent = this.gameObject.transform;
         F.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
-        FlamesToReactive[j] = F;
-        j++;
-        if (j >= Flames.Length)
+        FlamesToReactive[ReturnSlot] = F;
+        ReturnSlot++;
+        if (ReturnSlot >= Flames.Length)
         {
-            j = 0;
+            ReturnSlot = 0;
         }
         TimeBurst = 0.001f;
         ImpactEffect.transform.localPosition = F.transform.localPosition;
