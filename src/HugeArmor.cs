@@ -23,7 +23,7 @@ public class HugeArmor : MonoBehaviour
 	public int OtherAttacks;//counts the attacks since the last lever attack
 	public bool GroundA;
 	private float TempoGroundAttack;
-	private int AirAttackK;//with this i know if the airAttack is going or not
+	private int AirAttackStep;//with this i know if the airAttack is going or not
 	public Transform FloorCheck, Hand;
 	public MetalDoor DoorToOpen;
 	public AudioSource ASource;
@@ -183,18 +183,18 @@ public class HugeArmor : MonoBehaviour
 			Anim.SetLayerWeight(1, 1);
 			Anim.Play("AttackAJump", 1, 0);
 		}
-		// AirAttackK sequences the jump: 0 = not launched, 1 = in the air, 2 = landed and
+		// AirAttackStep sequences the jump: 0 = not launched, 1 = in the air, 2 = landed and
 		// striking.
-		if (TimeBehaviour >= 0.5f && AirAttackK == 0)
+		if (TimeBehaviour >= 0.5f && AirAttackStep == 0)
 		{
-			AirAttackK += 1;
+			AirAttackStep += 1;
 			// Horizontal speed equals the distance to the player, pointed at them by Direction; 40
 			// is the upward speed.
 			Body.velocity = new Vector2(Vector2.Distance(transform.position, P.transform.position) * -Direction, 40);
 		}
-		if (TimeBehaviour >= 0.85f && AirAttackK == 1 && GroundA)
+		if (TimeBehaviour >= 0.85f && AirAttackStep == 1 && GroundA)
 		{
-			AirAttackK += 1;
+			AirAttackStep += 1;
 			Anim.SetLayerWeight(1, 1);
 			Anim.Play("AttackAGround", 1, 0);
 			Body.velocity = new Vector2(0, Body.velocity.y);
@@ -215,7 +215,7 @@ public class HugeArmor : MonoBehaviour
 		if (TimeBehaviour > 2)
 		{
 			TempoGroundAttack = 0;
-			AirAttackK = 0;
+			AirAttackStep = 0;
 			PlayerPresence = false;
 			ColliderAttack.enabled = false;
 			Anim.SetLayerWeight(1, 0);
@@ -358,7 +358,7 @@ public class HugeArmor : MonoBehaviour
 			ASource.PlayOneShot(HitSounds[Random.Range(0, 3)]);
 			Action = -1;
 			TempoGroundAttack = 0;
-			AirAttackK = 0;
+			AirAttackStep = 0;
 			TimeBehaviour = 0;
 			ColliderAttack.enabled = false;
 			Anim.SetLayerWeight(2, 1);

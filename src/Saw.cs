@@ -43,8 +43,8 @@ public class Saw : MonoBehaviour
         }
         else
         {
-            float k = Step / Dist;
-            transform.position = new Vector3(transform.position.x + (Goal.x - transform.position.x) * k, transform.position.y + (Goal.y - transform.position.y) * k, transform.position.z);
+            float Fraction = Step / Dist;
+            transform.position = new Vector3(transform.position.x + (Goal.x - transform.position.x) * Fraction, transform.position.y + (Goal.y - transform.position.y) * Fraction, transform.position.z);
             IsOnWayPoint = false;
         }
     }

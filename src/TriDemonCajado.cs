@@ -49,7 +49,7 @@ public class TriDemonCajado : MonoBehaviour
 	{
 		// Escape points are those more than 10 units above or below or 20 units to the side of the
 		// player, and also over 6 units to either side.
-		int k = 0;
+		int numFugaP = 0;
 		WayPointsFuga = new Transform[WayPoints.Length];
 		for (int i = 0; i < WayPoints.Length; i++)
 		{
@@ -57,14 +57,14 @@ public class TriDemonCajado : MonoBehaviour
 			{
 				if (WayPoints[i].position.x > P.transform.position.x + 6 || WayPoints[i].position.x < P.transform.position.x - 6)
 				{
-					WayPointsFuga[k] = WayPoints[i];
-					k++;
+					WayPointsFuga[numFugaP] = WayPoints[i];
+					numFugaP++;
 				}
 			}
 		}
-		Transform Alvo = WayPointsFuga[Random.Range(0, k)];
+		Transform Alvo = WayPointsFuga[Random.Range(0, numFugaP)];
 		// With no escape point, any waypoint is picked.
-		if (k == 0)
+		if (numFugaP == 0)
 		{
 			Alvo = WayPoints[Random.Range(0, WayPoints.Length)];
 		}

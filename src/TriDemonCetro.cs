@@ -78,12 +78,12 @@ public class TriDemonCetro : MonoBehaviour
         }
         // Random.Range(0, 0) returns 0, so with no candidates this reads an empty slot before the
         // fallback below replaces it with any waypoint.
-        Transform npcOP = WayPointsFuga[Random.Range(0, numFugaP)];
+        Transform Alvo = WayPointsFuga[Random.Range(0, numFugaP)];
         if(numFugaP == 0)
         {
-            npcOP = WayPoints[Random.Range(0, WayPoints.Length)];
+            Alvo = WayPoints[Random.Range(0, WayPoints.Length)];
         }
-        return npcOP;
+        return Alvo;
     }
     private void GoAway()
     {

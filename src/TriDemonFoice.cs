@@ -95,12 +95,12 @@ public class TriDemonFoice : MonoBehaviour
             }
         }
         // With no candidates index 0 is read from an empty slot and then replaced by any waypoint.
-        Transform npcOP = WayPointsFuga[Random.Range(0, numFugaP)];
+        Transform Alvo = WayPointsFuga[Random.Range(0, numFugaP)];
         if(numFugaP == 0)
         {
-            npcOP = WayPoints[Random.Range(0, WayPoints.Length)];
+            Alvo = WayPoints[Random.Range(0, WayPoints.Length)];
         }
-        return npcOP;
+        return Alvo;
     }
     private void GoAway()
     {
