@@ -250,7 +250,7 @@ public class EvilMage : MonoBehaviour
         GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SFXVolume");
         GetComponent<AudioSource>().PlayOneShot(CastSpell);
         Dispared = true;
-        GameObject MagicBallDisparate = Instantiate(MagicBall, ShooterPoint.transform.position, ShooterPoint.transform.rotation) as GameObject;
+        GameObject MagicBallDisparate = Instantiate(MagicBall, ShooterPoint.transform.position, ShooterPoint.transform.rotation);
         MagicBallDisparate.transform.localScale = gameObject.transform.Find("EvilMageSprite").transform.localScale * (-1);
 
         // Presence is cleared so the player must re-enter or stay in the trigger to start the next
