@@ -130,7 +130,7 @@ public class BlueOrc : MonoBehaviour
             // because this block clears them, so burst, loot and sound run once.
             if(Walk == true || Attack == true || Frozed == true)
             {
-                var vida = Player.GetComponent<Player>().InBattleCounter;
+                _ = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 // Unlinks the shared enemy bar and parks it far off screen.
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);

@@ -102,7 +102,7 @@ public class Boar : MonoBehaviour
             // is cleared so this runs once.
             if (Walk == true || Attack == true || Frozed == true)
             {
-                var vida = Player.GetComponent<Player>().InBattleCounter;
+                _ = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 GameObject.Instantiate(Burst, transform.position, transform.rotation);

@@ -95,7 +95,7 @@ public class HugeWarrior : MonoBehaviour {
             // object is destroyed 0.25 s later.
             if (transform.Find("LifePoint"))
             {
-                var InBattle = Player.GetComponent<Player>().InBattleCounter;
+                _ = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
 

@@ -96,7 +96,7 @@ public class Lizard : MonoBehaviour {
             // block, so loot and sound happen only once.
             if (Walk || Attack)
             {
-                var InBattle = Player.GetComponent<Player>().InBattleCounter;
+                _ = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
 

@@ -139,7 +139,7 @@ public class SpearMonster : MonoBehaviour
             // frame; clearing them makes the death effects and loot run once.
             if (Walk || Attack || Frozed)
             {
-                var InBattle = Player.GetComponent<Player>().InBattleCounter;
+                _ = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
 

@@ -146,7 +146,7 @@ public class StrongMonster : MonoBehaviour
             if (transform.Find("LifePoint").gameObject.activeSelf)
             {
 
-                var Money = Player.GetComponent<Player>().InBattleCounter;
+                _ = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 Instantiate(Burst, transform.position, transform.rotation);
