@@ -4,7 +4,7 @@ public class ParalyzingBullet : MonoBehaviour
 {
 	private bool PlayerCaptured; 
 	private Transform Center;
-	private GameObject P;
+	private GameObject Player;
 	void Start()
 	{
 		Center = transform.GetChild(0).transform;
@@ -17,7 +17,7 @@ public class ParalyzingBullet : MonoBehaviour
 		if (PlayerCaptured)
 		{
 			// Pins the player to the bullet every frame until it is destroyed.
-			P.transform.position = transform.position;
+			Player.transform.position = transform.position;
 		}
 	}
 	private void OnTriggerStay2D(Collider2D other)
@@ -35,9 +35,9 @@ public class ParalyzingBullet : MonoBehaviour
 				GetComponentInChildren<CircleCollider2D>().enabled = false;
 				PlayerCaptured = true;
 				 Destroy(gameObject, 1);
-				P = other.gameObject;
+				Player = other.gameObject;
 				// Talking is set while held and cleared in OnDestroy.
-				P.GetComponent<Player>().Talking = true;
+				Player.GetComponent<Player>().Talking = true;
 				transform.position = new Vector3(other.transform.position.x, other.transform.position.y, 0);
 			}
 		}
@@ -47,18 +47,18 @@ public class ParalyzingBullet : MonoBehaviour
 	/// </summary>
 	private void OnDestroy()
 	{
-		if (P)
+		if (Player)
 		{
-			if (P.GetComponent<Player>().TouchLeft)
+			if (Player.GetComponent<Player>().TouchLeft)
 			{
-				P.GetComponent<Player>().TouchLeft = false;
+				Player.GetComponent<Player>().TouchLeft = false;
 			}
-			if (P.GetComponent<Player>().TouchRight)
+			if (Player.GetComponent<Player>().TouchRight)
 			{
-				P.GetComponent<Player>().TouchRight = false;
+				Player.GetComponent<Player>().TouchRight = false;
 			}
-			P.GetComponent<Player>().Talking = false;
-			P.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+			Player.GetComponent<Player>().Talking = false;
+			Player.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
 		}
 	}
 }
