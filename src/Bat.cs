@@ -233,7 +233,7 @@ public class Bat : MonoBehaviour
         if (TimeAttack >= 0.5f && CanShoot)//Espera medio segundo para realizar el ataque
         {
             CanShoot = false;
-            GameObject Mb = Instantiate(MagicBall, ShooterPoint.transform.position,ShooterPoint.transform.rotation) as GameObject;//Instancia el disparo
+            GameObject Mb = Instantiate(MagicBall, ShooterPoint.transform.position,ShooterPoint.transform.rotation);//Instancia el disparo
             // The shot's scale mirrors the sprite flip so it travels toward the player.
             Mb.transform.localScale = gameObject.transform.Find("Sprites").transform.localScale * -1;//Ajusta su direccion
         }
