@@ -141,7 +141,7 @@ public class AirMonster : MonoBehaviour
             // only once during the 0.25 s before destruction.
             if (Flight || Attack || Frozed)//Destruye las barras si entro en contacto con el jugador
             {
-                var condition = Player.GetComponent<Player>().InBattleCounter;
+                _ = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 Instantiate(Burst, transform.position, transform.rotation);//Instancia una particula de daño
