@@ -27,7 +27,7 @@ public class Crow : MonoBehaviour {
 	///<summary>Função do update do Corvo, retorna;</summary>
 	void Update(){
 		if(Frozed){
-			// Untagging the body stops it counting as an enemy attack while frozen; line 510
+			// Untagging the body stops it counting as an enemy attack while frozen; the thaw below
 			// restores the tag.
 			transform.Find("Body").gameObject.tag = "Untagged";
 			this.gameObject.GetComponent<SpriteRenderer>().material.color = new Color(0f, 0.72f, 1f, 1f);

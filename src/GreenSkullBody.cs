@@ -44,7 +44,7 @@ public class GreenSkullBody : MonoBehaviour
             Green.Frozed = true;
         }
 
-        // Unlike the other enemies, fireballs here respect the cooldown, so a fireball arriving
+        // Fireballs here respect the cooldown, as melee hits do, so a fireball arriving
         // within 0.28 s of a hit is neither consumed nor damaging.
         if (other.gameObject.tag == "FireBall" && TimeHit == 0)
         {
