@@ -95,7 +95,7 @@ public class Bat : MonoBehaviour
             // 0.25 s.
             if (Attack || Away || Approximate || Frozed)//Destruye las barras si entro en contacto con el jugador
             {
-                var condition = Player.GetComponent<Player>().InBattleCounter;
+                _ = Player.GetComponent<Player>().InBattleCounter;
                 GameObject.Find("BarEnemy").GetComponent<LifeEnemy>().Monster = null;
                 GameObject.Find("BarEnemy").transform.position = new Vector3(1000, 1000, 0);
                 Instantiate(Burst, transform.position, transform.rotation);//Instancia una particula de daño
@@ -233,7 +233,7 @@ public class Bat : MonoBehaviour
         if (TimeAttack >= 0.5f && CanShoot)//Espera medio segundo para realizar el ataque
         {
             CanShoot = false;
-            GameObject Mb = Instantiate(MagicBall, ShooterPoint.transform.position,ShooterPoint.transform.rotation) as GameObject;//Instancia el disparo
+            GameObject Mb = Instantiate(MagicBall, ShooterPoint.transform.position,ShooterPoint.transform.rotation);//Instancia el disparo
             // The shot's scale mirrors the sprite flip so it travels toward the player.
             Mb.transform.localScale = gameObject.transform.Find("Sprites").transform.localScale * -1;//Ajusta su direccion
         }
