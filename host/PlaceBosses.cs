@@ -246,7 +246,7 @@ public static partial class Scenes
 
         /// <summary>
         /// HugeArmor at x = 30 in Level_C_004_Saws: it walks to the hero and swings, or leaps at him;
-        /// only arrows hurt it, on its "Eyes" (the hero's arrow is completed in PlaceHeroJobs, for
+        /// only arrows hurt it, on its "Eyes" (the hero's arrow is completed in PlaceHeroMoves, for
         /// every level). Its HASawManager holds two floor saws of the arena.
         /// </summary>
         public static void Armor()

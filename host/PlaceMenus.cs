@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using static Build;
 
 /// <summary>
-/// The menus' jobs: a tutorial zone in each of world A's first six levels (README says which), the
+/// The menus and hints: a tutorial zone in each of world A's first six levels (README says which), the
 /// new-weapon hint before Level_B_004_FallPlatforms' breakable rock; in the Menu the upgrade cards
 /// and the rating panel.
 /// </summary>

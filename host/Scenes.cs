@@ -33,9 +33,9 @@ public static partial class Scenes
         }
     }
 
-    // What the levels hold beside the common parts, one file a group of jobs; README says which
-    // level holds what.
-    static partial void PlaceHeroJobs(string level);
+    // What the levels hold beside the common parts, one file for each kind named below; README
+    // says which level holds what.
+    static partial void PlaceHeroMoves(string level);
     static partial void PlacePickups(string level);
     static partial void PlaceTraps(string level);
     static partial void PlaceEnemies(string level);
@@ -215,7 +215,7 @@ public static partial class Scenes
         goal.AddComponent<GoPlate>();
         Box(goal, 1, 3, true);
         Merchant(-6, 0);
-        PlaceHeroJobs(name);
+        PlaceHeroMoves(name);
         PlacePickups(name);
         PlaceTraps(name);
         PlaceEnemies(name);

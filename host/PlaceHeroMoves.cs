@@ -2,14 +2,14 @@ using UnityEngine;
 using static Build;
 
 /// <summary>
-/// The hero's jobs: what his templates and children need on every level (arrow, ice burst, shock
+/// The hero's moves: what his templates and children need on every level (arrow, ice burst, shock
 /// bolts, oxygen sensor, bubbles, swipe area, the PC cursor's InputDummy), and
 /// the places to try them: a hedgehog on Level_A_002, water and spikes on Level_A_004, a swinging
 /// platform on Level_A_005_SeguirPlataforma, a rock wall for arrows on Level_B_002_Vertical.
 /// </summary>
 public static partial class Scenes
 {
-    static partial void PlaceHeroJobs(string level)
+    static partial void PlaceHeroMoves(string level)
     {
         GameObject canvas = GameObject.Find("Canvas");
         Root("InputDummy").AddComponent<InputDummy>();
