@@ -2,7 +2,7 @@ using UnityEngine;
 using static Build;
 
 /// <summary>
-/// The bosses, part one: each boss level's arena (an entrance door that closes behind the hero, a
+/// The common arena of five boss levels (an entrance door that closes behind the hero, a
 /// proximity trigger that fixes the camera, shows the boss bar and wakes the boss, and the metal
 /// door the boss's death opens) and the boss with the children and prefabs its scripts look up.
 /// </summary>
@@ -10,18 +10,18 @@ public static partial class Scenes
 {
     static partial void PlaceBosses(string level)
     {
-        if (level == "Level_C_002_Elevator") BossesOne.Golem();
-        if (level == "Level_B_008_Labirinto") BossesOne.Snake();
-        if (level == "Level_A_Boss") BossesOne.Beetle();
-        if (level == "Level_B_010") BossesOne.Goat();
-        if (level == "Level_C_004_Saws") BossesOne.Armor();
+        if (level == "Level_C_002_Elevator") CommonArena.Golem();
+        if (level == "Level_B_008_Labirinto") CommonArena.Snake();
+        if (level == "Level_A_Boss") CommonArena.Beetle();
+        if (level == "Level_B_010") CommonArena.Goat();
+        if (level == "Level_C_004_Saws") CommonArena.Armor();
     }
 
     // The helpers of this file, apart so that their names meet no other part's. Each arena runs
     // from x = 8 to 36: the entrance door at 8 closes once the hero reaches the trigger at 12, the
     // boss opens the exit door at 36. The doors' colliders are on Ground (tagged so): the giant
     // beetle's nose looks for Ground to turn at, and the shots break on the Ground tag.
-    static class BossesOne
+    static class CommonArena
     {
         /// <summary>The arena (above) on the floor at floorY; answers the exit door and the sleeping group to hold the boss.</summary>
         static MetalDoor BossArena(out GameObject group, float floorY = -1)

@@ -41,7 +41,7 @@ public static partial class Scenes
     static partial void PlaceEnemies(string level);
     static partial void PlaceBosses(string level);
     static partial void PlaceMenus(string level);
-    static partial void PlaceBossesTwo(string level);
+    static partial void PlaceBattles(string level);
 
     public static void Install()
     {
@@ -112,7 +112,7 @@ public static partial class Scenes
         // The ending opens on the white that the final boss's transformation (TransformationEffect) leaves.
         c.WhiteFade = Obj("WhiteFade", c.gameObject).AddComponent<Image>();
         Root("SpecialScene").AddComponent<SpecialScene>();
-        PlaceBossesTwo("FinalCinematic");
+        PlaceBattles("FinalCinematic");
     }
 
     /// <summary>The slides, the fades and the skip message of a cinematic.</summary>
@@ -221,7 +221,7 @@ public static partial class Scenes
         PlaceEnemies(name);
         PlaceBosses(name);
         PlaceMenus(name);
-        PlaceBossesTwo(name);
+        PlaceBattles(name);
     }
 
     /// <summary>A stretch of ground from x to x + width, its top at y.</summary>

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class BossTwoTests
+public class BattleTests
 {
     /// <summary>
     /// A save with the life and invincibility upgrades and the two golden charges with the longer

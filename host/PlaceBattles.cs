@@ -3,13 +3,13 @@ using UnityEngine.UI;
 using static Build;
 
 /// <summary>
-/// Bosses, part two: the arenas (ActivatorProximity), the battle counter (Level_C_006_BattleCounter),
+/// The battles in arenas of their own (ActivatorProximity): the battle counter (Level_C_006_BattleCounter),
 /// the warrior boss and his second form, the final boss (Level_C_Boss), the witch (Level_B_Boss) and
 /// the three demons (Level_C_009), and the ending's logo in "FinalCinematic".
 /// </summary>
 public static partial class Scenes
 {
-    static partial void PlaceBossesTwo(string level)
+    static partial void PlaceBattles(string level)
     {
         if (level == "Level_C_006_BattleCounter") BattleCounter();
         if (level == "Level_C_Boss") WarriorArena();
