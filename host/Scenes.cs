@@ -191,7 +191,7 @@ public static partial class Scenes
     {
         Root("VersionManager").AddComponent<VersionManager>();
         Root("LoadingObject").AddComponent<LoadingObject>();
-        GameObject canvas = Hud();
+        Hud();
         // Each world's camera has its own name, which the scripts look up.
         GameObject camera = Root(name.Contains("Level_B") ? "Main CameraMountain" : name.Contains("Level_C") ? "Main CameraFortress" : "Main Camera", 0, 0, "MainCamera");
         camera.AddComponent<AudioSource>();

@@ -72,7 +72,7 @@ public class EnemyTests
         Assert.Contains("mana 3", Program.Status());
         Play.Do("key RIGHT 30", "key SPELL", "key SHOOT", "wait 10");
         BlueOrc orc = Play.On<BlueOrc>("BlueOrc");
-        Assert.Equal(new Color(0, 0.72f, 1, 1), orc.Anim.GetComponent<SpriteRenderer>().material.color);
+        Assert.Equal(Ice, orc.Anim.GetComponent<SpriteRenderer>().material.color);
         float x = orc.transform.position.x;
         Play.Do("wait 100");
         Assert.Equal(3, hero.Life);

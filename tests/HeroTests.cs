@@ -206,7 +206,7 @@ public class HeroTests
         Assert.Equal(5.25f, Y, 1);
         Play.Do("hold DOWN", "key JUMP 2", "release DOWN", "wait 60");
         Assert.Equal(0, Y, 1);
-        Assert.Equal(8, sky.gameObject.layer);
+        Assert.Equal(Scenes.Ground, sky.gameObject.layer);
         Play.Do("key LEFT 12", "key JUMP 14", "key RIGHT 12", "wait 60");
         Assert.Equal(5.25f, Y, 1);
         Play.Do("swipe DOWN", "wait 60");
