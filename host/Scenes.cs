@@ -33,15 +33,15 @@ public static partial class Scenes
         }
     }
 
-    // What the levels hold beside the common parts, one file a group of jobs; README says which
-    // level holds what.
-    static partial void PlaceHeroJobs(string level);
+    // What the levels hold beside the common parts, one file for each kind named below; README
+    // says which level holds what.
+    static partial void PlaceHeroMoves(string level);
     static partial void PlacePickups(string level);
     static partial void PlaceTraps(string level);
     static partial void PlaceEnemies(string level);
     static partial void PlaceBosses(string level);
     static partial void PlaceMenus(string level);
-    static partial void PlaceBossesTwo(string level);
+    static partial void PlaceBattles(string level);
 
     public static void Install()
     {
@@ -112,7 +112,7 @@ public static partial class Scenes
         // The ending opens on the white that the final boss's transformation (TransformationEffect) leaves.
         c.WhiteFade = Obj("WhiteFade", c.gameObject).AddComponent<Image>();
         Root("SpecialScene").AddComponent<SpecialScene>();
-        PlaceBossesTwo("FinalCinematic");
+        PlaceBattles("FinalCinematic");
     }
 
     /// <summary>The slides, the fades and the skip message of a cinematic.</summary>
@@ -191,7 +191,7 @@ public static partial class Scenes
     {
         Root("VersionManager").AddComponent<VersionManager>();
         Root("LoadingObject").AddComponent<LoadingObject>();
-        GameObject canvas = Hud();
+        Hud();
         // Each world's camera has its own name, which the scripts look up.
         GameObject camera = Root(name.Contains("Level_B") ? "Main CameraMountain" : name.Contains("Level_C") ? "Main CameraFortress" : "Main Camera", 0, 0, "MainCamera");
         camera.AddComponent<AudioSource>();
@@ -215,13 +215,13 @@ public static partial class Scenes
         goal.AddComponent<GoPlate>();
         Box(goal, 1, 3, true);
         Merchant(-6, 0);
-        PlaceHeroJobs(name);
+        PlaceHeroMoves(name);
         PlacePickups(name);
         PlaceTraps(name);
         PlaceEnemies(name);
         PlaceBosses(name);
         PlaceMenus(name);
-        PlaceBossesTwo(name);
+        PlaceBattles(name);
     }
 
     /// <summary>A stretch of ground from x to x + width, its top at y.</summary>
